@@ -4,6 +4,8 @@ using System.Windows.Forms;
 
 using System.Data.SQLite;
 
+namespace Melsalio
+{
 public partial class DatabaseAccess
 {
     /// <summary>
@@ -398,4 +400,5 @@ public partial class DatabaseAccess
         executeUpdateInsert(globalCon, "REPLACE INTO maps (map_name, map_text, map_pack_number,game_type) VALUES " +
             "('mp_vacant', 'Vacant','2','4');", true);
     }
+}
 }

@@ -6,6 +6,8 @@ using System.Management;
 using System.Threading;
 using Melsalio;
 
+namespace Melsalio
+{
 public partial class DatabaseAccess
 {
     public void resetChatLog(SQLiteConnection conToUse = null)
@@ -79,13 +81,6 @@ public partial class DatabaseAccess
         // wait for them to be handled.
         Thread emt = new Thread(em.processException);
         emt.Start();
-    }
-
-    private static string sqlText(string value)
-    {
-        // Doubles single quotes so the value stays inside its SQL string literal; null stays null
-        // and then joins as an empty string.
-        return value == null ? null : value.Replace("'", "''");
     }
 
     public void addItemPreset(string restrictedItems, string presetName)
@@ -1311,4 +1306,5 @@ public partial class DatabaseAccess
         lastTable.Dispose();
         return url;
     }
+}
 }

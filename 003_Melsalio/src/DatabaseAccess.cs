@@ -2,6 +2,8 @@ using System;
 using System.Data.SQLite;
 using System.Windows.Forms;
 
+namespace Melsalio
+{
 public partial class DatabaseAccess
 {
     #region Methods
@@ -418,4 +420,5 @@ public partial class DatabaseAccess
     }
 
     #endregion
+}
 }
