@@ -231,7 +231,7 @@ public partial class DatabaseAccess
 
     public bool isNameLanguageFilterEnabled()
     {
-        string optionValue = getServerOption("language_filter_name_enabled");
+        string optionValue = getServerOption("language_filter_names_enabled");
         if (optionValue == "1")
         {
             return true;
@@ -900,18 +900,18 @@ public partial class DatabaseAccess
         return 0;
     }
 
-    public int getMessageCount()
+    public int getMessageCount(SQLiteConnection conToUse = null)
     {
         lastTable = new DataTable();
-        lastTable = getResults(serverCon, "SELECT count(*) from server_messages;");
+        lastTable = getResults(conToUse ?? serverCon, "SELECT count(*) from server_messages;");
         // Rows[0] is always read; count(*) yields one row on success.
         return Convert.ToInt32(lastTable.Rows[0].ItemArray[0]);
     }
 
-    public int getRuleCount()
+    public int getRuleCount(SQLiteConnection conToUse = null)
     {
         lastTable = new DataTable();
-        lastTable = getResults(serverCon, "SELECT count(*) from server_rules;");
+        lastTable = getResults(conToUse ?? serverCon, "SELECT count(*) from server_rules;");
         return Convert.ToInt32(lastTable.Rows[0].ItemArray[0]);
     }
 

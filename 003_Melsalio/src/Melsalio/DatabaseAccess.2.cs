@@ -103,7 +103,7 @@ namespace Melsalio
                 }
                 else
                 {
-                    banList = getItemID(item, serverType, conToUse).ToString();
+                    banList = getItemID(item, serverType).ToString();
                     if (conToUse == null)
                     {
                         executeUpdateInsert(serverCon, "delete from restricted_items;");
@@ -126,7 +126,7 @@ namespace Melsalio
         {
             string banList = getBannedItems();
             string newBanList = "";
-            if (!String.IsNullOrEmpty(banList.Trim()) && banList.Split(',').Length != 1)
+            if (!String.IsNullOrEmpty(banList.Trim()))
             {
                 string[] currentList = banList.Split(',');
                 foreach (string banned in currentList)
@@ -185,7 +185,7 @@ namespace Melsalio
         }
         public void addRule(string messageText, SQLiteConnection conToUse = null)
         {
-            int nextRuleNumber = getRuleCount() + 1;
+            int nextRuleNumber = getRuleCount(conToUse) + 1;
 
            
             if (conToUse == null)
@@ -227,8 +227,8 @@ namespace Melsalio
         }
         public void addMessage(string messageText, SQLiteConnection conToUse = null)
         {
-            int nextMessageNumber = getMessageCount() + 1;
-            int nextRuleNumber = getRuleCount() + 1;
+            int nextMessageNumber = getMessageCount(conToUse) + 1;
+            int nextRuleNumber = getRuleCount(conToUse) + 1;
             if (conToUse == null)
             {
                 executeUpdateInsert(serverCon, "INSERT INTO server_messages (message_number,message_text) VALUES ('" + nextMessageNumber + "','" + clean(messageText.Trim()) + "')");
@@ -559,14 +559,14 @@ namespace Melsalio
             DataTable apList = new DataTable();
             apList = getCustomPlaylist(true);
             int newOrder = 1;
-            beginTran();
+            beginTran(false);
             foreach (DataRow row in apList.Rows)
             {
                 executeUpdateInsert(serverCon, "update custom_playlist_rotation set rotation_position = '" + newOrder + "' WHERE ap_id = '" + row.ItemArray[0].ToString() + "';");
                 newOrder = newOrder + 1;
 
             }
-            commitTran();
+            commitTran(false);
 
         }
         public void reOrderRules(SQLiteConnection conToUse = null)

@@ -240,5 +240,114 @@ namespace Melsalio
             executeUpdateInsert(serverCon, "INSERT INTO server_options (option_name, option_value, option_description) VALUES ('max_kick_action','ban','What action is taken when the max kick count is reached?');", true);
             executeUpdateInsert(serverCon, "INSERT INTO server_options (option_name, option_value, option_description) VALUES ('admin_email','admin@domain.com','What is the administrator e-mail for this server?');", true);
         }
+
+        /// <summary>
+        /// Seeds the ten item categories. Their ids 1..10 are the type numbers of banable_items.
+        /// </summary>
+        private void insertItemTypes()
+        {
+            executeUpdateInsert(globalCon, "INSERT INTO item_types (name) VALUES ('Sub Machine Guns');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO item_types (name) VALUES ('Assault Rifles');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO item_types (name) VALUES ('Shotguns');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO item_types (name) VALUES ('LMGs');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO item_types (name) VALUES ('Sniper Rifles');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO item_types (name) VALUES ('Pistols');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO item_types (name) VALUES ('Launchers');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO item_types (name) VALUES ('Attachments');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO item_types (name) VALUES ('Killstreaks');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO item_types (name) VALUES ('Perks/Equipment');", true);
+        }
+
+        /// <summary>
+        /// Seeds the global options with their defaults.
+        /// </summary>
+        private void insertDefaultOptions()
+        {
+            executeUpdateInsert(globalCon, "INSERT INTO options (option_name, option_value, option_description) VALUES ('vacuum_enabled','0','Compact the databases at start');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO options (option_name, option_value, option_description) VALUES ('backups_enabled','0','Back up the databases');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO options (option_name, option_value, option_description) VALUES ('backup_interval','Startup','How often the databases are backed up');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO options (option_name, option_value, option_description) VALUES ('update_freq','5','Minutes between update checks');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO options (option_name, option_value, option_description) VALUES ('auto_start','0','Start monitoring every server at start');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO options (option_name, option_value, option_description) VALUES ('minimize_to_tray','0','Minimize to the system tray');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO options (option_name, option_value, option_description) VALUES ('api_enabled','0','Serve the HTTP API');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO options (option_name, option_value, option_description) VALUES ('api_port','4502','Port of the HTTP API');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO options (option_name, option_value, option_description) VALUES ('admin_email','','Address for outage mail');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO options (option_name, option_value, option_description) VALUES ('notify_on_failure','0','Mail the admin when a server stops answering');", true);
+        }
+
+        /// <summary>
+        /// Seeds the in-game commands. This runs on every start after the table is emptied, and
+        /// the ids are stored in roles, cross-server admins and aliases, so the order must never
+        /// change: new commands go at the end.
+        /// </summary>
+        private void insertDefaultCommands()
+        {
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('rules','Shows the server rules','!rules','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('self','Shows your own player details','!self','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('rank','Shows your rank by kills','!rank','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('kdrrank','Shows your rank by kill/death ratio','!kdrrank','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('stats','Shows your kills, deaths and kill/death ratio','!stats','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('topkills','Shows the players with the most kills','!topkills','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('topkdr','Shows the players with the best kill/death ratio','!topkdr','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('closekills','Shows the players ranked next to you by kills','!closekills','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('playtime','Shows how long you have played on this server','!playtime','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('playcount','Shows how many times you have played on this server','!playcount','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('players','Lists the players on the server','!players','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('cmdlist','Lists the commands you may use','!cmdlist','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('aliaslist','Shows the last five names a player used','!aliaslist [playerName]','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('groupcheck','Shows the group of a player','!groupcheck [playerName]','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('groups','Lists the groups of this server','!groups','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('servers','Lists the servers','!servers','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('items','Lists the restricted items','!items','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('messages','Shows the server messages','!messages','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('nextmap','Shows the next map of the rotation','!nextmap','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('report','Allows players to report suspcious activity for review by an admin','!report [playerName] [reason]','0');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('warn','Warns a player','!warn [playerName] [reason]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('kick','Kicks a player','!kick [playerName] [reason]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('tempban','Temporarily bans a player','!tempban [playerName] [reason]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('ban','Bans a player from this server','!ban [playerName] [reason]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('gsban','Bans a player through the game server','!gsban [playerName] [reason]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('pm','Sends a private message to a player','!pm [playerName] [message]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('say','Says a message to the whole server','!say [message]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('guid','Shows the GUID of a player','!guid [playerName]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('banlist','Lists the banned players','!banlist','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('finditem','Finds restrictable items by name','!finditem [itemName]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('map','Changes the map','!map [mapName]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('gametype','Changes the game type','!gametype [gameType]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('fastrestart','Restarts the current map','!fastrestart','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('maprotate','Moves to the next map of the rotation','!maprotate','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('playlist','Changes the playlist','!playlist [playlistID]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('additem','Restricts an item','!additem [itemName] [reason]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('removeitem','Lifts the restriction of an item','!removeitem [itemName] [reason]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('addword','Allows admins to add words to the language filter','!addword [word]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('removeword','Allows admins to remove words from the language filter','!removeword [word]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('promote','Moves a player one group up','!promote [playerName] [reason]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('demote','Moves a player one group down','!demote [playerName] [reason]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('update','Puts a player into a group','!update [playerName] [groupName] [reason]','1');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO commands (command_name, command_description, help_text, csa_command) VALUES ('clearwarns','Clears the warnings of a player','!clearwarns [playerName] [reason]','1');", true);
+        }
+
+        /// <summary>
+        /// Seeds the server types. The id is the RCON engine type and the game_type of maps and
+        /// items, and the add-server combo stores its index as the id, so the order is fixed.
+        /// </summary>
+        private void insertServerTypes()
+        {
+            executeUpdateInsert(globalCon, "INSERT INTO server_types (type_name) VALUES ('Black Ops');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO server_types (type_name) VALUES ('CoD 4');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO server_types (type_name) VALUES ('CoD 5 WaW');", true);
+            executeUpdateInsert(globalCon, "INSERT INTO server_types (type_name) VALUES ('CoD 6 MW2');", true);
+        }
+
+        /// <summary>
+        /// Seeds the roles of a new server database. Rank 1 (User, role id 3) is the default for
+        /// new players; commands_allowed holds the ids of insertDefaultCommands.
+        /// </summary>
+        private void insertDefaultRoles(SQLiteConnection conToUse)
+        {
+            executeUpdateInsert(conToUse, "INSERT INTO roles (role_name, role_description, commands_allowed, vip_flag, rank, custom_commands_allowed) VALUES ('Admin','Every command','1,2,3,4,5,6,7,8,9,10,11,12,13,14,15,16,17,18,19,20,21,22,23,24,25,26,27,28,29,30,31,32,33,34,35,36,37,38,39,40,41,42,43','1',3,'');", true);
+            executeUpdateInsert(conToUse, "INSERT INTO roles (role_name, role_description, commands_allowed, vip_flag, rank, custom_commands_allowed) VALUES ('Moderator','Player commands plus warn, kick, tempban, pm and say','1,2,3,4,5,6,7,8,9,10,11,12,13,14,15,16,17,18,19,20,21,22,23,26,27','1',2,'');", true);
+            executeUpdateInsert(conToUse, "INSERT INTO roles (role_name, role_description, commands_allowed, vip_flag, rank, custom_commands_allowed) VALUES ('User','Player commands','1,2,3,4,5,6,7,8,9,10,11,12,13,14,15,16,17,18,19,20','0',1,'');", true);
+        }
     }
 }

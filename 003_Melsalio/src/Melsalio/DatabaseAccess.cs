@@ -410,7 +410,8 @@ namespace Melsalio
         {
             dbLog(5, "Getting Top 5 KDR's");
             lastTable = new DataTable();
-            string minKills = getOption("min_kills_for_kdrrank");
+            string minKills = getServerOption("min_kills_for_kdrrank");
+            if (minKills == string.Empty) minKills = "None";
             if (conToUSe == null)
             {
                 if (minKills == "None")
@@ -921,6 +922,11 @@ namespace Melsalio
             {
                 File.Delete(Application.StartupPath + "\\data\\server" + serverID + ".pnc");
                 executeUpdateInsert(globalCon, "DELETE FROM servers WHERE server_id = " + serverID);
+                using (SQLiteCommand command = new SQLiteCommand("DELETE FROM ftp_information WHERE server_id = @id; DELETE FROM disc_information WHERE server_id = @id;", globalCon))
+                {
+                    command.Parameters.AddWithValue("@id", serverID);
+                    command.ExecuteNonQuery();
+                }
                 reOrderServers();
             }
             catch (Exception e)

@@ -367,16 +367,14 @@ namespace Melsalio
 
             // Custom commands continue the same count, so they fill up whatever line the built in
             // commands left partly full.
-            if(db.getServerOption("custom_commands_in_cmdlist") == "true")
+            if(db.getServerOption("custom_commands_in_cmdlist").ToLower() == "true")
             {
                 DataTable customCommands = db.getCustomCommands();
                 foreach(DataRow row in customCommands.Rows)
                 {
                     if (i == 5)
                     {
-                        // When a line reaches its sixth item, the custom name from column 1 is
-                        // used directly. Other positions look up column 1 through getCommandFromID
-                        // instead.
+                        // When a line reaches its sixth item, the line is sent.
                         commandLine += "^3, ^1!^5" + row[1].ToString();
                         switch (db.getCommandOutput("cmdlist"))
                         {
@@ -396,11 +394,11 @@ namespace Melsalio
                     {
                         if (commandLine == string.Empty)
                         {
-                            commandLine = "^1!^5" + db.getCommandFromID(row[1].ToString());
+                            commandLine = "^1!^5" + row[1].ToString();
                         }
                         else
                         {
-                            commandLine += "^3, ^1!^5" + db.getCommandFromID(row[1].ToString());
+                            commandLine += "^3, ^1!^5" + row[1].ToString();
                         }
                     }
                     i++;
@@ -918,7 +916,7 @@ namespace Melsalio
             // Set to 3 so the pre-decrement gives 2 and then 1. The ahead rows print as +2 from
             // Rows[1] first and then +1 from Rows[0], so the farther player comes first.
             int i = 3;
-            int rankOutput = db.getCommandOutput("closestats");
+            int rankOutput = db.getCommandOutput("closekills");
 
             if (statsAhead.Rows.Count > 0 || statsBehind.Rows.Count > 0)
             {

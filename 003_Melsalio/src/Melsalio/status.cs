@@ -155,7 +155,7 @@ namespace Melsalio
                 if (mPingString.Trim() == string.Empty)
                 {
                     //Create option on server if it doesnt exist!
-                    db.updateOption("max_ping","300",serverID.ToString());
+                    db.updateServerOption("max_ping","300");
                     maxPing = 300;
                 
                 }

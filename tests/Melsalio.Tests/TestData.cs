@@ -1,0 +1,38 @@
+using System.IO;
+using System.Windows.Forms;
+
+namespace Melsalio.Tests
+{
+    // Tests share the runner's folder (Application.StartupPath): each starts from an empty one.
+    static class TestData
+    {
+        public static string Folder { get { return Application.StartupPath; } }
+
+        public static void Clean()
+        {
+            foreach (string dir in new[] { "data", "logs", "backups" })
+                if (Directory.Exists(Path.Combine(Folder, dir))) Directory.Delete(Path.Combine(Folder, dir), true);
+            foreach (string pattern in new[] { "*.players", "*.server_info" })
+                foreach (string file in Directory.GetFiles(Folder, pattern)) File.Delete(file);
+        }
+
+        // A fresh global database, as frmMain opens it at start.
+        public static DatabaseAccess NewGlobal()
+        {
+            Clean();
+            var db = new DatabaseAccess();
+            db.getDBConnection();
+            db.checkDB();
+            return db;
+        }
+
+        // Adds a server row and its new server database, as frmServer does; db then works on it.
+        public static int AddServer(DatabaseAccess db, string name, int port = 28960, string type = "2", string method = "Disc")
+        {
+            int id = System.Convert.ToInt32(db.addServer(name, "127.0.0.1", port.ToString(), "", "secret", "", "1", type, method));
+            db.serverCon = db.getServerDBConnection(id, true);
+            db.makeEmptyServerDB(db.serverCon);
+            return id;
+        }
+    }
+}
