@@ -371,14 +371,14 @@ namespace Melsalio
                 try
                 {
                     attempts++;
-                    // A timeout only adds to failCount. bufferRec keeps its earlier value, or
-                    // stays null on the first run, and the decode below then returns an empty
-                    // string.
+                    // A timeout adds to failCount and empties bufferRec, so no earlier reply is
+                    // written or parsed again.
                     if (attempts == 60)
                     {
                   
                         statusLog.writeEntry(3, "Status Timeout");
                         failCount++;
+                        bufferRec = new byte[0];
                         break;
                     }
                     socket.Send(msg,msg.Length ,ipendpoint);
