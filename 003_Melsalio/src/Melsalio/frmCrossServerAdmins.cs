@@ -148,6 +148,7 @@ namespace Melsalio
                 else
                 {
                     MessageBox.Show("Invalid E-Mail address. Please check it and try again. All other options saved.");
+                    selectedEmail = Access.getCSAInfo(txtUserGUID.Text).Rows[0].ItemArray[3].ToString();
                 }
             }
             else
@@ -166,7 +167,7 @@ namespace Melsalio
             if (selectedServers.Length == 0)
                 selectedServers = " ";
             
-            Access.updateCSA(txtUserGUID.Text, selectedCommands.Substring(1), txtEmail.Text, 
+            Access.updateCSA(txtUserGUID.Text, selectedCommands.Substring(1), selectedEmail, 
                          sendEmail, selectedServers.Substring(1));
         }
 

@@ -175,7 +175,7 @@ namespace Melsalio
             this.cboEditLogMethod.FormattingEnabled = true;
             this.cboEditLogMethod.Items.AddRange(new object[] {
             "FTP",
-            "LocalDisc",
+            "Disc",
             "LogURL"});
             this.cboEditLogMethod.Location = new System.Drawing.Point(75, 19);
             this.cboEditLogMethod.Name = "cboEditLogMethod";
@@ -236,6 +236,7 @@ namespace Melsalio
             this.cmdBrowseEdit.TabIndex = 1;
             this.cmdBrowseEdit.Text = "Browse";
             this.cmdBrowseEdit.UseVisualStyleBackColor = true;
+            this.cmdBrowseEdit.Click += new System.EventHandler(this.cmdBrowseEdit_Click);
             // 
             // label28
             // 
@@ -545,7 +546,7 @@ namespace Melsalio
             this.cboLogMethod.FormattingEnabled = true;
             this.cboLogMethod.Items.AddRange(new object[] {
             "FTP",
-            "LocalDisc",
+            "Disc",
             "LogURL"});
             this.cboLogMethod.Location = new System.Drawing.Point(75, 19);
             this.cboLogMethod.Name = "cboLogMethod";

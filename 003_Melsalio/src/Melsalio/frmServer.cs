@@ -79,7 +79,7 @@ namespace Melsalio
                         case "FTP":
                             addFTPServer();
                             break;
-                        case "LocalDisc":
+                        case "Disc":
                             addDiscServer();
                             break;
                         case "LogURL":
@@ -604,8 +604,6 @@ namespace Melsalio
                         SQLiteConnection serverCon = new SQLiteConnection();
 
                         lstServers.Items.Add(txtAddName.Text);
-                        // The method is stored as "Disc", not "LocalDisc", so the load switch does
-                        // not match it.
                         string serverID = Database.addServer(txtAddName.Text, txtAddIP.Text, txtAddPort.Text, txtAddLogURL.Text, txtAddRCON.Text, txtAddDescription.Text, ranked, cboServerTypes.SelectedIndex.ToString(), "Disc");
                         // Stored against the ID returned by addServer, so it must follow that
                         // call.
@@ -701,6 +699,7 @@ namespace Melsalio
                         if (server.success)
                         {
                             Database.updateServer(txtEditName.Text, txtEditIP.Text, txtEditPort.Text, txtEditLogURL.Text, txtEditRCON.Text, txtEditDescription.Text, txtEditID.Text);
+                            Database.updateServerDiscInfo(txtEditID.Text, txtDiscPathEdit.Text);
                             cmdUpdate.Text = "Edit Server";
                             txtEditName.ReadOnly = true;
                             txtEditIP.ReadOnly = true;
@@ -730,6 +729,7 @@ namespace Melsalio
                 else
                 {
                     Database.updateServer(txtEditName.Text, txtEditIP.Text, txtEditPort.Text, txtEditLogURL.Text, txtEditRCON.Text, txtEditDescription.Text, txtEditID.Text);
+                    Database.updateServerDiscInfo(txtEditID.Text, txtDiscPathEdit.Text);
                     cmdUpdate.Text = "Edit Server";
                     txtEditName.ReadOnly = true;
                     txtEditIP.ReadOnly = true;
@@ -1096,7 +1096,7 @@ namespace Melsalio
                         txtFTPPasswordEdit.Text = r[4].ToString();
                         txtFTPUsernameEdit.Text = r[3].ToString();
                     break;
-                    case "LocalDisc":
+                    case "Disc":
                         string discPath;
                         discPath = Database.getDiscPath(serverID.ToString());
                         pnlLocalDiscEdit.BringToFront();
@@ -1180,7 +1180,7 @@ namespace Melsalio
                             // the form afterwards whatever the outcome.
                             editFTPServer();
                             break;
-                        case "LocalDisc":
+                        case "Disc":
                             editDiscServer();
                             break;
                         case "LogURL":
@@ -1238,6 +1238,7 @@ namespace Melsalio
                 txtAddName.Enabled = true;
                 txtAddPort.Enabled = true;
                 txtAddRCON.Enabled = true;
+                chkAddPW.Enabled = true;
                 // Black Ops servers can only use the log URL, so the method is forced and the
                 // choice is locked.
                 if (cboServerTypes.SelectedItem.ToString() == "Black Ops")
@@ -1266,6 +1267,12 @@ namespace Melsalio
             txtDiscPath.Text = ofdLog.FileName;
         }
 
+        private void cmdBrowseEdit_Click(object sender, EventArgs e)
+        {
+            ofdLog.ShowDialog();
+            txtDiscPathEdit.Text = ofdLog.FileName;
+        }
+
         private void cboLogMethod_SelectedIndexChanged(object sender, EventArgs e)
         {
             // SelectedItem must be non-null here. The combo is a drop-down list, so an item is
@@ -1275,7 +1282,7 @@ namespace Melsalio
                 pnlFTP.BringToFront();
             }
 
-            if (cboLogMethod.SelectedItem.ToString() == "LocalDisc")
+            if (cboLogMethod.SelectedItem.ToString() == "Disc")
             {
                 pnlLocalDisc.BringToFront();
             }
@@ -1293,7 +1300,7 @@ namespace Melsalio
                 pnlFTPEdit.BringToFront();
             }
 
-            if (cboEditLogMethod.SelectedItem.ToString() == "LocalDisc")
+            if (cboEditLogMethod.SelectedItem.ToString() == "Disc")
             {
                 pnlLocalDiscEdit.BringToFront();
             }
