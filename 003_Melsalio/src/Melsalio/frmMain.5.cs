@@ -520,10 +520,10 @@ namespace Melsalio
 			try
 			{
 				int num3 = serverID;
-				// If the log parser has not run for over 60 seconds the server is shown as having
-				// errors, even when all threads are alive. For example, a last run 61 s ago gives
-				// "Monitoring (w/ Errors)".
-				if ((DateTime.Now - logMonitors[num3].lastRunTime).TotalSeconds > 60.0)
+				// If a running log parser has not run for over 60 seconds the server is shown as
+				// having errors, even when all threads are alive. For example, a last run 61 s ago
+				// gives "Monitoring (w/ Errors)".
+				if (logMonitors[num3].running && (DateTime.Now - logMonitors[num3].lastRunTime).TotalSeconds > 60.0)
 				{
 					num2++;
 				}

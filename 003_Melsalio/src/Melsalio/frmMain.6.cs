@@ -150,6 +150,21 @@ namespace Melsalio
         {
             frmP1Import p1I = new frmP1Import();
             p1I.ShowDialog();
+            // As after Server Management, the imported servers join the list and get their
+            // connections, and their databases are checked as at start; this link sits on the
+            // getting-started tab, shown only with no servers.
+            buildServerDropdown();
+            serverCon = new SQLiteConnection[db.getServers(0).Rows.Count + 1];
+            for (int j = 1; j < serverCon.Length; j++)
+            {
+                serverCon[j] = db.getServerDBConnection(j, true);
+                checkServerDatabase(serverCon[j]);
+            }
+            if (serverCon.Length > 1)
+            {
+                tmrLive.Enabled = true;
+                hideAllTabsExcept(tabOverview);
+            }
         }
 
         private void cmdRefreshActions_Click(object sender, EventArgs e)
@@ -546,7 +561,7 @@ namespace Melsalio
         private void cmdChatReports_Click(object sender, EventArgs e)
         {
             frmChatReport chatReport = new frmChatReport();
-            chatReport.db = this.db;
+            chatReport.Access = this.db;
             chatReport.Location = this.Location;
             chatReport.ShowDialog();
         }

@@ -34,6 +34,20 @@ namespace Melsalio
         logParser[] logMonitors = new logParser[26];
         logger log = new logger();
 
+        int serverID = 0;
+        int serverType;
+        SQLiteConnection[] serverCon;
+        cmdCreator commandCreator;
+        apiListener apiClass;
+        Thread apiThread;
+        string[] mapArray;
+        string activeRole;
+        string[] rowValues;
+        string[] serverInfo;
+        bool updateVailable;
+        TabPage[] pages;
+        int tabCount;
+
         public bool startServices = false;
         public bool canRun = true;
 
@@ -50,7 +64,8 @@ namespace Melsalio
         {
             #region Form Control Initilization
 
-            pages = tcMain.TabPages;           
+            pages = new TabPage[tcMain.TabPages.Count];
+            ((System.Collections.ICollection)tcMain.TabPages).CopyTo(pages, 0);
             this.Hide();
             tabCount = tcMain.TabPages.Count;
             melsalioIcon.Icon = this.Icon;
@@ -254,7 +269,7 @@ namespace Melsalio
                 }
 
             }
-            pages = tcMain.TabPages;
+            pages = tabs;
 
             tcMain.TabPages.Remove(tabStarted);
         }
@@ -285,6 +300,8 @@ namespace Melsalio
 
                 }
             }
+            // Mono leaves a page hidden when removing the others moves it to the selected index.
+            showTab.Show();
         }
 
         /// <summary>
@@ -619,8 +636,8 @@ namespace Melsalio
         {
             // Selecting index 0 first means the server dialog opens with no server active in the
             // main form. The previous selection text is restored at the end.
-            cboServers.SelectedIndex = 0;
             String selectedItem = cboServers.SelectedItem.ToString();
+            cboServers.SelectedIndex = 0;
             log.writeEntry(5, "Showing Server Screen");
             frmServer servers = new frmServer();
             servers.Database = db;
@@ -687,6 +704,7 @@ namespace Melsalio
             else
             {
                 hideAllTabsExcept(tabOverview);
+                tmrLive.Enabled = true;
             }
 
             cboServers.SelectedItem = selectedItem;
@@ -696,7 +714,7 @@ namespace Melsalio
         {
             log.writeEntry(5, "Showing Cross Server Administration Screen");
             frmCrossServerAdmins csa = new frmCrossServerAdmins();
-            csa.db = db;
+            csa.Access = db;
             csa.Location = this.Location;
 
             csa.ShowDialog();
@@ -733,9 +751,9 @@ namespace Melsalio
                             {
                                 foreach (Control check in grpBoxes.Controls)
                                 {
-                                    // A list box is paired with its check-all box by the last
-                                    // character of its name, for example lstItems3 with chkItems3.
-                                    if (check.Name.Contains("chkItems" + curr.Name.Substring(curr.Name.Length - 1)))
+                                    // A list box is paired with its check-all box by the suffix
+                                    // after "lstItems", for example lstItems3 with chkItems3.
+                                    if (check.Name == "chkItems" + curr.Name.Substring(8))
                                     {
                                         CheckBox chk = (CheckBox)check;
 
@@ -772,7 +790,7 @@ namespace Melsalio
                             // handler detach and reattach.
                             foreach (Control check in grpBoxes.Controls)
                             {
-                                if (check.Name.Contains("chkItems" + curr.Name.Substring(curr.Name.Length - 1)))
+                                if (check.Name == "chkItems" + curr.Name.Substring(8))
                                 {
                                     CheckBox chk = (CheckBox)check;
 
@@ -801,6 +819,7 @@ namespace Melsalio
         private void importPlayerListToolStripMenuItem_Click(object sender, EventArgs e)
         {
             log.writeEntry(5, "Showing Import DB Screen");
+            createGUIDFile();
             frmImportDB importForm = new frmImportDB();
             importForm.db = db;
             importForm.ShowDialog();
@@ -963,17 +982,18 @@ namespace Melsalio
         }
 
         /// <summary>
-        /// This bans from the player log by the GUID column only. It sends no kick.
+        /// This bans from the player log, or the group users grid, by the GUID column only. It sends no kick.
         /// </summary>
         private void banUserToolStripMenuItem_Click(object sender, EventArgs e)
         {
             string reason = "Hacking";
-            if (dgvPlayerLog.SelectedRows.Count == 1)
+            DataGridView grid = tcMain.SelectedTab == tabGroups ? dgvGroupUsers : dgvPlayerLog;
+            if (grid.SelectedRows.Count == 1)
             {
-                if (InputBox("Ban User", "Why are you banning this player? (" + dgvPlayerLog.SelectedRows[0].Cells[1].Value.ToString() + ")", ref reason) == DialogResult.OK)
+                if (InputBox("Ban User", "Why are you banning this player? (" + grid.SelectedRows[0].Cells["username"].Value.ToString() + ")", ref reason) == DialogResult.OK)
                 {
                     log.writeEntry(5, "Ban From GUI Triggered");
-                    db.banUser(dgvPlayerLog.SelectedRows[0].Cells[2].Value.ToString(), reason, serverID, "0");
+                    db.banUser(grid.SelectedRows[0].Cells["guid"].Value.ToString(), reason, serverID, "0");
                 }
             }
         }
@@ -1126,7 +1146,7 @@ namespace Melsalio
             int[] playlists = buildPlayListIDs();
             // The maps are added when a playlist label is set or when at least one playlist id is
             // checked.
-            if (lblPlaylistID.Text != "None Selected!" || playlists.Length != 0)
+            if (lblPlaylistID.Text != "None/Many Selected!" || playlists.Length != 0)
             {
                 if (serverID != 0)
                 {
