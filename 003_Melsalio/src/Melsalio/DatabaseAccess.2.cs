@@ -401,7 +401,7 @@ namespace Melsalio
         }
         public void addAPIUser(string username, string password)
         {
-            executeUpdateInsert(apiCon, "INSERT INTO users (username, password,calls_allowed_csv) values ('" + clean(username) + "','" + password + "','authUser,unAuth,getServers,isTokenActive');");
+            executeUpdateInsert(apiCon, "INSERT INTO users (username, password,calls_allowed_csv) values ('" + clean(username) + "','" + password + "','authUser,unAuthUser,getServers,isTokenActive');");
 
         }
         public void deleteAPIUser(string userName)
@@ -628,6 +628,12 @@ namespace Melsalio
         }
         public void updateServerDiscInfo(string serverID, string path)
         {
+            // disc_information has no key, so REPLACE alone would add a second row.
+            using (SQLiteCommand command = new SQLiteCommand("DELETE FROM disc_information WHERE server_id = @id;", globalCon))
+            {
+                command.Parameters.AddWithValue("@id", serverID);
+                command.ExecuteNonQuery();
+            }
             string query = "REPLACE INTO disc_information (server_id, disc_path_to_log) VALUES('" + clean(serverID) + "','" + clean(path) + "');";
             executeUpdateInsert(globalCon, query);
         }

@@ -1248,6 +1248,19 @@ namespace Melsalio
         }
 
         /// <summary>
+        /// The user name a token was issued to, or null when no user holds it.
+        /// </summary>
+        public string getAPIUserForToken(string token)
+        {
+            using (SQLiteCommand command = new SQLiteCommand("SELECT u.username FROM users u JOIN active_users a ON a.user_id = u.user_id WHERE a.token = @token;", apiCon))
+            {
+                command.Parameters.AddWithValue("@token", token);
+                object user = command.ExecuteScalar();
+                return user == null ? null : user.ToString();
+            }
+        }
+
+        /// <summary>
         ///  Creates the needed tables on the server if they are not there already
         /// </summary>
         /// <param name="conToUse">Database link from server</param>

@@ -73,6 +73,7 @@ namespace Melsalio
             executeUpdateInsert(conToUse, "REPLACE INTO api_commands (command,description) VALUES ('getGroupUsers','Get all users that belong to a group.');", true);
             executeUpdateInsert(conToUse, "REPLACE INTO api_commands (command,description) VALUES ('getPlayerStats','Get the stats for a player.');", true);
             executeUpdateInsert(conToUse, "REPLACE INTO api_commands (command,description) VALUES ('getTopKills','Gets the top 5 kill count on the server.');", true);
+            executeUpdateInsert(conToUse, "REPLACE INTO api_commands (command,description) VALUES ('getSupportedGameTypes','Returns the game types of the playlists.');", true);
         }
 
         /// <summary>

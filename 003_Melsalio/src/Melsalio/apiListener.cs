@@ -83,7 +83,7 @@ namespace Melsalio
 
                     using (StringWriter stringWriter = new StringWriter())
                     {
-                        using (XmlWriter writer = XmlWriter.Create(stringWriter))
+                        using (XmlWriter writer = XmlWriter.Create(stringWriter, new XmlWriterSettings { OmitXmlDeclaration = true }))
                         {
                             writer.WriteStartDocument();
                             writer.WriteStartElement("melsalio");
@@ -97,6 +97,8 @@ namespace Melsalio
                             writer.WriteElementString("timestamp", requestTimestamp);
                             writer.WriteEndElement();
                             writer.WriteStartElement("response");
+                            int requestServer;
+                            if (int.TryParse(request.QueryString["serverID"], out requestServer) && requestServer > 0 && requestServer < serverCon.Length) DataStore.serverCon = serverCon[requestServer];
 
                             if (userIsValidated(request.QueryString["token"], requestTimestamp))
                             {
@@ -210,7 +212,7 @@ namespace Melsalio
                                         getGroups(writer, request);
                                         break;
 
-                                    case "getLanguagFilterWords":
+                                    case "getLanguageFilterWords":
                                         getLanguagFilterWords(writer, request);
                                         break;
 
@@ -381,6 +383,7 @@ namespace Melsalio
                 }
                 catch (Exception)
                 {
+                    if (!running) break;
                     if (listener.IsListening)
                     {
                         listener.Close();
@@ -467,7 +470,7 @@ namespace Melsalio
             newUser.userName = user;
             newUser.activeToken = token;
             newUser.permissions = DataStore.getAPICommandsForUser(user);
-            cachedUsers.Add(token, newUser);
+            cachedUsers[token] = newUser;
 
         }
 
@@ -501,6 +504,11 @@ namespace Melsalio
         private bool userHasAccessToCommand(string token, string command)
         {
             bool hasAccess = false;
+            string tokenUser;
+            if (!cachedUsers.ContainsKey(token) && (tokenUser = DataStore.getAPIUserForToken(token)) != null)
+            {
+                cachedUsers[token] = new userAccount { userName = tokenUser, activeToken = token, permissions = DataStore.getAPICommandsForUser(tokenUser) };
+            }
             if (cachedUsers.ContainsKey(token))
             {
                 string commands = cachedUsers[token].permissions;
@@ -662,7 +670,7 @@ namespace Melsalio
                         bool userIsAuthenticated = DataStore.passwordIsCorrect(user, password);
                         if (userIsAuthenticated)
                         {
-                            if (userHasAccessToCommand(token, request.QueryString["method"]))
+                            if (("," + DataStore.getAPICommandsForUser(user) + ",").Contains("," + request.QueryString["method"] + ","))
                             {
                                 validateUser(token, user, password);
                                 writeResponseSuccess(writer);
@@ -1085,7 +1093,7 @@ namespace Melsalio
                         if (DataStore.isValidServer(serverID))
                         {
                             dt = new DataTable();
-                            dt = DataStore.getUsersInGroup(request.QueryString["roleID"]);
+                            dt = DataStore.getUsersInGroup(DataStore.getRoleNameByRoleID(Convert.ToInt32(request.QueryString["roleID"]), serverCon[serverID]));
                             if (dt != null)
                             {
                                 writeResponseSuccess(writer);
@@ -1135,23 +1143,8 @@ namespace Melsalio
                         int serverID = Convert.ToInt32(request.QueryString["serverID"]);
                         if (DataStore.isValidServer(serverID))
                         {
-                            dt = new DataTable();
-                            dt = DataStore.getUsersInGroup(request.QueryString["roleID"]);
-                            if (dt != null)
-                            {
-                                writeResponseSuccess(writer);
-                                int internalCount = 1;
-                                foreach (DataRow dr in dt.Rows)
-                                {
-                                    writer.WriteStartElement("userInfo");
-                                    writer.WriteElementString("userGuid", dr[0].ToString());
-                                    writer.WriteElementString("userName", dr[1].ToString());
-                                    writer.WriteElementString("csaFlag", dr[2].ToString());
-                                    writer.WriteEndElement();
-                                    internalCount++;
-                                }
-                            }
-                            else writeTimeoutResponse(writer);
+                            writeResponseSuccess(writer);
+                            writer.WriteElementString("restrictedItems", DataStore.getBannedItems(serverCon[serverID]));
                         }
                         else
                         {
@@ -1529,7 +1522,7 @@ namespace Melsalio
                             writeResponseSuccess(writer);
                             writer.WriteStartElement("ruleText");
                             writer.WriteEndElement();
-                            DataStore.addMessage(ruleText, serverCon[serverID]);
+                            DataStore.addRule(ruleText, serverCon[serverID]);
                         }
                         else
                         {
@@ -1631,10 +1624,10 @@ namespace Melsalio
                                         writer.WriteStartElement("player");
                                         writer.WriteElementString("name", data[0].ToString());
                                         writer.WriteElementString("GUID", data[1].ToString());
-                                        writer.WriteElementString("slot", data[2].ToString());
+                                        writer.WriteElementString("slot", data[5].ToString());
                                         writer.WriteElementString("IP", data[3].ToString());
                                         writer.WriteElementString("ping", data[4].ToString());
-                                        writer.WriteElementString("score", data[5].ToString());
+                                        writer.WriteElementString("score", data[2].ToString());
                                         writer.WriteEndElement();
                                     }
                                 }
@@ -1779,7 +1772,7 @@ namespace Melsalio
                         if (DataStore.isValidServer(serverID))
                         {
                             //[0]=itemID, [1]=itemGameType, [2]=itemName
-                            int gameType = DataStore.getServerType(serverID.ToString());
+                            int gameType = DataStore.getServerTypeByID(serverID.ToString());
                             dt = DataStore.getAllBanableItemsByGameType(gameType.ToString());
                             writeResponseSuccess(writer);
                             writer.WriteStartElement("restrictableItems");
@@ -1917,6 +1910,7 @@ namespace Melsalio
                             string itemCSV = DataStore.getBannedItems();
                             if (isNumeric(request.QueryString["itemID"]))
                             {
+                                writeResponseSuccess(writer);
                                 DataStore.addItemToBanList(request.QueryString["itemID"], DataStore.getServerTypeByID(serverID.ToString()));
                             }
                             else
@@ -2018,6 +2012,7 @@ namespace Melsalio
                         int serverID = Convert.ToInt32(request.QueryString["serverID"]);
                         if (DataStore.isValidServer(serverID))
                         {
+                            writeResponseSuccess(writer);
                             DataStore.clearRestrictedItems(serverCon[serverID]);
                         }
                         else
@@ -2194,6 +2189,7 @@ namespace Melsalio
                         int serverID = Convert.ToInt32(request.QueryString["serverID"]);
                         if (DataStore.isValidServer(serverID))
                         {
+                            writeResponseSuccess(writer);
                             DataStore.banUser(request.QueryString["playerGUID"], request.QueryString["reason"], serverID, "0");
                         }
                         else
@@ -2278,10 +2274,10 @@ namespace Melsalio
                     {
                         writeResponseSuccess(writer);
                         writer.WriteStartElement("apiCommands");
-                        foreach (DataRow dr in dt.Rows)
+                        foreach (string command in DataStore.getAPICommandsForUser(request.QueryString["apiUsername"]).Split(','))
                         {
                             writer.WriteStartElement("apiCommand");
-                            writer.WriteValue(dr[0].ToString());
+                            writer.WriteValue(command);
                             writer.WriteEndElement();
                         }
                         writer.WriteEndElement();
@@ -2316,6 +2312,7 @@ namespace Melsalio
                         int serverID = Convert.ToInt32(request.QueryString["serverID"]);
                         if (DataStore.isValidServer(serverID))
                         {
+                            writeResponseSuccess(writer);
                             DataStore.removeLanguageFilterWord(request.QueryString["filterString"], serverCon[serverID]);
                         }
                         else
@@ -2352,6 +2349,7 @@ namespace Melsalio
                         int serverID = Convert.ToInt32(request.QueryString["serverID"]);
                         if (DataStore.isValidServer(serverID))
                         {
+                            writeResponseSuccess(writer);
                             DataStore.removeWarns(request.QueryString["playerGUID"], "All", serverCon[serverID]);
                         }
                         else
@@ -2390,6 +2388,7 @@ namespace Melsalio
                         {
                             if (isNumeric(request.QueryString["aliasOfCommandID"]))
                             {
+                                writeResponseSuccess(writer);
                                 DataStore.insertAliasCommand(request.QueryString["aliasText"], Convert.ToInt32(request.QueryString["aliasOfCommandID"]), serverCon[serverID]);
                             }
                             else
