@@ -482,9 +482,10 @@ namespace Melsalio
                     loopCount = 1;
                     this.threadStatus = "Importing global database :: Options :: " + outterLoopCount + "/" + resultCount;
                 }
-                // REPLACE lets old option values overwrite rows in the new file that share the
-                // same unique key, instead of failing on duplicates.
-                executeParameterizedInsert(this.globalConNew, "REPLACE INTO options(option_name, option_description, option_value) VALUES (@p0, @p1, @p2)", new string[] { row[0].ToString(), row[1].ToString(), row[2].ToString() });
+                // The options table has no unique key, so the new file's row of the same name is
+                // deleted first and the old value takes its place.
+                executeParameterizedInsert(this.globalConNew, "DELETE FROM options WHERE option_name = @p0", new string[] { row[0].ToString() });
+                executeParameterizedInsert(this.globalConNew, "INSERT INTO options(option_name, option_description, option_value) VALUES (@p0, @p1, @p2)", new string[] { row[0].ToString(), row[1].ToString(), row[2].ToString() });
                 loopCount++;
                 outterLoopCount++;
             }
