@@ -50,14 +50,14 @@ namespace Recover
             ProcessStartInfo psi = new ProcessStartInfo();
             psi.CreateNoWindow = false;
             psi.UseShellExecute = false;
-            psi.FileName = "Melsalio.exe";
+            psi.FileName = Path.GetFullPath("Melsalio.exe");
             // This style is set, but with UseShellExecute false it is not the setting that hides
             // or shows the window.
             psi.WindowStyle = ProcessWindowStyle.Hidden;
             // The quotes make the new instance receive exactly one argument, -start.
             psi.Arguments = ("\"" + "-start" + "\"");
-            // The working directory decides which file this starts, since FileName is relative and
-            // UseShellExecute is false; no path from the argument is used.
+            // The working directory decides which file this starts, since FileName is resolved
+            // against it; no path from the argument is used.
             Process.Start(psi);
         }
     }

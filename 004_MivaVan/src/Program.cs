@@ -75,7 +75,7 @@ namespace MivaVan {
                         ProcessStartInfo pi = new ProcessStartInfo();
                         pi.CreateNoWindow = false;
                         pi.UseShellExecute = false;
-                        pi.FileName = "Melsalio.exe";
+                        pi.FileName = Path.GetFullPath("Melsalio.exe");
                         pi.WindowStyle = ProcessWindowStyle.Hidden;
                         if (args.Length == 2) {
                             if (args[1] == "start") {
