@@ -618,11 +618,11 @@ public partial class DatabaseAccess
         if (conToUse == null)
         {
             // Same position ranking, here by kdr descending.
-            lastTable = getResults(serverCon, "select distinct(guid) from players where kills != '' and deaths != '' and guid != '0' order by kdr desc;");
+            lastTable = getResults(serverCon, "select distinct(guid) from players where kills != '' and deaths != '' and guid != '0' order by cast(kdr as real) desc;");
         }
         else
         {
-            lastTable = getResults(conToUse, "select distinct(guid) from players where kills != '' and deaths != '' and guid != '0' order by kdr desc;");
+            lastTable = getResults(conToUse, "select distinct(guid) from players where kills != '' and deaths != '' and guid != '0' order by cast(kdr as real) desc;");
         }
         int i = 1;
         foreach (DataRow row in lastTable.Rows)

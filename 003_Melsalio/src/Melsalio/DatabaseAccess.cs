@@ -416,22 +416,22 @@ namespace Melsalio
             {
                 if (minKills == "None")
                 {
-                    lastTable = getResults(serverCon, "select distinct(guid), kdr from players where kills > 100 and guid != 0 order by kdr desc limit 5;");
+                    lastTable = getResults(serverCon, "select distinct(guid), kdr from players where kills > 100 and guid != 0 order by cast(kdr as real) desc limit 5;");
                 }
                 else
                 {
-                    lastTable = getResults(serverCon, "select distinct(guid), kdr from players where kills > " + minKills + " and guid != 0 order by kdr desc limit 5;");
+                    lastTable = getResults(serverCon, "select distinct(guid), kdr from players where kills > " + minKills + " and guid != 0 order by cast(kdr as real) desc limit 5;");
                 }
             }
             else
             {
                 if (minKills == "None")
                 {
-                    lastTable = getResults(conToUSe, "select distinct(guid), kdr from players where kills > 100 and guid != 0 order by kdr desc limit 5;");
+                    lastTable = getResults(conToUSe, "select distinct(guid), kdr from players where kills > 100 and guid != 0 order by cast(kdr as real) desc limit 5;");
                 }
                 else
                 {
-                    lastTable = getResults(conToUSe, "select distinct(guid), kdr from players where kills > " + minKills + " and guid != 0 order by kdr desc limit 5;");
+                    lastTable = getResults(conToUSe, "select distinct(guid), kdr from players where kills > " + minKills + " and guid != 0 order by cast(kdr as real) desc limit 5;");
                 }
             }
             return lastTable;

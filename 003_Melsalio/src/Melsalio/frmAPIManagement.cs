@@ -238,6 +238,7 @@ namespace Melsalio
             this.dgvAPIUsers.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.dgvAPIUsers.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgvAPIUsers.EditMode = System.Windows.Forms.DataGridViewEditMode.EditProgrammatically;
+            this.dgvAPIUsers.ReadOnly = true;
             this.dgvAPIUsers.Location = new System.Drawing.Point(6, 19);
             this.dgvAPIUsers.MultiSelect = false;
             this.dgvAPIUsers.Name = "dgvAPIUsers";

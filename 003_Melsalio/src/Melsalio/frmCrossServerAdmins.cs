@@ -113,13 +113,16 @@ namespace Melsalio
                     }
                     chklstServers.Items.Add(s.ItemArray[0].ToString() + " - " + s.ItemArray[1].ToString(), found);
                 }
+                // Under Mono, ticks added while a click changes the admin are not drawn until the lists repaint.
+                chklstCommands.Refresh();
+                chklstServers.Refresh();
            }
 
         }
 
         private void cmdExit_Click(object sender, EventArgs e)
         {
-            this.Dispose();
+            this.Close();
         }
 
         private void cmdSaveCSA_Click(object sender, EventArgs e)

@@ -582,7 +582,7 @@ namespace Melsalio
             dt = new DataTable();
             // Same ranking as getPlayerRank, ordered by kdr. Rows missing kills or deaths are
             // excluded.
-            dt = DataAccess.getResults(serverCon[serverID], "select guid from players where kills != '' and deaths != '' and guid != '0' order by kdr desc;", true);
+            dt = DataAccess.getResults(serverCon[serverID], "select guid from players where kills != '' and deaths != '' and guid != '0' order by cast(kdr as real) desc;", true);
 
             int rank = 1;
 
@@ -1140,6 +1140,7 @@ namespace Melsalio
             this.dgvPlayerResults.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.dgvPlayerResults.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgvPlayerResults.EditMode = System.Windows.Forms.DataGridViewEditMode.EditProgrammatically;
+            this.dgvPlayerResults.ReadOnly = true;
             this.dgvPlayerResults.Location = new System.Drawing.Point(6, 83);
             this.dgvPlayerResults.MultiSelect = false;
             this.dgvPlayerResults.Name = "dgvPlayerResults";
