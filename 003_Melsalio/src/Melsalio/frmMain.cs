@@ -64,6 +64,8 @@ namespace Melsalio
         {
             #region Form Control Initilization
 
+            // Mono raises Load again each time the handle is recreated (setting ShowInTaskbar).
+            Load -= frmMain_Load;
             pages = new TabPage[tcMain.TabPages.Count];
             ((System.Collections.ICollection)tcMain.TabPages).CopyTo(pages, 0);
             this.Hide();
@@ -902,7 +904,7 @@ namespace Melsalio
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Dispose();
+            Close();
         }
 
         private void refreshActionLog()
@@ -1248,7 +1250,7 @@ namespace Melsalio
 
         private void exitToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            Dispose();
+            Close();
         }
 
         private void showToolStripMenuItem_Click(object sender, EventArgs e)
