@@ -245,11 +245,12 @@ namespace Melsalio
         #region [0.3] v.1.0 CSA Game
         private void addAsCrossServerAdminToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            // The guid comes from column 1 of the selected player log row. A player is added as a
-            // cross-server admin only when no record exists for that guid.
-            if (db.getCSAInfo(dgvPlayerLog.SelectedRows[0].Cells[1].Value.ToString()).Rows.Count == 0)
+            // The guid comes from the guid column of the selected player log (or group users) row. A
+            // player is added as a cross-server admin only when no record exists for that guid.
+            DataGridView grid = tcMain.SelectedTab == tabGroups ? dgvGroupUsers : dgvPlayerLog;
+            if (db.getCSAInfo(grid.SelectedRows[0].Cells["guid"].Value.ToString()).Rows.Count == 0)
             {
-                db.addCrossServerAdmin(dgvPlayerLog.SelectedRows[0].Cells[1].Value.ToString(), serverID.ToString());
+                db.addCrossServerAdmin(grid.SelectedRows[0].Cells["guid"].Value.ToString(), serverID.ToString());
             }
             else
             {
@@ -1115,6 +1116,8 @@ namespace Melsalio
             {
                 lstCustomCommands.Items.Add(customCommand[1].ToString());
             }
+            chkCustomWithCMDLIST.Checked = db.getServerOption("custom_commands_in_cmdlist").ToLower() == "true";
+            txtMinKillForKDR.Text = db.getServerOption("min_kills_for_kdrrank");
         }
     }
 }

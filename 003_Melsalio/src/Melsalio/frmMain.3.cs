@@ -142,9 +142,8 @@ namespace Melsalio
             if (db.getServerOption("kick_unknown") == "1") { chkKickUnknown.Checked = true; }
             else { chkKickUnknown.Checked = false; }
 
-            // Unlike the two checks above, this one is never cleared, so a box ticked for an
-            // earlier server stays ticked after switching to a server whose option is not "1".
             if (db.getServerOption("max_kick_item_specific") == "1") { chkItemSpecific.Checked = true; }
+            else { chkItemSpecific.Checked = false; }
 
             cboKickExpiration.SelectedItem = db.getServerOption("kick_expiration");
 
@@ -328,7 +327,7 @@ namespace Melsalio
 
             foreach (DataRow dr in dt.Rows)
             {
-                lstRoleRanks.Items.Add(dr.ItemArray[0].ToString());
+                lstRoleRanks.Items.Add(dr.ItemArray[1].ToString());
             }
         }
         
@@ -390,22 +389,18 @@ namespace Melsalio
                 rule = dr.ItemArray[1].ToString().Replace("&#39;", "'");
                 cboRules.Items.Add(rule);
 
-                // Substring(0, 1) throws on an empty rule. hasColorCodes is never reset inside the
-                // loop, so once one rule starts with '^' every later rule is also treated as
-                // colour-coded.
-                if (rule.Substring(0, 1) == "^")
-                {
-                    hasColorCodes = true;
-                }
+                // Substring(0, 1) throws on an empty rule.
+                hasColorCodes = rule.Substring(0, 1) == "^";
 
-                // A rule is split at each '^' into pieces that each begin with a colour digit. A
-                // rule with one piece or none is appended unchanged, codes included.
+                // A rule is split at each '^' into pieces that each begin with a colour digit,
+                // except the first piece of a rule that does not start with '^'. A rule without
+                // codes is appended unchanged.
                 string[] splitRule = rule.Split(new char[] { '^' }, StringSplitOptions.RemoveEmptyEntries);
-                if (splitRule.Length > 1)
+                if (splitRule.Length > 1 || hasColorCodes)
                 {
                     foreach (string line in splitRule)
                     {
-                        addItemToRulesRTB(line, hasColorCodes);
+                        addItemToRulesRTB(line, hasColorCodes || !ReferenceEquals(line, splitRule[0]));
                     }
                 }
                 else
@@ -413,6 +408,8 @@ namespace Melsalio
                     rtbRules.AppendText(dr.ItemArray[1].ToString().Replace("&#39;", "'"));
                 }
                 rtbRules.AppendText(Environment.NewLine);
+                // The next rule starts in the default colour, not in the last code's.
+                rtbRules.SelectionColor = rtbRules.ForeColor;
             }
         }
 
@@ -436,18 +433,19 @@ namespace Melsalio
                 if (db.getServerOption("announce_next_map") == "1")
                 {
                     // The handler is detached while the box is ticked in code, so a refresh does
-                    // not count as a user change. The box is never unticked here, so a box ticked
-                    // earlier stays ticked.
+                    // not count as a user change. Unticking it for another server stores "0".
                     chkMapAnnounce.CheckedChanged -= new EventHandler(chkMapAnnounce_CheckedChanged);
                     chkMapAnnounce.Checked = true;
                     chkMapAnnounce.CheckedChanged += new EventHandler(chkMapAnnounce_CheckedChanged);
                 }
+                else { chkMapAnnounce.Checked = false; }
                 if (db.getServerOption("auto_playlist_enabled") == "1")
                 {
                     chkEnableCustom.CheckedChanged -= new EventHandler(chkEnableCustom_CheckedChanged);
                     chkEnableCustom.Checked = true;
                     chkEnableCustom.CheckedChanged += new EventHandler(chkEnableCustom_CheckedChanged);
                 }
+                else { chkEnableCustom.Checked = false; }
                 chkOriginalMaps.Checked = true;
 
                 DataTable dt = db.getManCounts();
@@ -891,7 +889,7 @@ namespace Melsalio
             }
             else
             {
-                // Both calls fail if the backups folder does not exist.
+                Directory.CreateDirectory(Application.StartupPath + "\\backups\\");
                 File.Create(Application.StartupPath + "\\backups\\time.txt");
             }
 
@@ -998,12 +996,12 @@ namespace Melsalio
 
             foreach (int i in ci)
             {
-                // Each checked map's internal name is removed from the exclusion list, and a space
+                // Each checked map's internal name is removed from the exclusion list; then a space
                 // is added before every "mp_" so the names stay separable. The loop below
                 // collapses the repeated spaces this creates.
                 ignoredMaps.Replace(db.getMapName(clbMapRotation.Items[i].ToString()), string.Empty);
-                ignoredMaps.Replace("mp_", " mp_");
             }
+            ignoredMaps.Replace("mp_", " mp_");
 
 
             while (ignoredMaps.ToString().Contains("  "))

@@ -235,7 +235,7 @@ namespace Melsalio
                 proc.CreateNoWindow = false;
                 proc.UseShellExecute = false;
                 // This relative name is resolved against the working directory, not StartupPath.
-                proc.FileName = "Melsalio Updater.exe";
+                proc.FileName = Path.GetFullPath("Melsalio Updater.exe");
                 proc.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                 // The startup path is quoted so a folder containing spaces reaches the updater as
                 // a single argument.
@@ -258,11 +258,11 @@ namespace Melsalio
             string guids = string.Empty;
             foreach (DataRow row in pdt.Rows)
             {
-                // Rows whose third column is "0" are skipped. Every kept value is preceded by a
-                // comma, so players "a" and "b" produce ",a,b" with a leading comma.
-                if (row.ItemArray[2].ToString() != "0")
+                // Rows whose guid is "0" are skipped. Every kept value is preceded by a comma, so
+                // guids "a" and "b" produce ",a,b" with a leading comma.
+                if (row.ItemArray[1].ToString() != "0")
                 {
-                    guids = guids  + ',' + row.ItemArray[2].ToString();
+                    guids = guids  + ',' + row.ItemArray[1].ToString();
                 }
             }
             // The file is overwritten on every call, never appended to.
@@ -319,6 +319,7 @@ namespace Melsalio
                 string enabled = db.getServerOption("language_filter_enabled");
                 if (enabled == "1") { chkLanguageFilter.Checked = true; }
                 else { chkLanguageFilter.Checked = false; }
+                chkNames.Checked = db.getServerOption("language_filter_names_enabled") == "1";
             }
         }
 
@@ -669,7 +670,6 @@ namespace Melsalio
             {
                 if (serverID != 0)
                 {
-                    chkTWL.Checked = false;
                     db.setPresetBanList(serverID.ToString(), "");
                     updateBanLists();
                 }
@@ -975,8 +975,9 @@ namespace Melsalio
             // remove dragged item from the listBox.
             lstMessages.Items.Remove(data);
 
-            // insert the dragged item into the listBox.
+            // insert the dragged item into the listBox; it stays selected for the preview below.
             lstMessages.Items.Insert(index, data);
+            lstMessages.SelectedIndex = index;
 
             //do preview
             if (lstMessages.SelectedIndex != -1) //prevent errors
@@ -996,12 +997,12 @@ namespace Melsalio
                 {
                     foreach (string s in split)
                     {
-                        addItemToRTB(s, firstColon, false);
+                        addItemToRTB(s, firstColon, ReferenceEquals(s, split[0]));
                     }
                 }
                 else
                 {
-                    rtbPreview.AppendText(tmpitem);
+                    addItemToRTB(firstColon ? tmpitem.Substring(1) : tmpitem, firstColon, true);
                 }
             }
         }
