@@ -29,28 +29,20 @@ namespace Melsalio.Tests
         {
             Directory.CreateDirectory(gameDir);
             db = TestData.NewGlobal();
-            Directory.CreateDirectory(Path.Combine(TestData.Folder, "logs"));
             int id = TestData.AddServer(db, "Test Server", Port, "1", "Disc");
             db.insertServerDiscInfo(id.ToString(), Path.Combine(gameDir, "games_mp.log"));
             db.addRule("No camping");
             server = new GameServerProcess(Port, 1, Path.Combine(gameDir, "games_mp.log"));
             commands = new commandManager { serverIP = "127.0.0.1", rconPort = Port, serverID = id, engineType = 1, refreshDelay = 400, rconPass = "secret" };
-            commandThread = Start(commands.Run, "Test Server Command Manager");
+            commandThread = TestData.StartThread(commands.Run, "Test Server Command Manager");
             monitor = new status { ipaddress = "127.0.0.1", port = Port, serverID = id, engineType = 1, refreshDelay = 200, rconPassword = "secret" };
-            statusThread = Start(monitor.RunMonitor, "Test Server Status Watcher");
+            statusThread = TestData.StartThread(monitor.RunMonitor, "Test Server Status Watcher");
             parser = new logParser { serverID = id, serverType = 1, localDiscLogs = true };
-            parserThread = Start(parser.runNow, "Test Server Log Parser");
-            Turns(1);
+            parserThread = TestData.StartThread(parser.runNow, "Test Server Log Parser");
+            TestData.Turns(parser, 1);
             foreach (string name in names) server.Send("join guid" + name + " " + name);
-            Until(() => Value("select count(*) from players where guid like 'guid%'") == names.Length.ToString() && File.Exists(Path.Combine(TestData.Folder, "1.players"))
+            Until(() => TestData.Value(db, "select count(*) from players where guid like 'guid%'") == names.Length.ToString() && File.Exists(Path.Combine(TestData.Folder, "1.players"))
                 && File.ReadAllText(Path.Combine(TestData.Folder, "1.players")).Contains(names[names.Length - 1]));
-        }
-
-        static Thread Start(ThreadStart work, string name)
-        {
-            var thread = new Thread(work) { Name = name, IsBackground = true };
-            thread.Start();
-            return thread;
         }
 
         void Say(int slot, params string[] lines)
@@ -58,24 +50,9 @@ namespace Melsalio.Tests
             foreach (string line in lines) server.Send("say " + slot + " " + line);
         }
 
-        void Turns(int n = 2)
-        {
-            for (int i = 0; i < n; i++)
-            {
-                DateTime last = parser.lastRunTime;
-                for (int j = 0; j < 100 && parser.lastRunTime == last; j++) Thread.Sleep(100);
-            }
-        }
-
         static void Until(Func<bool> done)
         {
             for (int i = 0; i < 300 && !done(); i++) Thread.Sleep(100);
-        }
-
-        string Value(string sql, bool global = false)
-        {
-            DataTable dt = db.getResults(global ? db.globalCon : db.serverCon, sql);
-            return dt.Rows.Count == 0 ? "" : dt.Rows[0][0].ToString();
         }
 
         public void Dispose()
@@ -122,18 +99,18 @@ namespace Melsalio.Tests
             Say(2, "!kick 1 spam");
             Say(0, "!kick Ali spam");
             Assert.True(server.WaitFor("RCON: clientkick 1 \"spam \"", 1, 30));
-            Turns();
+            TestData.Turns(parser);
             Assert.Single(server.Lines("RCON: clientkick"));
 
             Say(0, "!kick Bo spam", "!2");
             Assert.True(server.WaitFor("RCON: clientkick 2 \"spam \"", 1, 30));
             Assert.Single(server.Lines("RCON: tell 0 ^1PM: ^7^2[^12^2]^5Bob"));
             Assert.Single(server.Lines("RCON: tell 0 ^1PM: ^7^2[^13^2]^5Bobby"));
-            Assert.Equal("kick 2,3 spam 2", Value("select question_type || ' ' || question_options || ' ' || question_reason || ' ' || question_answer from questions_asked"));
+            Assert.Equal("kick 2,3 spam 2", TestData.Value(db, "select question_type || ' ' || question_options || ' ' || question_reason || ' ' || question_answer from questions_asked"));
 
             Say(0, "!kick Bobby");
             Assert.True(server.WaitFor("RCON: tell 0 ^1PM: ^7!kick [playerName] [reason]", 1, 30));
-            Turns();
+            TestData.Turns(parser);
             Assert.Equal(2, server.Lines("RCON: clientkick").Count);
         }
 
@@ -155,17 +132,17 @@ namespace Melsalio.Tests
             Assert.Single(server.Lines("RCON: tempbanclient 2 \"spam\""));
             Assert.Single(server.Lines("RCON: clientkick 1 \"spam \""));
             Assert.Equal(db.getItemID("AK47", 1).ToString(), db.getBannedItems());
-            Assert.Equal("darn", Value("select value from language_filter_words"));
-            Assert.Equal("2", Value("select role_id from players where guid = 'guidCarl'"));
-            Assert.Equal("3", Value("select role_id from players where guid = 'guidDave'"));
-            Assert.Equal("0", Value("select count(*) from active_warns"));
-            Assert.Equal("guidCarl guidChief spam", Value("select guid || ' ' || reporter_guid || ' ' || reason_text from reports"));
-            Assert.Equal("guidChief spam", Value("select banned_by_guid || ' ' || reason from banned_users where guid = 'guidAlice'"));
+            Assert.Equal("darn", TestData.Value(db, "select value from language_filter_words"));
+            Assert.Equal("2", TestData.Value(db, "select role_id from players where guid = 'guidCarl'"));
+            Assert.Equal("3", TestData.Value(db, "select role_id from players where guid = 'guidDave'"));
+            Assert.Equal("0", TestData.Value(db, "select count(*) from active_warns"));
+            Assert.Equal("guidCarl guidChief spam", TestData.Value(db, "select guid || ' ' || reporter_guid || ' ' || reason_text from reports"));
+            Assert.Equal("guidChief spam", TestData.Value(db, "select banned_by_guid || ' ' || reason from banned_users where guid = 'guidAlice'"));
 
-            Assert.Equal("13", Value("select count(*) from action_log where guid = 'guidChief'"));
-            Assert.Equal("additem AK47 spam", Value("select command_values from action_log where command_values like 'additem%'"));
+            Assert.Equal("13", TestData.Value(db, "select count(*) from action_log where guid = 'guidChief'"));
+            Assert.Equal("additem AK47 spam", TestData.Value(db, "select command_values from action_log where command_values like 'additem%'"));
             Assert.Equal("warn,pm,promote,demote,clearwarns,report,tempban,ban",
-                Value("select group_concat(action) from (select action from player_action_history where guid_by = 'guidChief' order by rowid)"));
+                TestData.Value(db, "select group_concat(action) from (select action from player_action_history where guid_by = 'guidChief' order by rowid)"));
         }
 
         [Fact]
@@ -199,7 +176,7 @@ namespace Melsalio.Tests
             db.updateCSA("guidChief", db.getCommandID("kick"), "", "0", "2");
             Say(0, "!kick Bob spam", "!rules");
             Assert.True(server.WaitFor("RCON: tell 0 ^1PM: ^7^2[^11^2]^5No camping", 1, 30));
-            Turns();
+            TestData.Turns(parser);
             Assert.Single(server.Lines("RCON: clientkick"));
         }
     }

@@ -30,7 +30,6 @@ namespace Melsalio.Tests
         {
             Directory.CreateDirectory(gameDir);
             db = TestData.NewGlobal();
-            Directory.CreateDirectory(Path.Combine(TestData.Folder, "logs"));
             int id = TestData.AddServer(db, "Test Server", 28981, "1", method);
             if (method == "Disc") db.insertServerDiscInfo(id.ToString(), Path.Combine(gameDir, logName));
             if (method == "FTP") db.insertServerFTPInfo(id.ToString(), "127.0.0.1:2121", logName, "u", ftpPassword);
@@ -41,17 +40,15 @@ namespace Melsalio.Tests
             {
                 server = new GameServerProcess(28981, 1, GameLog);
                 commands = new commandManager { serverIP = "127.0.0.1", rconPort = 28981, serverID = id, engineType = 1, refreshDelay = 400, rconPass = "secret" };
-                commandThread = new Thread(commands.Run) { Name = "Test Server Command Manager", IsBackground = true };
-                commandThread.Start();
+                commandThread = TestData.StartThread(commands.Run, "Test Server Command Manager");
             }
             else
             {
                 File.WriteAllText(GameLog, "");
             }
             parser = new logParser { serverID = id, serverType = 1, ftpLogs = method == "FTP", localDiscLogs = method == "Disc" };
-            parserThread = new Thread(parser.runNow) { Name = "Test Server Log Parser", IsBackground = true };
-            parserThread.Start();
-            Turns(1);
+            parserThread = TestData.StartThread(parser.runNow, "Test Server Log Parser");
+            TestData.Turns(parser, 1);
         }
 
         void Helper(string args, int port)
@@ -70,22 +67,6 @@ namespace Melsalio.Tests
         void Game(params string[] lines)
         {
             foreach (string line in lines) server.Send(line);
-        }
-
-        // Waits for n whole parser turns.
-        void Turns(int n = 2)
-        {
-            for (int i = 0; i < n; i++)
-            {
-                DateTime last = parser.lastRunTime;
-                for (int j = 0; j < 100 && parser.lastRunTime == last; j++) Thread.Sleep(100);
-            }
-        }
-
-        string Value(string sql, bool global = false)
-        {
-            DataTable dt = db.getResults(global ? db.globalCon : db.serverCon, sql);
-            return dt.Rows.Count == 0 ? "" : dt.Rows[0][0].ToString();
         }
 
         public void Dispose()
@@ -117,11 +98,11 @@ namespace Melsalio.Tests
         {
             Setup(method);
             Game("join aaaa1111 Alpha", "join bbbb2222 Bravo", "kill 0 1 mp5k_mp");
-            Turns();
+            TestData.Turns(parser);
             Game("say 1 nice shot");
-            Turns();
-            Assert.Equal("1", Value("select kills from players where guid = 'aaaa1111'"));
-            Assert.Equal("1", Value("select count(*) from chat_log"));
+            TestData.Turns(parser);
+            Assert.Equal("1", TestData.Value(db, "select kills from players where guid = 'aaaa1111'"));
+            Assert.Equal("1", TestData.Value(db, "select count(*) from chat_log"));
             Assert.Single(server.Lines("RCON: setadmindvar g_logSync 1"));
         }
 
@@ -130,16 +111,16 @@ namespace Melsalio.Tests
         {
             Setup("Disc");
             Game("join aaaa1111 Alpha", "join bbbb2222 Bravo", "kill 0 1 mp5k_mp", "kill 0 1 mp5k_mp", "say 0 hello there", "quit 0");
-            Turns();
-            Assert.Equal("Alpha", Value("select username from players where guid = 'aaaa1111'", true));
-            Assert.Equal("Bravo", Value("select alias from alias_history where guid = 'bbbb2222'", true));
-            Assert.Equal("2 0 2.00", Value("select kills || ' ' || deaths || ' ' || kdr from players where guid = 'aaaa1111'"));
-            Assert.Equal("0 2 -2.00", Value("select kills || ' ' || deaths || ' ' || kdr from players where guid = 'bbbb2222'"));
-            Assert.NotEqual("", Value("select join_time from player_log where guid = 'aaaa1111'"));
-            Assert.NotEqual("", Value("select leave_time from player_log where guid = 'aaaa1111'"));
-            Assert.Equal("", Value("select leave_time from player_log where guid = 'bbbb2222'"));
-            Assert.Equal("2", Value("select kills from weapon_stats where weapon_name = 'MP5K'"));
-            Assert.Equal("hello there", Value("select chat_text from chat_log where guid = 'aaaa1111'"));
+            TestData.Turns(parser);
+            Assert.Equal("Alpha", TestData.Value(db, "select username from players where guid = 'aaaa1111'", true));
+            Assert.Equal("Bravo", TestData.Value(db, "select alias from alias_history where guid = 'bbbb2222'", true));
+            Assert.Equal("2 0 2.00", TestData.Value(db, "select kills || ' ' || deaths || ' ' || kdr from players where guid = 'aaaa1111'"));
+            Assert.Equal("0 2 -2.00", TestData.Value(db, "select kills || ' ' || deaths || ' ' || kdr from players where guid = 'bbbb2222'"));
+            Assert.NotEqual("", TestData.Value(db, "select join_time from player_log where guid = 'aaaa1111'"));
+            Assert.NotEqual("", TestData.Value(db, "select leave_time from player_log where guid = 'aaaa1111'"));
+            Assert.Equal("", TestData.Value(db, "select leave_time from player_log where guid = 'bbbb2222'"));
+            Assert.Equal("2", TestData.Value(db, "select kills from weapon_stats where weapon_name = 'MP5K'"));
+            Assert.Equal("hello there", TestData.Value(db, "select chat_text from chat_log where guid = 'aaaa1111'"));
             Assert.True(server.WaitFor("RCON: tell 0 ^1PM: ^7Welcome to Test Server. Have fun!"));
         }
 
@@ -149,11 +130,11 @@ namespace Melsalio.Tests
             Setup("Disc");
             db.addItemToBanList("AK47", 1);
             Game("join aaaa1111 Alpha", "join bbbb2222 Bravo", "kill 0 1 ak47_mp", "kill 0 1 ak47_mp", "kill 0 1 ak47_mp");
-            Turns();
+            TestData.Turns(parser);
             Assert.True(server.WaitFor("RCON: clientkick 0 \"Restricted: AK47 \""));
             Assert.Equal(2, server.Lines("RCON: say \"^5Restricted Item Used!").Count);
-            Assert.Equal("2", Value("select count(*) from active_warns where guid = 'aaaa1111'"));
-            Assert.Equal("1", Value("select count(*) from auto_kick_log where guid = 'aaaa1111'"));
+            Assert.Equal("2", TestData.Value(db, "select count(*) from active_warns where guid = 'aaaa1111'"));
+            Assert.Equal("1", TestData.Value(db, "select count(*) from auto_kick_log where guid = 'aaaa1111'"));
         }
 
         [Fact]
@@ -173,7 +154,7 @@ namespace Melsalio.Tests
             db.addLanguageFilterWord("darn");
             Game("join aaaa1111 Alpha", "say 0 oh DARN it");
             Assert.True(server.WaitFor("RCON: tell 0 ^1PM: ^7^5You have been warned! Offense: Language"));
-            Assert.Equal("99", Value("select item_name from active_warns where guid = 'aaaa1111'"));
+            Assert.Equal("99", TestData.Value(db, "select item_name from active_warns where guid = 'aaaa1111'"));
         }
 
         [Fact]
@@ -182,9 +163,9 @@ namespace Melsalio.Tests
             Setup("Disc");
             db.addWarnToDB("aaaa1111", "99");
             Game("join aaaa1111 Alpha", "end");
-            Turns();
-            Assert.Equal("0", Value("select count(*) from active_warns"));
-            Assert.NotEqual("", Value("select leave_time from player_log where guid = 'aaaa1111'"));
+            TestData.Turns(parser);
+            Assert.Equal("0", TestData.Value(db, "select count(*) from active_warns"));
+            Assert.NotEqual("", TestData.Value(db, "select leave_time from player_log where guid = 'aaaa1111'"));
         }
 
         [Theory]
@@ -193,7 +174,7 @@ namespace Melsalio.Tests
         public void AFailingLogSourceIsReportedAndRetried(string method, string logName, string ftpPassword, string why)
         {
             Setup(method, true, logName, ftpPassword);
-            Turns();
+            TestData.Turns(parser);
             Assert.Contains(why, parser.logParserError);
             Assert.True(parserThread.IsAlive);
             Assert.True((DateTime.Now - parser.lastRunTime).TotalSeconds < 10);
@@ -204,10 +185,10 @@ namespace Melsalio.Tests
         {
             Setup("Disc", false);
             File.AppendAllText(GameLog, "  0:01 J;aaaa1111;0;Alpha\n  0:02 say;aaaa1111;0;Alpha;hel");
-            Turns();
+            TestData.Turns(parser);
             File.AppendAllText(GameLog, "lo\n");
-            Turns();
-            Assert.Equal("hello", Value("select chat_text from chat_log"));
+            TestData.Turns(parser);
+            Assert.Equal("hello", TestData.Value(db, "select chat_text from chat_log"));
         }
 
         [Fact]
@@ -215,11 +196,11 @@ namespace Melsalio.Tests
         {
             Setup("Disc", false);
             File.AppendAllText(GameLog, "  0:01 J;aaaa1111;0;Alpha\n  0:02 say;aaaa1111;0;Alpha;first map, a long line\n");
-            Turns();
+            TestData.Turns(parser);
             File.WriteAllText(GameLog, "  0:01 say;aaaa1111;0;Alpha;new\n");
-            Turns();
-            Assert.Equal("2", Value("select count(*) from chat_log"));
-            Assert.Equal("new", Value("select chat_text from chat_log order by rowid desc"));
+            TestData.Turns(parser);
+            Assert.Equal("2", TestData.Value(db, "select count(*) from chat_log"));
+            Assert.Equal("new", TestData.Value(db, "select chat_text from chat_log order by rowid desc"));
         }
     }
 }

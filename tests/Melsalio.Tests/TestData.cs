@@ -1,4 +1,6 @@
+using System.Data;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace Melsalio.Tests
@@ -33,6 +35,32 @@ namespace Melsalio.Tests
             db.serverCon = db.getServerDBConnection(id, true);
             db.makeEmptyServerDB(db.serverCon);
             return id;
+        }
+
+        // A worker thread, named as frmMain names it (the name gives its log file).
+        public static Thread StartThread(ThreadStart work, string name)
+        {
+            Directory.CreateDirectory(Path.Combine(Folder, "logs"));
+            var thread = new Thread(work) { Name = name, IsBackground = true };
+            thread.Start();
+            return thread;
+        }
+
+        // Waits for n whole turns of a log parser.
+        public static void Turns(logParser parser, int n = 2)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                System.DateTime last = parser.lastRunTime;
+                for (int j = 0; j < 100 && parser.lastRunTime == last; j++) Thread.Sleep(100);
+            }
+        }
+
+        // The first value of a query on the server (or global) database, "" when there is no row.
+        public static string Value(DatabaseAccess db, string sql, bool global = false)
+        {
+            DataTable dt = db.getResults(global ? db.globalCon : db.serverCon, sql);
+            return dt.Rows.Count == 0 ? "" : dt.Rows[0][0].ToString();
         }
     }
 }

@@ -6,25 +6,17 @@ namespace Melsalio.Tests
 {
     public class WorkerTests
     {
-        static Thread Start(ThreadStart work, string name)
-        {
-            Directory.CreateDirectory(Path.Combine(TestData.Folder, "logs"));
-            var thread = new Thread(work) { Name = name, IsBackground = true };
-            thread.Start();
-            return thread;
-        }
-
         static status StartStatus(int port, int engine, int delay, out Thread thread)
         {
             var monitor = new status { ipaddress = "127.0.0.1", port = port, serverID = 1, engineType = engine, refreshDelay = delay, rconPassword = "secret" };
-            thread = Start(monitor.RunMonitor, "One Status Watcher");
+            thread = TestData.StartThread(monitor.RunMonitor, "One Status Watcher");
             return monitor;
         }
 
         static commandManager StartCommands(int port, int engine, out Thread thread)
         {
             var commands = new commandManager { serverIP = "127.0.0.1", rconPort = port, serverID = 1, engineType = engine, refreshDelay = 400, rconPass = "secret" };
-            thread = Start(commands.Run, "One Command Manager");
+            thread = TestData.StartThread(commands.Run, "One Command Manager");
             return commands;
         }
 
@@ -67,7 +59,7 @@ namespace Melsalio.Tests
             using (var server = new GameServerProcess(28972, 2))
             {
                 var watcher = new serverinfo { ipaddress = "127.0.0.1", port = 28972, serverID = 1, engineType = 2, refreshDelay = 200, rconPassword = "secret" };
-                var thread = Start(watcher.run, "One Server Info Watcher");
+                var thread = TestData.StartThread(watcher.run, "One Server Info Watcher");
                 string info = Path.Combine(TestData.Folder, "1.server_info");
                 WaitForFile(info, "sv_hostname");
                 watcher.running = false;
@@ -128,7 +120,7 @@ namespace Melsalio.Tests
                 Thread commandThread, messageThread;
                 var commands = StartCommands(28974, 2, out commandThread);
                 var messages = new msgManager { serverID = 1 };
-                messageThread = Start(messages.run, "One Messenger");
+                messageThread = TestData.StartThread(messages.run, "One Messenger");
                 Assert.True(server.WaitFor("RCON: say", 4));
                 messages.running = false;
                 commands.running = false;
