@@ -171,13 +171,13 @@ namespace Melsalio.Tests
         [Theory]
         [InlineData("FTP", "games_mp.log", "wrong", "Authentication failed")]
         [InlineData("Disc", "missing.log", "p", "missing.log")]
-        public void AFailingLogSourceIsReportedAndRetried(string method, string logName, string ftpPassword, string why)
+        public void AFailingLogSourceIsReportedAndRetriedButNotCountedAsARun(string method, string logName, string ftpPassword, string why)
         {
+            // Setup waits up to 10 s for a turn that reads the log; none comes, so the window shows errors.
             Setup(method, true, logName, ftpPassword);
-            TestData.Turns(parser);
             Assert.Contains(why, parser.logParserError);
             Assert.True(parserThread.IsAlive);
-            Assert.True((DateTime.Now - parser.lastRunTime).TotalSeconds < 10);
+            Assert.True((DateTime.Now - parser.lastRunTime).TotalSeconds >= 10);
         }
 
         [Fact]

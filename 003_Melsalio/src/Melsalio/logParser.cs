@@ -27,7 +27,7 @@ namespace Melsalio
 
         public bool running = true;
 
-        //Read back by the GUI: a last run older than 60 seconds shows the server with errors
+        //Read back by the GUI: a last read of the log older than 60 seconds shows the server with errors
         public DateTime lastRunTime = DateTime.Now;
         public string logParserError = string.Empty;
 
@@ -87,12 +87,12 @@ namespace Melsalio
                     }
                     logPosition += end;
                     logStarted = true;
+                    lastRunTime = DateTime.Now;
                 }
                 catch (Exception ex)
                 {
                     reportError("Unable to read the game log: " + ex.Message);
                 }
-                lastRunTime = DateTime.Now;
 
                 //Sleep in short steps so a stop is noticed quickly
                 for (int i = 0; i < refreshDelay && running; i += 100)
