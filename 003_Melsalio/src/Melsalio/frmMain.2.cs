@@ -1034,6 +1034,9 @@ namespace Melsalio
 
                     if (tcLogs.SelectedTab == tabChat)
                         updateChatLog(true);
+
+                    if (tcLogs.SelectedTab == tabReports)
+                        updateReports();
                 }
 
                 if (tcMain.SelectedTab == tabOverview)
