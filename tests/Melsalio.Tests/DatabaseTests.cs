@@ -75,6 +75,18 @@ namespace Melsalio.Tests
         }
 
         [Fact]
+        public void APresetIsStoredOnANewServerDatabase()
+        {
+            var db = TestData.NewGlobal();
+            TestData.AddServer(db, "One");
+            // The TWL box's preset, on a server where no item was ever ticked.
+            db.setPresetBanList("1", "31,29,28,20,21,22,23");
+            Assert.Equal("31,29,28,20,21,22,23", db.getBannedItems());
+            db.serverCon.Close();
+            db.closeConnection(true);
+        }
+
+        [Fact]
         public void RemovingAServerKeepsTheNextServersOwnFtpDetails()
         {
             var db = TestData.NewGlobal();

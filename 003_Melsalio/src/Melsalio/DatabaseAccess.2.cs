@@ -120,6 +120,7 @@ namespace Melsalio
         }
         public void setPresetBanList(string serverID, string banItems)
         {
+            executeUpdateInsert(serverCon, "INSERT INTO restricted_items SELECT NULL WHERE NOT EXISTS (SELECT * FROM restricted_items);");
             executeUpdateInsert(serverCon, "UPDATE restricted_items set item_ids = '" + banItems + "';");
         }
         public void RemoveItemFromBanList(string item)
