@@ -148,6 +148,20 @@ namespace Melsalio.Tests
         }
 
         [Fact]
+        public void StartedWithStartMonitorsEveryServerWithoutAutoStart()
+        {
+            AddServers(29008);
+            using (var game = GameWithPlayers(29008))
+            using (var w = MainWindow.Start("-start"))
+            {
+                Assert.True(WorkersAlive(w, 1, true));
+                Assert.True(game.WaitFor("RCON: "));
+                w.Click("tsmiAllServers");
+                Assert.True(WorkersAlive(w, 1, false));
+            }
+        }
+
+        [Fact]
         public void OverviewPlayerActionsReachTheServer()
         {
             AddServers(29005);

@@ -14,7 +14,7 @@ namespace Melsalio
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             frmMain main = new frmMain();
-            // Recover and the updater start Melsalio with "-start".
+            // Recover starts Melsalio with "-start", and the updater does when it is given "start".
             if (args.Length > 0 && args[0] == "-start")
             {
                 main.startServices = true;

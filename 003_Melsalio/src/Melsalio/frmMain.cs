@@ -233,7 +233,7 @@ namespace Melsalio
             cboServers.SelectedIndexChanged += new System.EventHandler(this.cboServers_SelectedIndexChanged);
             this.tcMain.SelectedIndexChanged += new System.EventHandler(this.getTabResults);
 
-            if (getBoolValue("auto_start"))
+            if (getBoolValue("auto_start") || startServices)
             {
                 startAllServers();
             }
