@@ -32,12 +32,23 @@ namespace Melsalio.Tests
         public void TheUpdaterDownloadsTheNewExeKeepsTheOldOneAndStartsTheNewOne()
         {
             // The published "new version" is Recover.exe: started without an argument it prints its message.
-            File.Copy(Path.Combine(TestData.Folder, "Recover.exe"), "/tmp/melsalio-updates/updates/Melsalio2.upd", true);
+            // The file it replaces is published again when the test ends.
+            string published = "/tmp/melsalio-updates/updates/Melsalio2.upd";
+            byte[] before = File.Exists(published) ? File.ReadAllBytes(published) : null;
+            File.Copy(Path.Combine(TestData.Folder, "Recover.exe"), published, true);
             string folder = Path.Combine(Path.GetTempPath(), "updater-" + Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "Melsalio.exe"), "old");
 
-            string output = RunUpdater(folder, "\"" + folder + "\"");
+            string output;
+            try
+            {
+                output = RunUpdater(folder, "\"" + folder + "\"");
+            }
+            finally
+            {
+                if (before != null) File.WriteAllBytes(published, before); else File.Delete(published);
+            }
 
             Assert.Equal("old", File.ReadAllText(Path.Combine(folder, "Melsalio.old")));
             Assert.Equal(File.ReadAllBytes(Path.Combine(TestData.Folder, "Recover.exe")), File.ReadAllBytes(Path.Combine(folder, "Melsalio.exe")));
