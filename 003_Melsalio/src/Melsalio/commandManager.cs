@@ -44,7 +44,9 @@ namespace Melsalio
                         try
                         {
                             // The queue stores commands through clean(), which turns ' into &#39;.
-                            commandLog.writeEntry(5, "Sending: " + console.sendCommand(row[1].ToString().Replace("&#39;", "'")));
+                            string command = row[1].ToString().Replace("&#39;", "'");
+                            commandLog.writeEntry(5, "Sending: " + command);
+                            console.sendCommand(command);
                             db.deleteCommand(commandID);
                         }
                         catch (Exception ex)
