@@ -319,6 +319,13 @@ namespace Melsalio.Tests
                 TickOnce(w, "tmrDBBackup");
                 Assert.True(w.WaitFor(() => File.Exists(Path.Combine(TestData.Folder, "backups", "globals.pnc"))));
                 Assert.True(File.GetLastWriteTimeUtc(time) > DateTime.UtcNow.AddMinutes(-1));
+
+                // Monthly: due once a month (31 days) has passed.
+                w.Do(() => w.Find<DatabaseAccess>("db").updateGlobalOption("backup_interval", "Monthly"));
+                File.Delete(Path.Combine(TestData.Folder, "backups", "globals.pnc"));
+                File.SetLastWriteTimeUtc(time, DateTime.UtcNow.AddDays(-31));
+                TickOnce(w, "tmrDBBackup");
+                Assert.True(w.WaitFor(() => File.Exists(Path.Combine(TestData.Folder, "backups", "globals.pnc"))));
             }
         }
 

@@ -882,15 +882,14 @@ namespace Melsalio
 
             if (File.Exists(Application.StartupPath + "\\backups\\time.txt"))
             {
-                // time.txt marks when the last backup ran. File.Create returns an open stream that
-                // is never closed here, so the file can stay locked until that stream is
-                // finalised.
+                // time.txt marks when the last backup ran. The stream File.Create returns below is
+                // closed at once, so the file is not left locked.
                 File.SetLastWriteTimeUtc(Application.StartupPath + "\\backups\\time.txt", DateTime.UtcNow);
             }
             else
             {
                 Directory.CreateDirectory(Application.StartupPath + "\\backups\\");
-                File.Create(Application.StartupPath + "\\backups\\time.txt");
+                File.Create(Application.StartupPath + "\\backups\\time.txt").Dispose();
             }
 
             foreach (FileInfo file in Files)

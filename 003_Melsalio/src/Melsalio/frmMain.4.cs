@@ -576,15 +576,15 @@ namespace Melsalio
                         case "Startup":
                             break;
                         case "Daily":
-                            // Hours per interval: 24 for daily and 168 (7 × 24) for weekly.
-                            // Monthly uses 5040, which is 210 days.
+                            // Hours per interval: 24 for daily, 168 (7 × 24) for weekly and
+                            // 720 (30 × 24) for monthly.
                             hours = 24;
                             break;
                         case "Weekly":
                             hours = 168;
                             break;
                         case "Monthly":
-                            hours = 5040;
+                            hours = 720;
                             break;
                     }
                     // A backup runs only when strictly more hours than the interval have passed.
