@@ -316,6 +316,9 @@ namespace Melsalio.Tests
             using (var game = Monitor(w, 29056))
             {
                 Tab(w, "tabMap");
+                // The empty custom rotation, focused, is drawn with index -1 (and no message box).
+                var custom = w.Find<ListBox>("lstCustomPlaylist");
+                w.Do(() => { using (var g = custom.CreateGraphics()) typeof(ListBox).GetMethod("OnDrawItem", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(custom, new object[] { new DrawItemEventArgs(g, custom.Font, new System.Drawing.Rectangle(0, 0, 100, 14), -1, DrawItemState.Focus) }); });
                 Func<string, string[]> items = list => w.Get(() => w.Find<ListBox>(list).Items.Cast<object>().Select(o => o.ToString()).ToArray());
                 Assert.DoesNotContain("Stadium", items("clbMapRotation"));
                 Check(w, "chkFirstStrike");
@@ -326,6 +329,9 @@ namespace Melsalio.Tests
                 Tick(w, "clbGameTypes", Array.IndexOf(items("clbGameTypes"), "Team Tactical"));
                 w.Do(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(w.Find<Control>("clbGameTypes"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) }));
                 Tick(w, "clbTTGameTypes", Array.IndexOf(items("clbTTGameTypes"), "Domination"), false);
+                // A click on the modes list afterwards keeps the Team Tactical types as they are.
+                w.Do(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(w.Find<Control>("clbGameModes"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) }));
+                Assert.True(w.Get(() => w.Find<CheckedListBox>("clbTTGameTypes").Enabled));
                 string playlist = Text(w, "lblPlaylistID");
                 Assert.Equal(w.Get(() => Db(w).getPlayListID("18", "Regular", "Team Tactical")).ToString(), playlist);
 

@@ -765,10 +765,10 @@ namespace Melsalio
 
             CheckedListBox obj = (CheckedListBox)sender;
 
-            if (obj.CheckedIndices.Count > 0)
+            if (obj == clbGameTypes && obj.CheckedIndices.Count > 0)
             {
-                // Whichever checked item is visited last decides, so Team Tactical enables the
-                // sub-list only if it is the last checked item in the sender.
+                // Only the game types list decides: Team Tactical checked there enables the
+                // sub-list, whichever other types are checked with it.
                 foreach (string s in obj.CheckedItems)
                 {
                     if (s == "Team Tactical")
@@ -782,6 +782,7 @@ namespace Melsalio
                         clbTTGameTypes.Items.Add("Capture The Flag", true);
                         clbTTGameTypes.Items.Add("Demolition", true);
                         clbTTGameTypes.Items.Add("Search And Destroy", true);
+                        break;
                     }
                     else
                     {
@@ -1113,6 +1114,8 @@ namespace Melsalio
         {
             e.DrawBackground();
             e.DrawFocusRectangle();
+            // An empty list (or one not built yet) is drawn with index -1: no item to paint.
+            if (e.Index < 0 || mapArray == null) { return; }
 
             try
             {
