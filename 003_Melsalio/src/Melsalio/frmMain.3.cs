@@ -819,12 +819,13 @@ namespace Melsalio
                             {
 
 
-                                // As with rules, hasColorCodes stays true for every later line
-                                // once any message starts with '^'.
+                                // hasColorCodes is set for each message: true only when this
+                                // message starts with '^'.
                                 if (msg.Substring(0, 1) == "^")
                                 {
                                     hasColorCodes = true;
                                 }
+                                else { hasColorCodes = false; }
 
                                 string[] splitMsg = msg.Split(new char[] { '^' }, StringSplitOptions.RemoveEmptyEntries);
                                 if (splitMsg.Length > 1)

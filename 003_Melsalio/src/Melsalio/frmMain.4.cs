@@ -121,9 +121,9 @@ namespace Melsalio
                 myCommand.Dispose();
                 cmysql.Close();
                 cmysql.Dispose();
-                // Only exactly one match counts as registered. Zero rows, duplicate rows or any
-                // error all return false, which makes phoneHome insert.
-                if (dt.Rows.Count == 1)
+                // Any match counts as registered, duplicate rows included. Zero rows or any error
+                // return false, which makes phoneHome insert.
+                if (dt.Rows.Count > 0)
                 {
                     return true;
                 }
@@ -435,6 +435,7 @@ namespace Melsalio
                             if (item == string.Empty)
                             {
                                 //Reset for next loop
+                                next = 1;
                                 item = db.getCustomPlaylistEntry(next.ToString());
 
                             }
