@@ -230,6 +230,14 @@ namespace Melsalio.Tests
                 Assert.Equal("http://127.0.0.1:29040/games_mp2.log", db.getServer(1).Rows[0]["log_url"].ToString());
                 Select(list, "Disc Two");
                 Assert.Equal(log2, Text(form, "txtDiscPathEdit"));
+                // After an edit the type is back at "Select Server", which Add refuses, as it does a
+                // port with a letter.
+                add("Other Server", "LogURL", "secret", () => { });
+                Assert.Equal("Please select a server type.", dialogs.Messages.Last());
+                Select(Find<ComboBox>(form, "cboServerTypes"), "CoD 4");
+                add("Other Server", "LogURL", "secret", () => Set(form, "txtAddPort", "290o2"));
+                Assert.Equal("Port is incorrect. Should be 4 or 5 digits", dialogs.Messages.Last());
+                Assert.Equal(3, db.getServers(0).Rows.Count);
 
                 Select(list, "URL Server");
                 Click(form, "cmdRemove");

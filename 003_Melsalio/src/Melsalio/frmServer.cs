@@ -69,7 +69,7 @@ namespace Melsalio
         private void cmdAdd_Click(object sender, EventArgs e)
         {
             // Make sure they selected a server type and a log method
-            if (cboServerTypes.SelectedIndex != -1)
+            if (cboServerTypes.SelectedIndex > 0)
             {
                 if (cboLogMethod.SelectedIndex != -1)
                 {
@@ -105,8 +105,8 @@ namespace Melsalio
             // Make sure the user typed in some text for the name
             if (txtEditName.Text.Length > 1)
             {
-                // Make sure the Port is the right length
-                if (txtEditPort.Text.Length == 4 || txtEditPort.Text.Length == 5)
+                // Make sure the Port is the right length and all digits
+                if ((txtEditPort.Text.Length == 4 || txtEditPort.Text.Length == 5) && txtEditPort.Text.All(char.IsDigit))
                 {
                     // txtTypeEdit holds the type name looked up when the server was selected.
                     // "Black Ops" servers must use a logs.gameservers.com URL.
@@ -179,7 +179,7 @@ namespace Melsalio
                 }
                 else
                 {
-                    MessageBox.Show("Port is incorrect. Should be 4 or 5 Characters");
+                    MessageBox.Show("Port is incorrect. Should be 4 or 5 digits");
                     passed = false;
                 }
             }
@@ -273,8 +273,8 @@ namespace Melsalio
             // Make sure the user typed in some text for the name
             if (txtAddName.Text.Length > 1)
             {
-                // Make sure the Port is the right length
-                if (txtAddPort.Text.Length == 4 || txtAddPort.Text.Length == 5)
+                // Make sure the Port is the right length and all digits
+                if ((txtAddPort.Text.Length == 4 || txtAddPort.Text.Length == 5) && txtAddPort.Text.All(char.IsDigit))
                 {
                     // For "Black Ops" the log URL must point at logs.gameservers.com. Other types
                     // accept any URL that answers.
@@ -345,7 +345,7 @@ namespace Melsalio
                 }
                 else
                 {
-                    MessageBox.Show("Port is incorrect. Should be 4 or 5 Characters");
+                    MessageBox.Show("Port is incorrect. Should be 4 or 5 digits");
                     passed = false;
                 }
             }
@@ -424,8 +424,8 @@ namespace Melsalio
             // Make sure the user typed in some text for the name
             if (txtAddName.Text.Length > 1)
             {
-                // Make sure the Port is the right length
-                if (txtAddPort.Text.Length == 4 || txtAddPort.Text.Length == 5)
+                // Make sure the Port is the right length and all digits
+                if ((txtAddPort.Text.Length == 4 || txtAddPort.Text.Length == 5) && txtAddPort.Text.All(char.IsDigit))
                 {
                     // The FTP check runs before the IP and RCON checks. It may connect out and
                     // rewrites the path box even when a later check fails.
@@ -460,7 +460,7 @@ namespace Melsalio
                 }
                 else
                 {
-                    MessageBox.Show("Port is incorrect. Should be 4 or 5 Characters");
+                    MessageBox.Show("Port is incorrect. Should be 4 or 5 digits");
                     passed = false;
                 }
             }
@@ -530,8 +530,8 @@ namespace Melsalio
             // Make sure the user typed in some text for the name
             if (txtAddName.Text.Length > 1)
             {
-                // Make sure the Port is the right length
-                if (txtAddPort.Text.Length == 4 || txtAddPort.Text.Length == 5)
+                // Make sure the Port is the right length and all digits
+                if ((txtAddPort.Text.Length == 4 || txtAddPort.Text.Length == 5) && txtAddPort.Text.All(char.IsDigit))
                 {
                     // The file must exist at check time. Only the path is stored.
                     if (File.Exists(txtDiscPath.Text))
@@ -565,7 +565,7 @@ namespace Melsalio
                 }
                 else
                 {
-                    MessageBox.Show("Port is incorrect. Should be 4 or 5 Characters");
+                    MessageBox.Show("Port is incorrect. Should be 4 or 5 digits");
                     passed = false;
                 }
             }
@@ -634,8 +634,8 @@ namespace Melsalio
             // Make sure the user typed in some text for the name
             if (txtEditName.Text.Length > 1)
             {
-                // Make sure the Port is the right length
-                if (txtEditPort.Text.Length == 4 || txtEditPort.Text.Length == 5)
+                // Make sure the Port is the right length and all digits
+                if ((txtEditPort.Text.Length == 4 || txtEditPort.Text.Length == 5) && txtEditPort.Text.All(char.IsDigit))
                 {
                     if (File.Exists(txtDiscPathEdit.Text))
                     {
@@ -668,7 +668,7 @@ namespace Melsalio
                 }
                 else
                 {
-                    MessageBox.Show("Port is incorrect. Should be 4 or 5 Characters");
+                    MessageBox.Show("Port is incorrect. Should be 4 or 5 digits");
                     passed = false;
                 }
             }
@@ -755,8 +755,8 @@ namespace Melsalio
             // Make sure the user typed in some text for the name
             if (txtEditName.Text.Length > 1)
             {
-                // Make sure the Port is the right length
-                if (txtEditPort.Text.Length == 4 || txtEditPort.Text.Length == 5)
+                // Make sure the Port is the right length and all digits
+                if ((txtEditPort.Text.Length == 4 || txtEditPort.Text.Length == 5) && txtEditPort.Text.All(char.IsDigit))
                 {
                     if (isFTPLogValid(true) == true)
                     {
@@ -789,7 +789,7 @@ namespace Melsalio
                 }
                 else
                 {
-                    MessageBox.Show("Port is incorrect. Should be 4 or 5 Characters");
+                    MessageBox.Show("Port is incorrect. Should be 4 or 5 digits");
                     passed = false;
                 }
             }
@@ -1043,6 +1043,10 @@ namespace Melsalio
                 // returning false. It is never cleared, so it keeps the last failure text.
                 ftpError = e.Message;
                 return false;
+            }
+            finally
+            {
+                client.Dispose();
             }
         }
 
