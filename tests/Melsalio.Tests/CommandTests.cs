@@ -157,11 +157,15 @@ namespace Melsalio.Tests
             db.insertCustomCommand("motd", "http://127.0.0.1:8791/motd.txt", "url");
             db.addCustomCommandToRole("discord", "User", "1");
             db.addCustomCommandToRole("motd", "User", "1");
-            Say(0, "!r", "!discord", "!motd");
+            db.updateServerOption("custom_commands_in_cmdlist", "True");
+            Say(0, "!r", "!discord", "!cmdlist", "!motd");
             Assert.True(server.WaitFor("RCON: tell 0 ^1PM: ^7Fetched text", 1, 30));
             Assert.Single(server.Lines("RCON: tell 0 ^1PM: ^7^2[^11^2]^5No camping"));
             Assert.Single(server.Lines("RCON: tell 0 ^1PM: ^7Join us"));
             Assert.Single(server.Lines("RCON: tell 0 ^1PM: ^7at discord"));
+            string cmdlist = string.Join(" ", server.Lines("RCON: tell 0 ^1PM: ^7^1!^5"));
+            Assert.Contains("^1!^5discord", cmdlist);
+            Assert.Contains("^1!^5motd", cmdlist);
         }
 
         [Fact]

@@ -140,10 +140,9 @@ namespace Melsalio
 
         public static string unixTimestamp()
         {
-            // Seconds since 1970 taken from local time, not UTC, so the result is offset by the
-            // machine's time zone. The fraction is removed by splitting on '.', and that only
-            // works where the culture uses '.' as its decimal separator.
-            DateTime dtNow = DateTime.Now; DateTime dt1970 = new DateTime(1970, 1, 1, 0, 0, 0, 0); TimeSpan tsUTC = dtNow - dt1970; String strUTC = tsUTC.TotalSeconds.ToString().Split('.')[0]; return strUTC;
+            // Seconds since 1970 in UTC. The fraction is removed by splitting on '.', which the
+            // invariant culture always uses as its decimal separator.
+            DateTime dtNow = DateTime.UtcNow; DateTime dt1970 = new DateTime(1970, 1, 1, 0, 0, 0, 0); TimeSpan tsUTC = dtNow - dt1970; String strUTC = tsUTC.TotalSeconds.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.')[0]; return strUTC;
         }
 
         public void getStatsInfo(string userSlot, int serverID, string initiator = "0")
@@ -315,8 +314,8 @@ namespace Melsalio
 
         /// <summary>
         /// Sends the player's command list six names per line. An entry is sent at the sixth item,
-        /// when i reaches 5 after five appends, and then i resets to 0. For example, 13 commands go
-        /// out as 6, 6 and a final 1.
+        /// when i reaches 5 after five appends, and then i starts again from 0. For example, 13
+        /// commands go out as 6, 6 and a final 1.
         /// </summary>
         public void showCommandList(string userSlot, int serverID, string guid, string initiator = "0")
         {
@@ -347,7 +346,7 @@ namespace Melsalio
                             break;
                     }
                     commandLine = string.Empty;
-                    i = 0;
+                    i = -1;
                 }
                 else
                 {
@@ -360,8 +359,8 @@ namespace Melsalio
                         commandLine += "^3, ^1!^5" + db.getCommandFromID(c);
                     }
                 }
-                // Runs after the reset to 0 as well, so every line after the first also holds six
-                // items.
+                // Runs after the reset to -1 as well, so the next line starts at 0 and also holds
+                // six items.
                 i++;
             }
 
@@ -388,7 +387,7 @@ namespace Melsalio
                                 break;
                         }
                         commandLine = string.Empty;
-                        i = 0;
+                        i = -1;
                     }
                     else
                     {
@@ -902,9 +901,8 @@ namespace Melsalio
         }
 
         /// <summary>
-        /// Lists up to two players ahead, the caller's own kills, then up to two behind. Only a row
-        /// count of exactly 1 or 2 is printed, and any other count on a side prints nothing for
-        /// that side.
+        /// Lists up to two players ahead, the caller's own kills, then up to two behind. A side
+        /// with no rows says that no one is ahead or behind.
         /// </summary>
         public void getCloseKills(string initiator, string server, string slot)
         {
@@ -934,9 +932,7 @@ namespace Melsalio
                         break;
                 }
 
-                // The tables were already dereferenced in the Count check above, so this branch
-                // and its "No one is ahead" message only run if the check was not hit first.
-                if (statsAhead != null)
+                if (statsAhead.Rows.Count > 0)
                 {
                     if (statsAhead.Rows.Count == 2)
                     {
@@ -1009,7 +1005,7 @@ namespace Melsalio
                 // Reset so the rows behind count up, -1 from Rows[0] and then -2 from Rows[1].
                 i = 0;
 
-                if (statsBehind != null)
+                if (statsBehind.Rows.Count > 0)
                 {
                     if (statsBehind.Rows.Count == 2)
                     {
