@@ -218,10 +218,10 @@ namespace Melsalio
                 // the per-server fields are blanked.
                 if (serverID != 0)
                 {
-                    buildPlayHistory(false);
+                    buildPlayHistory(cmdChangePlayLogSort.Text == "Make Oldest First");
                     calculatePlayTime();
                     updateServerStats();
-                    updateChatLog(false);
+                    updateChatLog(cmdReverse.Text == "Make Oldest First");
                     updateKickLog();
                     updateWarnLog();
                     updateActionHistory();
@@ -792,6 +792,7 @@ namespace Melsalio
             // The text is copied back even on Cancel, so callers must check the returned
             // DialogResult.
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
 
