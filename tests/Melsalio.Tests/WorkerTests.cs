@@ -102,6 +102,22 @@ namespace Melsalio.Tests
                 Assert.True(thread.Join(5000));
                 Assert.Equal(0, db.getCommandQueue().Rows.Count);
             }
+            // A server that answers after 600 ms gets the command once.
+            using (var slow = new System.Net.Sockets.UdpClient(28976))
+            {
+                slow.Client.ReceiveTimeout = 5000;
+                var from = new System.Net.IPEndPoint(System.Net.IPAddress.Any, 0);
+                new cmdCreator { db = db }.sayRCON("1", "Late");
+                Thread thread;
+                var commands = StartCommands(28976, 2, out thread);
+                slow.Receive(ref from);
+                Thread.Sleep(600);
+                Assert.Equal(0, slow.Available);
+                slow.Send(new byte[] { 255, 255, 255, 255, 10 }, 5, from);
+                commands.running = false;
+                Assert.True(thread.Join(5000));
+                Assert.Equal(0, db.getCommandQueue().Rows.Count);
+            }
             db.serverCon.Close();
             db.closeConnection(true);
         }

@@ -17,11 +17,12 @@ namespace Melsalio
         /// </summary>
         public string sendCommand(string command)
         {
+            UdpClient connection = null;
             try
             {
                 IPEndPoint server = new IPEndPoint(IPAddress.Parse(ipAddress), System.Convert.ToInt32(port));
 
-                UdpClient connection = new UdpClient();
+                connection = new UdpClient();
 
                 string returnString = string.Empty,
                        rslt = string.Empty;
@@ -130,10 +131,13 @@ namespace Melsalio
                     {
                         break;
                     }
-                    connection.Send(consoleCommand, consoleCommand.Length, server);
+                    // The command is sent once; the later turns only wait for its reply.
+                    if (triedTimes == 1)
+                    {
+                        connection.Send(consoleCommand, consoleCommand.Length, server);
+                    }
                     System.Threading.Thread.Sleep(200);
-                    // Available only shows that some datagram has arrived. A late reply to an
-                    // earlier send also counts.
+                    // Available only shows that some datagram has arrived.
                     if (connection.Available > 0)
                     {
                         responseReturned = true;
@@ -157,6 +161,10 @@ namespace Melsalio
 
             catch (System.Exception ex)
             {
+                if (connection != null)
+                {
+                    connection.Close();
+                }
                 return ex.Message;
             }
         }
