@@ -75,6 +75,25 @@ namespace Melsalio.Tests
             var closed = new serverinfo { ipaddress = "127.0.0.1", port = 28979, serverID = 99, engineType = 2, rconPassword = "secret" };
             closed.run();
             Assert.False(closed.success);
+            // A reply of two datagrams, then one of one datagram: the file holds only the new reply.
+            using (var big = new System.Net.Sockets.UdpClient(28977))
+            {
+                big.Client.ReceiveTimeout = 5000;
+                var from = new System.Net.IPEndPoint(System.Net.IPAddress.Any, 0);
+                var watcher = new serverinfo { ipaddress = "127.0.0.1", port = 28977, serverID = 1, engineType = 2, refreshDelay = 200, rconPassword = "secret" };
+                var thread = TestData.StartThread(watcher.run, "One Server Info Watcher");
+                System.Action<string> answer = text => { byte[] packet = System.Text.Encoding.ASCII.GetBytes("????print\n" + text + "\n"); big.Send(packet, packet.Length, from); };
+                big.Receive(ref from);
+                answer("sv_hostname Big\ng_pad " + new string('x', 1300));
+                answer("  g_second 1");
+                big.Receive(ref from);
+                answer("sv_hostname Small");
+                string info = Path.Combine(TestData.Folder, "1.server_info");
+                WaitForFile(info, "Small");
+                Assert.DoesNotContain("g_second", File.ReadAllText(info));
+                watcher.running = false;
+                Assert.True(thread.Join(15000));
+            }
             db.closeConnection(true);
         }
 

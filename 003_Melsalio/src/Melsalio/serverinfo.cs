@@ -221,6 +221,7 @@ namespace Melsalio
                     this.bufferRec = rcon.Receive(ref endpoint);
                 }
 
+                this.result2 = string.Empty;
                 if (isLargeResult)
                 {
                     this.bufferRec2 = rcon.Receive(ref endpoint);
@@ -230,8 +231,7 @@ namespace Melsalio
                         this.result2 = this.result2.Remove(this.result2.IndexOf("\n\n"));
                     }
                     // Substring(12) skips a fixed-length header on the second datagram and throws
-                    // if that datagram is shorter than 12 bytes. result2 keeps its old value when
-                    // the reply is small.
+                    // if that datagram is shorter than 12 bytes.
                     this.result2 = this.result2.Substring(12).Replace("????", string.Empty).Replace("print", string.Empty).Trim();
                 }
 
@@ -240,6 +240,7 @@ namespace Melsalio
             catch (Exception ex)
             {
                 this.serverinfoLog.writeEntry(2, "Socket Error: " + ex.Message);
+                rcon.Close();
                 this.hasresult = false;
             }
 
