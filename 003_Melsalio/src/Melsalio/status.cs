@@ -493,6 +493,7 @@ namespace Melsalio
             }
             catch (Exception)
             {
+                socket.Close();
                 return string.Empty;
             }
         
@@ -548,14 +549,14 @@ namespace Melsalio
 
 
         /// <summary>
-        /// The time is measured from local time, not UTC, and the fraction is cut off at the '.'
-        /// separator. For example, 1.75 seconds gives "1".
+        /// The time is measured in UTC, and the fraction is cut off at the '.' separator of the
+        /// invariant culture. For example, 1.75 seconds gives "1".
         /// </summary>
         public static string unixTimestamp() 
         {
-            DateTime currentTime = System.DateTime.Now;
+            DateTime currentTime = System.DateTime.UtcNow;
             DateTime unixEpoch = new System.DateTime(1970, 1, 1, 0, 0, 0, 0);
-            string unixTime = ((currentTime - unixEpoch).TotalSeconds.ToString().Split('.'))[0];
+            string unixTime = ((currentTime - unixEpoch).TotalSeconds.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.'))[0];
             return unixTime;
         }
 
