@@ -61,6 +61,7 @@ namespace MivaVan {
                     WebResponse resp = req.GetResponse();
                     int ContentLength;
                     if (int.TryParse(resp.Headers.Get("Content-Length"), out ContentLength)) {
+                        resp.Close();
                         decimal size = (decimal)ContentLength;
                         Console.WriteLine("FileSize: " + size);
                         WebClient web = new WebClient();
