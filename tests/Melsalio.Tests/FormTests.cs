@@ -451,6 +451,15 @@ namespace Melsalio.Tests
                 Assert.Equal("Are you sure you want to remove webpage from the API users? Their settings WILL be erased.", dialogs.Messages.Single());
                 Assert.Equal(0, users.Rows.Count);
                 Assert.Equal(0L, Scalar(db, db.apiCon, "select count(*) from users;"));
+
+                // A tick changes the user whose permissions are shown, and none before a double-click.
+                foreach (string name in new[] { "webpage", "mobile" }) { Set(form, "txtAPIName", name); Set(form, "txtAPIPassword", "secret"); Click(form, "cmdAddAPIUser"); }
+                tick("getAllBans", true);
+                DoubleClick(users, 0);
+                users.CurrentCell = users.Rows[1].Cells[0];
+                tick("getTopKills", true);
+                Assert.Equal("authUser,unAuthUser,getServers,isTokenActive,getTopKills", db.getAPICommandsForUser("webpage"));
+                Assert.Equal("authUser,unAuthUser,getServers,isTokenActive", db.getAPICommandsForUser("mobile"));
             }
             db.closeConnection(true);
         }

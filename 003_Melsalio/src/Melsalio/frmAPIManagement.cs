@@ -10,6 +10,7 @@ namespace Melsalio
     public class frmAPIManagement : Form
     {
         DatabaseAccess db = new DatabaseAccess();
+        string shownUsername;
         public frmAPIManagement()
         {
             InitializeComponent();
@@ -69,6 +70,7 @@ namespace Melsalio
         private void fillAPIMethods()
         {
             clbCommands.Items.Clear();
+            shownUsername = null;
 
             DataTable dbCommandTable = db.getAllAPICommands();
             if (dbCommandTable != null)
@@ -94,15 +96,15 @@ namespace Melsalio
             try
             {
                 CheckedListBox clb = (CheckedListBox)sender;
-                if(clb.SelectedIndex != -1)
+                if(clb.SelectedIndex != -1 && shownUsername != null)
                 {
                     if (e.NewValue == CheckState.Checked)
                     {
-                        db.addAPICommandToUser(clb.Items[e.Index].ToString(), dgvAPIUsers.SelectedRows[0].Cells[1].Value.ToString());                        
+                        db.addAPICommandToUser(clb.Items[e.Index].ToString(), shownUsername);                        
                     }
                     else
                     {
-                        db.removeAPICommandFromUser(clb.Items[e.Index].ToString(), dgvAPIUsers.SelectedRows[0].Cells[1].Value.ToString());                        
+                        db.removeAPICommandFromUser(clb.Items[e.Index].ToString(), shownUsername);                        
                     }
                 }
                 clb.ClearSelected();
@@ -141,6 +143,7 @@ namespace Melsalio
                     clbCommands.Items.Add(comms.ItemArray[0].ToString(), found);
                     found = false;
                 }
+                shownUsername = selectedUsername;
             }
         }
 
