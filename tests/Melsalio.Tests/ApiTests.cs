@@ -172,6 +172,15 @@ namespace Melsalio.Tests
             Assert.Equal("408", Code(Call(4613, "method=getTopKills&serverID=1&token=" + token)));
             Assert.Equal("404", Code(Call(4613, "method=noSuchMethod&token=" + token)));
             Assert.Equal("401", Code(Call(4613, "method=isTokenActive&token=" + new string('0', 32))));
+            Assert.Equal("200", Code(Call(4613, "method=isTokenActive&token=" + token + "&client%20id=7")));
+            Assert.Equal("200", Code(Call(4613, "method=isTokenActive&token=" + token + "&nocache")));
+            // A client that reads the reply to its end gets it: the connection is closed.
+            using (var client = new TcpClient("127.0.0.1", 4613) { ReceiveTimeout = 5000 })
+            {
+                byte[] get = Encoding.ASCII.GetBytes("GET /?method=isTokenActive&token=" + token + " HTTP/1.0\r\n\r\n");
+                client.GetStream().Write(get, 0, get.Length);
+                Assert.Contains("responseCode=\"200\"", new StreamReader(client.GetStream()).ReadToEnd());
+            }
             string json = Encoding.UTF8.GetString(Get(4613, "method=getServers&output=json&token=" + token));
             Assert.StartsWith("{ \"melsalio\": {", json);
             Assert.Contains("\"responseCode\": \"200\"", json);
@@ -240,6 +249,8 @@ namespace Melsalio.Tests
 
             Ok(4615, t, "method=addRule&serverID=1&ruleText=No%20camping");
             Ok(4615, t, "method=addMessage&serverID=1&messageText=Welcome");
+            Assert.Equal("402", Code(Call(4615, "method=addRule&serverID=One&ruleText=No%20camping&token=" + t)));
+            Assert.Equal("402", Code(Call(4615, "method=addMessage&serverID=One&messageText=Welcome&token=" + t)));
             Assert.Equal(new[] { "No camping" }, Texts(Ok(4615, t, "method=getAllRules&serverID=1"), "ruleList/rule/ruleText"));
             Assert.Equal(new[] { "Welcome" }, Texts(Ok(4615, t, "method=getAllMessages&serverID=1"), "message/messageText"));
             Assert.Equal("No camping", Ok(4615, t, "method=removeRule&serverID=1&ruleID=1").SelectSingleNode("removedRule/ruleText").InnerText);

@@ -91,7 +91,7 @@ namespace Melsalio
                             writer.WriteStartElement("params");
                             foreach (var key in request.QueryString.AllKeys)
                             {
-                                writer.WriteElementString(key, request.QueryString[key]);
+                                if (key != null) writer.WriteElementString(XmlConvert.EncodeLocalName(key), request.QueryString[key]);
                             }
                             writer.WriteEndElement();
                             writer.WriteElementString("timestamp", requestTimestamp);
@@ -366,6 +366,7 @@ namespace Melsalio
 
                                 response.ContentLength64 = buffer.Length;
                                 response.OutputStream.Write(buffer, 0, buffer.Length);
+                                response.Close();
                                 string loggedResponse = stringWriter.ToString();
                                 foreach (var secretKey in new string[] { "password", "token" })
                                 {
@@ -1513,8 +1514,8 @@ namespace Melsalio
             {
                 if (requestHasValidParams(needed, request.QueryString.AllKeys))
                 {
-                    int serverID = Convert.ToInt32(request.QueryString["serverID"]);
-                    if (DataStore.isValidServer(serverID))
+                    int serverID;
+                    if (int.TryParse(request.QueryString["serverID"], out serverID) && DataStore.isValidServer(serverID))
                     {
                         string ruleText = request.QueryString["ruleText"];
                         if (ruleText != string.Empty)
@@ -1553,8 +1554,8 @@ namespace Melsalio
             {
                 if (requestHasValidParams(needed, request.QueryString.AllKeys))
                 {
-                    int serverID = Convert.ToInt32(request.QueryString["serverID"]);
-                    if (DataStore.isValidServer(serverID))
+                    int serverID;
+                    if (int.TryParse(request.QueryString["serverID"], out serverID) && DataStore.isValidServer(serverID))
                     {
                         string messageText = request.QueryString["messageText"];
                         if (messageText != string.Empty)
