@@ -171,7 +171,7 @@ namespace Database_Importer
                     builder2.AppendLine("INSERT INTO players (guid,role_id,kills,deaths,kdr) values ('" + r.ItemArray[3].ToString().Replace("'", "''") +
                         "',(select role_id from roles where role_name = '" +
                         rank.Replace("'", "''") + "'),'" + kills + "','" +
-                        deaths + "','" + kdr + "');");
+                        deaths + "','" + kdr.ToString(System.Globalization.CultureInfo.InvariantCulture) + "');");
 
                     
                     packets++;

@@ -16,7 +16,7 @@ namespace Melsalio.Tests
         // playerdb (name, rank, guid, kills and deaths in the columns Database Importer reads).
         const string PlayerDB =
             "\"ID\",\"Name\",\"Rank\",\"GUID\",\"Clan\",\"Email\",\"Joined\",\"Notes\",\"Kills\",\"Deaths\"\n" +
-            "1,\"Alpha\",\"Member\",\"1111aaaa\",,,,,12,4\n" +
+            "1,\"Alpha\",\"Member\",\"1111aaaa\",,,,,10,4\n" +
             "2,\"Bravo\",\"Admin\",\"2222bbbb\",,,,,0,5\n" +
             "3,\"Charlie\",\"member\",\"3333cccc\",,,,,7,\n";
 
@@ -65,7 +65,11 @@ namespace Melsalio.Tests
             string folder = Path.Combine(TestData.Folder, "import-out");
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "guids.guid"), ",1111aaaa");
+            // A comma-decimal locale leaves the kdr written with a point.
+            string locale = Environment.GetEnvironmentVariable("LC_ALL");
+            Environment.SetEnvironmentVariable("LC_ALL", "de_DE.UTF-8");
             RunImporter("players.mdb \"" + folder + "\" 1 \"Member=User,Admin=Admin\"");
+            Environment.SetEnvironmentVariable("LC_ALL", locale);
 
             string[] global = File.ReadAllLines(Path.Combine(folder, "importDBglobal.sql"));
             string[] server = File.ReadAllLines(Path.Combine(folder, "importDBserver.sql"));
@@ -75,7 +79,7 @@ namespace Melsalio.Tests
                 "INSERT INTO players (guid,username,global_ban_flag,csa_flag) values ('3333cccc','Charlie','0','0');",
                 "COMMIT;", "" }, global);
             Assert.Equal(new[] { "BEGIN;",
-                "INSERT INTO players (guid,role_id,kills,deaths,kdr) values ('1111aaaa',(select role_id from roles where role_name = 'User'),'12','4','3');",
+                "INSERT INTO players (guid,role_id,kills,deaths,kdr) values ('1111aaaa',(select role_id from roles where role_name = 'User'),'10','4','2.5');",
                 "INSERT INTO players (guid,role_id,kills,deaths,kdr) values ('2222bbbb',(select role_id from roles where role_name = 'Admin'),'0','5','-5');",
                 "INSERT INTO players (guid,role_id,kills,deaths,kdr) values ('3333cccc',(select role_id from roles where role_name = 'User'),'7','0','7');",
                 "COMMIT;", "" }, server);
@@ -122,7 +126,7 @@ namespace Melsalio.Tests
                 new[] { 0, 1, 2 }.SelectMany(i => new[] { global.Rows[i][0].ToString(), global.Rows[i][1].ToString() }));
             DataTable server = db.getResults(db.serverCon, "select p.guid, r.role_name, p.kills, p.deaths from players p join roles r on r.role_id = p.role_id order by p.guid;");
             Assert.Equal(3, server.Rows.Count);
-            Assert.Equal(new object[] { "1111aaaa", "User", 12, 4 }, server.Rows[0].ItemArray);
+            Assert.Equal(new object[] { "1111aaaa", "User", 10, 4 }, server.Rows[0].ItemArray);
             Assert.Equal(new object[] { "2222bbbb", "Admin", 0, 5 }, server.Rows[1].ItemArray);
             Assert.Equal(new object[] { "3333cccc", "User", 7, 0 }, server.Rows[2].ItemArray);
             db.serverCon.Close();
