@@ -193,16 +193,24 @@ namespace Melsalio.Tests
         public void P1ImportBringsTheOlderInstallsServersPlayersAndOptions()
         {
             string old = OlderInstall();
+            // An older server file without auto_kick_log, and a server2.pnc left in data\ by an earlier run.
+            using (var con = new SQLiteConnection("Data Source=" + Path.Combine(old, "server1.pnc"))) { con.Open(); Run(con, "DROP TABLE auto_kick_log;"); }
             var db = TestData.NewGlobal();
+            File.Copy(Path.Combine(old, "server2.pnc"), Path.Combine(TestData.Folder, "data", "server2.pnc"));
+            string empty = Directory.CreateDirectory(Path.Combine(TestData.Folder, "p1-empty")).FullName;
+            File.WriteAllText(Path.Combine(empty, "globals.pnc"), "");
             using (var form = new frmP1Import())
             {
                 form.Show();
                 // The folder dialog is given the old install and closed as soon as it shows.
                 var dialog = (FolderBrowserDialog)typeof(frmP1Import).GetField("fbdP1Location", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
-                dialog.SelectedPath = old;
+                dialog.SelectedPath = empty;
                 var closer = new System.Windows.Forms.Timer { Interval = 200 };
                 closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms) if (f != form) { f.Close(); break; } };
                 closer.Start();
+                Find<Button>(form, "cmdBrowse").PerformClick();
+                Assert.Equal("Valid Melsalio Installation Located. No Servers Located", Find<Label>(form, "lblPathStatus").Text);
+                dialog.SelectedPath = old;
                 Find<Button>(form, "cmdBrowse").PerformClick();
                 closer.Stop();
                 Assert.Equal(new[] { "(1) Old One", "(2) Old Two" }, Find<ListBox>(form, "lstServers").Items.Cast<string>());
@@ -210,7 +218,7 @@ namespace Melsalio.Tests
                 Label status = Find<Label>(form, "lblThreadStatus");
                 PumpUntil(() => status.Text == "Import Completed Successfully!");
                 Assert.Equal("Import Completed Successfully!", status.Text);
-                Assert.False(Find<Label>(form, "lblErrors").Visible);
+                Assert.True(Find<Label>(form, "lblErrors").Visible);
             }
 
             Assert.Equal("9", db.getGlobalOption("update_freq"));
@@ -227,10 +235,12 @@ namespace Melsalio.Tests
                 Assert.Equal("hello " + i, db.getResults(con, "select chat_text from chat_log;").Rows[0][0]);
                 Assert.Equal("3,7", db.getResults(con, "select item_ids from restricted_items;").Rows[0][0]);
                 Assert.Equal(1L, db.getResults(con, "select count(*) from action_log;").Rows[0][0]);
+                Assert.Equal(0L, db.getResults(con, "select count(*) from auto_kick_log;").Rows[0][0]);
                 con.Close();
             }
             db.closeConnection(true);
             Directory.Delete(old, true);
+            Directory.Delete(empty, true);
         }
     }
 }

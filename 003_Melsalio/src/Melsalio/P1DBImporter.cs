@@ -32,7 +32,10 @@ namespace Melsalio
         {
             this.threadStatus = "Starting the importing process.";
             this.getGlobalCons();
-            this.importGlobal();
+            if (this.globalConOld != null && this.globalConOld.State == ConnectionState.Open)
+            {
+                this.importGlobal();
+            }
             // Server numbering starts at 1. A serverCount of 0 imports only the global data.
             for (int i = 1; i <= serverCount; ++i)
             {
@@ -42,8 +45,8 @@ namespace Melsalio
         }
 
         /// <summary>
-        /// A missing server file is skipped without an entry in errors. File.Copy throws if the
-        /// target file already exists in the data folder, and that exception is not caught here.
+        /// A missing server file is skipped without an entry in errors. A server whose file already
+        /// exists in the data folder, or whose copy cannot be opened, is skipped with an entry.
         /// </summary>
         private void importServer(string serverID)
         {
@@ -52,9 +55,21 @@ namespace Melsalio
             if (File.Exists(this.importPath + "server" + serverID + ".pnc"))
             {
                 this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Copying File";
-                File.Copy(this.importPath + "server" + serverID + ".pnc", this.dataPath + "server" + serverID + ".pnc");
+                try
+                {
+                    File.Copy(this.importPath + "server" + serverID + ".pnc", this.dataPath + "server" + serverID + ".pnc");
+                }
+                catch (Exception exception3)
+                {
+                    this.errors.Enqueue("File: Copying Server File :-: Error: " + exception3.Message);
+                    return;
+                }
 
                 this.getServerCon(serverID);
+                if (this.serverCon.State != ConnectionState.Open)
+                {
+                    return;
+                }
 
                 // Each step below reads the old rows from the copied file, drops and recreates its
                 // table, then reinserts the rows. The steps work on separate tables, so their
@@ -106,7 +121,7 @@ namespace Melsalio
 
             DataTable results = new DataTable();
             // The rows are read before the DROP because the table is gone afterwards. If the read
-            // fails, getResults returns null and results.Rows below throws.
+            // fails, getResults returns an empty table and the rebuilt table stays empty.
             results = getResults(this.serverCon, "select * FROM restricted_items;");
 
             executeUpdateInsert(this.serverCon, "DROP TABLE restricted_items;");
@@ -525,7 +540,7 @@ namespace Melsalio
 
         /// <summary>
         /// If the old globals.pnc is missing, neither connection is created. The Open calls below
-        /// then throw, and that error is queued.
+        /// then throw, that error is queued, and runImporter skips the global import.
         /// </summary>
         private void getGlobalCons()
         {
@@ -541,7 +556,7 @@ namespace Melsalio
             try
             {
                 // The new file is opened first. If it fails, the old connection is never opened,
-                // and all later global reads fail.
+                // and runImporter skips the global import.
                 this.globalConNew.Open();
                 this.globalConOld.Open();
             }
@@ -578,8 +593,8 @@ namespace Melsalio
         }
 
         /// <summary>
-        /// Returns null on any error, which callers dereference without checking. The first table
-        /// of the result set is returned.
+        /// Returns an empty table on any error, after queuing it. The first table of the result
+        /// set is returned.
         /// </summary>
         private DataTable getResults(SQLiteConnection conToUse, string query)
         {
@@ -600,7 +615,7 @@ namespace Melsalio
             catch (Exception ex)
             {
                 this.errors.Enqueue("SQL: " + query + " :-: Error: " + ex.Message);
-                return null;
+                return new DataTable();
             }
         }
 

@@ -55,11 +55,11 @@ namespace Melsalio
         private void getServerCon(string path, string serverID)
         {
             // Any previous server connection is closed before being replaced.
-            if(serverCon.State == ConnectionState.Open)
+            if(serverCon != null && serverCon.State == ConnectionState.Open)
             {
                 serverCon.Close();
             }            
-            if (File.Exists(path))
+            if (File.Exists(path + "server" + serverID + ".pnc"))
             {
             // Opens server<serverID>.pnc inside the folder path, e.g. serverID "3" gives
             // "server3.pnc".
@@ -70,6 +70,7 @@ namespace Melsalio
             {
                 lblPathStatus.Text = "Error connecting to server" + serverID + ".pnc. Please ensure we have read access to that directory. ";
                 lblPathStatus.ForeColor = Color.Red;
+                return;
             }
             try
             {
@@ -91,7 +92,7 @@ namespace Melsalio
         }
 
         /// <summary>
-        /// Returns only the first result table, or null on any error.
+        /// Returns only the first result table, or an empty table on any error.
         /// </summary>
         public DataTable getResults(SQLiteConnection conToUse, string query)
         {
@@ -113,7 +114,7 @@ namespace Melsalio
             }
             catch(Exception)
             {
-                return null;
+                return new DataTable();
             }
         }
 
@@ -220,8 +221,8 @@ namespace Melsalio
                 {
                     DataTable servers = new DataTable();
                     getGlobalCon(inputPath + "globals.pnc");
-                    // getAllServers yields null if the query fails, since getResults swallows the
-                    // exception.
+                    // getAllServers yields an empty table if the query fails, since getResults
+                    // swallows the exception.
                     servers = getAllServers();
                     lstServers.Items.Clear();
                     foreach (DataRow row in servers.Rows)
