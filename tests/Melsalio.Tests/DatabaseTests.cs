@@ -105,6 +105,17 @@ namespace Melsalio.Tests
         }
 
         [Fact]
+        public void EveryKillInAWeaponQueueIsCounted()
+        {
+            var db = TestData.NewGlobal();
+            TestData.AddServer(db, "One");
+            db.executeWeaponStatQueries(new System.Collections.Queue(new[] { "AK47", "AK47", "AK47" }), "1");
+            Assert.Equal("3", TestData.Value(db, "select kills from weapon_stats where weapon_name = 'AK47';"));
+            db.serverCon.Close();
+            db.closeConnection(true);
+        }
+
+        [Fact]
         public void RulesAndMessagesAddedThroughAConnectionAreNumberedByThatDatabase()
         {
             var db = TestData.NewGlobal();

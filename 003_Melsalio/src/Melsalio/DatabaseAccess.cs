@@ -826,8 +826,9 @@ namespace Melsalio
             while (queryQueue.Count > 0)
             {
                 string weapon = queryQueue.Dequeue().ToString();
-                int kills = getKillsForWeapon(weapon,serverID);
-                modifiedQueue.Enqueue("update weapon_stats set kills = " + (kills+1) + " where weapon_name = '" + escapeText(weapon) + "';");
+                // Adds the weapon's row at 0 kills when it has none yet.
+                getKillsForWeapon(weapon,serverID);
+                modifiedQueue.Enqueue("update weapon_stats set kills = kills + 1 where weapon_name = '" + escapeText(weapon) + "';");
             }
             updateKillsForWeapons(modifiedQueue);
         }
