@@ -63,14 +63,14 @@ public partial class DatabaseAccess
 
     public void fixGUIRows()
     { 
-        // The GUI row with player_id 0 is rebuilt from scratch each time, removing its roles and
-        // stats first so the insert starts clean.
-        executeUpdateInsert(serverCon, "delete from players where username = 'GUI' and player_id = 0;");
-        executeUpdateInsert(serverCon, "delete from player_roles where player_id = 0;");
-        executeUpdateInsert(serverCon, "delete from player_stats where player_id = 0;");
-        // Positional insert: the players table must have exactly these three columns in this
-        // order.
-        executeUpdateInsert(serverCon, "INSERT INTO players VALUES (0,'GUI','0')");
+        // The GUI row with guid 0 is rebuilt from scratch each time. A server database keeps roles
+        // and stats in the players row; player_roles and player_stats are cleared where they exist.
+        executeUpdateInsert(serverCon, "delete from players where guid = '0';");
+        executeUpdateInsert(serverCon, "delete from player_roles where player_id = 0;", false);
+        executeUpdateInsert(serverCon, "delete from player_stats where player_id = 0;", false);
+        // Positional insert: the same row insertDefaultServerOptions seeds (guid, role_id, kills,
+        // deaths, kdr).
+        executeUpdateInsert(serverCon, "INSERT INTO players VALUES (0,'GUI','0','0','0')");
     }
 
     private void handleError(Exception ex)

@@ -48,6 +48,11 @@ namespace Melsalio.Tests
             Assert.Equal("45", db.getServerOption("message_delay"));
             db.addUserToServer("0123456789abcdef");
             Assert.Equal(db.getDefaultRoleID().ToString(), db.getResults(db.serverCon, "select role_id from players where guid = '0123456789abcdef';").Rows[0][0].ToString());
+            db.fixGUIRows();
+            Assert.Equal(1, Count(db, db.serverCon, "players where guid = '0' and role_id = 'GUI'"));
+            db.updateRoleRank("Admin", "7");
+            db.reOrderGroups("", "");
+            Assert.Equal("3", TestData.Value(db, "select rank from roles where role_name = 'Admin';"));
             db.serverCon.Close();
             db.closeConnection(true);
         }

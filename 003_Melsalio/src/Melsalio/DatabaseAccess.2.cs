@@ -389,7 +389,12 @@ namespace Melsalio
             int newOrder = 1;
             foreach (DataRow row in roleList.Rows)
             {
-                executeUpdateInsert(globalCon, "update servers set server_id = '" + newOrder + "' WHERE server_id = '" + row.ItemArray[0].ToString() + "';");
+                using (SQLiteCommand command = new SQLiteCommand("update roles set rank = @rank WHERE role_name = @name;", serverCon))
+                {
+                    command.Parameters.AddWithValue("@rank", newOrder);
+                    command.Parameters.AddWithValue("@name", row.ItemArray[0].ToString());
+                    command.ExecuteNonQuery();
+                }
                 newOrder = newOrder + 1;
 
             }
