@@ -110,6 +110,24 @@ namespace Melsalio.Tests
         }
 
         [Fact]
+        public void AReportAndTheBanListSearchKeepThePlayersText()
+        {
+            var db = TestData.NewGlobal();
+            TestData.AddServer(db, "One");
+            db.addReport("guidCarl", "guidAnn", "he's camping");
+            Assert.Equal("he's camping", TestData.Value(db, "select reason_text from reports;"));
+            db.addUserToGlobalDB("Carl", "guidCarl");
+            db.addUserToGlobalDB("Dave", "guidDave");
+            db.banUser("guidCarl", "spam");
+            db.banUser("guidDave", "spam");
+            DataTable found = db.getSearchBannedUsersResults("car");
+            Assert.Single(found.Rows);
+            Assert.Equal("guidCarl", found.Rows[0][0]);
+            db.serverCon.Close();
+            db.closeConnection(true);
+        }
+
+        [Fact]
         public void EveryKillInAWeaponQueueIsCounted()
         {
             var db = TestData.NewGlobal();
@@ -117,6 +135,22 @@ namespace Melsalio.Tests
             db.executeWeaponStatQueries(new System.Collections.Queue(new[] { "AK47", "AK47", "AK47" }), "1");
             Assert.Equal("3", TestData.Value(db, "select kills from weapon_stats where weapon_name = 'AK47';"));
             db.serverCon.Close();
+            db.closeConnection(true);
+        }
+
+        [Fact]
+        public void AnApiUserAndTokensAreStoredWithUtcTimes()
+        {
+            var db = TestData.NewGlobal();
+            db.getAPIDBConnection();
+            db.addAPIUser("Ann", "it's");
+            Assert.True(db.passwordIsCorrect("Ann", "it's"));
+            db.insertAPIToken("tok'en", "Ann", "test");
+            long stored = System.Convert.ToInt64(db.getResults(db.apiCon, "select last_activity_timestamp from active_users;").Rows[0][0]);
+            Assert.InRange(stored, System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 5, System.DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+            db.deleteAPIToken("tok'en");
+            Assert.Equal(0, Count(db, db.apiCon, "active_users"));
+            db.apiCon.Close();
             db.closeConnection(true);
         }
 

@@ -303,8 +303,11 @@ namespace Melsalio
         }
         public void deleteAPIToken(string token)
         {
-            string query = "DELETE from active_users where token = '" + token + "';";
-            executeUpdateInsert(apiCon, query);
+            using (SQLiteCommand command = new SQLiteCommand("DELETE from active_users where token = @token;", apiCon))
+            {
+                command.Parameters.AddWithValue("@token", token);
+                command.ExecuteNonQuery();
+            }
         }
         public bool aliasExistsForPlayer(string guid, string userName)
         {
@@ -407,7 +410,12 @@ namespace Melsalio
         }
         public void addAPIUser(string username, string password)
         {
-            executeUpdateInsert(apiCon, "INSERT INTO users (username, password,calls_allowed_csv) values ('" + clean(username) + "','" + password + "','authUser,unAuthUser,getServers,isTokenActive');");
+            using (SQLiteCommand command = new SQLiteCommand("INSERT INTO users (username, password,calls_allowed_csv) values (@username,@password,'authUser,unAuthUser,getServers,isTokenActive');", apiCon))
+            {
+                command.Parameters.AddWithValue("@username", clean(username));
+                command.Parameters.AddWithValue("@password", password);
+                command.ExecuteNonQuery();
+            }
 
         }
         public void deleteAPIUser(string userName)
@@ -892,7 +900,13 @@ namespace Melsalio
         }
         public void addReport(string guid, string initiator, string reason)
         {
-            executeUpdateInsert(serverCon, "insert into reports(guid,reporter_guid,reason_text) VALUES ('" + guid + "','" + initiator + "','" + reason + "');");
+            using (SQLiteCommand command = new SQLiteCommand("insert into reports(guid,reporter_guid,reason_text) VALUES (@guid,@initiator,@reason);", serverCon))
+            {
+                command.Parameters.AddWithValue("@guid", guid);
+                command.Parameters.AddWithValue("@initiator", initiator);
+                command.Parameters.AddWithValue("@reason", reason);
+                command.ExecuteNonQuery();
+            }
         }
         public void resetReports(SQLiteConnection conToUse = null)
         {

@@ -92,13 +92,12 @@ namespace Melsalio
         /// <returns>First ten characters of the seconds elapsed since 1970-01-01</returns>
         public static string unixTimestamp()
         {
-            // DateTime.Now is local time, so the result moves with the machine's UTC offset.
-            DateTime jan1 = DateTime.Now;
+            DateTime jan1 = DateTime.UtcNow;
             DateTime sinceTime = new DateTime(1970, 1, 1, 0, 0, 0, 0);
             // The first ten characters are the whole seconds while the count has ten digits.
             // Example: 1700000000.123 becomes "1700000000". The seconds value must be at least ten
             // characters long, or Substring throws.
-            string unixTimestamp = (jan1 - sinceTime).TotalSeconds.ToString().Substring(0, 10);
+            string unixTimestamp = (jan1 - sinceTime).TotalSeconds.ToString(System.Globalization.CultureInfo.InvariantCulture).Substring(0, 10);
 
             return unixTimestamp;
         }

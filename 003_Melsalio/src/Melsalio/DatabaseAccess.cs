@@ -494,7 +494,12 @@ namespace Melsalio
                 else
                     guidcsv = guidcsv + "," + dr.ItemArray[0].ToString();
             }
-            lastTable = getResults(globalCon, "select guid, username from players where guid in (" + sqlValueList(guidcsv) + ");");
+            using (SQLiteDataAdapter ad = new SQLiteDataAdapter("select guid, username from players where guid in (" + sqlValueList(guidcsv) + ") and username like @term;", globalCon))
+            {
+                ad.SelectCommand.Parameters.AddWithValue("@term", "%" + clean(searchTerm.Trim()) + "%");
+                lastTable = new DataTable();
+                ad.Fill(lastTable);
+            }
             return lastTable;
         }
         public DataTable getSearchItemsResults(string searchTerm, int serverType)
