@@ -803,9 +803,10 @@ namespace Melsalio
         public void executeExternalDBQueries(Queue queryQueue)
         {
             string connectionString = "SERVER=" + getGlobalOption("external_db_host") + ";" + "DATABASE=" + getGlobalOption("external_db_database") + ";" + "UID=" + getGlobalOption("external_db_username") + ";" + "PASSWORD=" + getGlobalOption("external_db_password") + ";" + "PORT=" + getGlobalOption("external_db_port");
+            MySqlConnection mysqlCon = null;
             try
             {
-                MySqlConnection mysqlCon = new MySqlConnection(connectionString);
+                mysqlCon = new MySqlConnection(connectionString);
                 MySqlCommand mysqlCmd = new MySqlCommand("", mysqlCon);
                 mysqlCon.Open();
                 mysqlCmd.CommandText = "BEGIN;";
@@ -822,6 +823,11 @@ namespace Melsalio
             catch (Exception e)
             {
                 dbLog(3, "Error sending queries to external database: " + e.Message);
+            }
+            finally
+            {
+                // Close also rolls back a batch that an error left open.
+                if (mysqlCon != null) mysqlCon.Close();
             }
         }
 
