@@ -37,7 +37,7 @@ public partial class DatabaseAccess
     public void insertQuestion(string questionType, string[] values, string guidAskedTo, string reason = "")
     {
         string questionOptions = string.Empty;
-        // Several values are joined with no separator, so the options read back as one string.
+        // Several values are joined with commas, as the reply is split on ',' when read back.
         if (values.Length == 1)
         {
             questionOptions = values[0];
@@ -46,7 +46,7 @@ public partial class DatabaseAccess
         {
             foreach (string v in values)
             {
-                questionOptions += v;
+                questionOptions += (questionOptions.Length > 0 ? "," : "") + v;
             }
         }
 

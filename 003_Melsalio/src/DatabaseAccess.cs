@@ -355,10 +355,7 @@ public partial class DatabaseAccess
         executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('beretta','M9','6','4');", true);
         executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('usp','USP','6','4');", true);
         executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('deserteagle','Desert Eagle','6','4');", true);
-        // Here the columns hold 'Magnum' as string_to_look_for and 'coltanaconda' as display_name.
-        // This is the reverse of the lower-case-match, capitalised-display pattern of the other
-        // rows. Any case-sensitive comparison on the match string sees the capital M.
-        executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('Magnum','coltanaconda','6','4');", true);
+        executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('coltanaconda','Magnum','6','4');", true);
         // 'tmp' and 'pp2000' are stored with type 6 alongside the pistols. Filtering by type
         // groups them with pistols, not with the type 1 SMGs.
         executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('tmp','TMP','6','4');", true);

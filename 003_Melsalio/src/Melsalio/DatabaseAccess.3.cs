@@ -885,6 +885,7 @@ namespace Melsalio
                 }
                 catch (Exception exb)
                 {
+                    dbLog(3, "Error running query: " + exb.Message);
                     // returnNull only picks this return or the one after the catch. Both return
                     // null.
                     if (returnNull) return null;
@@ -911,9 +912,11 @@ namespace Melsalio
 
                 TimeSpan ts = new TimeSpan();
 
-                SQLiteCommand sqlc = conToUse.CreateCommand();
-                sqlc.CommandText = statement;
-                sqlc.ExecuteNonQuery();
+                using (SQLiteCommand sqlc = conToUse.CreateCommand())
+                {
+                    sqlc.CommandText = statement;
+                    sqlc.ExecuteNonQuery();
+                }
 
                 ts = DateTime.Now.Subtract(start);
 
@@ -929,9 +932,11 @@ namespace Melsalio
                 else
                 {
                     // Otherwise, default is to return false but throw an error to main class
-                    SQLiteCommand sqlc = conToUse.CreateCommand();
-                    sqlc.CommandText = statement;
-                    sqlc.ExecuteNonQuery();
+                    using (SQLiteCommand sqlc = conToUse.CreateCommand())
+                    {
+                        sqlc.CommandText = statement;
+                        sqlc.ExecuteNonQuery();
+                    }
                     return true;
                 }
             }
