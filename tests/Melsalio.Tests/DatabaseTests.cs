@@ -155,6 +155,25 @@ namespace Melsalio.Tests
         }
 
         [Fact]
+        public void QueriesSentToTheExternalDatabaseLeaveNoConnectionOpen()
+        {
+            var db = TestData.NewGlobal();
+            foreach (string[] option in new[] { new[] { "host", "stats.example" }, new[] { "database", "stats_db" }, new[] { "username", "stats_user" }, new[] { "password", "YOUR_PASSWORD" }, new[] { "port", "3306" } })
+                db.updateGlobalOption("external_db_" + option[0], option[1]);
+            using (var con = new MySql.Data.MySqlClient.MySqlConnection("SERVER=stats.example;DATABASE=stats_db;UID=stats_user;PASSWORD=YOUR_PASSWORD;Pooling=false"))
+            {
+                con.Open();
+                var sessions = new MySql.Data.MySqlClient.MySqlCommand("select count(*) from information_schema.processlist where user = 'stats_user';", con);
+                long before = System.Convert.ToInt64(sessions.ExecuteScalar());
+                db.executeExternalDBQueries(new System.Collections.Queue(new[] { "select 1;", "no such statement;" }));
+                MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
+                System.Threading.Thread.Sleep(500);
+                Assert.Equal(before, System.Convert.ToInt64(sessions.ExecuteScalar()));
+            }
+            db.closeConnection(true);
+        }
+
+        [Fact]
         public void RulesAndMessagesAddedThroughAConnectionAreNumberedByThatDatabase()
         {
             var db = TestData.NewGlobal();
