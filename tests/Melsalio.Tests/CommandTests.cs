@@ -123,7 +123,7 @@ namespace Melsalio.Tests
             db.addItemToBanList("MP5K", 1);
             db.addWarnToDB("guidCarl", "99");
             Say(0, "!warn Carl spam", "!pm Carl hello there", "!say hello all", "!additem AK47 spam", "!removeitem MP5K spam",
-                "!addword darn", "!promote Carl spam", "!demote Dave spam", "!clearwarns Carl spam", "!report Carl spam",
+                "!addword darn", "!promote Carl spam", "!demote Dave spam", "!clearwarns Carl spam", "!report Carl he's camping",
                 "!tempban Bob spam", "!ban Alice spam", "!map mp_nuked");
             Assert.True(server.WaitFor("RCON: map mp_nuked", 1, 30));
             Assert.Single(server.Lines("RCON: tell 3 ^1PM: ^7^5You have been warned! Offense: spam"));
@@ -136,7 +136,7 @@ namespace Melsalio.Tests
             Assert.Equal("2", TestData.Value(db, "select role_id from players where guid = 'guidCarl'"));
             Assert.Equal("3", TestData.Value(db, "select role_id from players where guid = 'guidDave'"));
             Assert.Equal("0", TestData.Value(db, "select count(*) from active_warns"));
-            Assert.Equal("guidCarl guidChief spam", TestData.Value(db, "select guid || ' ' || reporter_guid || ' ' || reason_text from reports"));
+            Assert.Equal("guidCarl guidChief he's camping", TestData.Value(db, "select guid || ' ' || reporter_guid || ' ' || reason_text from reports"));
             Assert.Equal("guidChief spam", TestData.Value(db, "select banned_by_guid || ' ' || reason from banned_users where guid = 'guidAlice'"));
 
             Assert.Equal("13", TestData.Value(db, "select count(*) from action_log where guid = 'guidChief'"));

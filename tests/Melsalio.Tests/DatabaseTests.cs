@@ -110,12 +110,10 @@ namespace Melsalio.Tests
         }
 
         [Fact]
-        public void AReportAndTheBanListSearchKeepThePlayersText()
+        public void TheBanListSearchListsOnlyThePlayersWhoseNameMatches()
         {
             var db = TestData.NewGlobal();
             TestData.AddServer(db, "One");
-            db.addReport("guidCarl", "guidAnn", "he's camping");
-            Assert.Equal("he's camping", TestData.Value(db, "select reason_text from reports;"));
             db.addUserToGlobalDB("Carl", "guidCarl");
             db.addUserToGlobalDB("Dave", "guidDave");
             db.banUser("guidCarl", "spam");

@@ -170,7 +170,7 @@ namespace Melsalio
                 case "aliaslist": cmd.showLastFiveAliases(slot, targetGUID, serverID, guid); return false;
                 case "groupcheck": cmd.getGroupForUser(slot, targetGUID, serverID, guid); return false;
                 case "guid": cmd.showPlayerGUID(Convert.ToInt32(slot), serverID, serverID, Convert.ToInt32(targetSlot), guid); return false;
-                case "report": db.addReport(targetGUID, guid, reason.Replace("'", "''")); break;
+                case "report": db.addReport(targetGUID, guid, reason); break;
                 case "warn": cmd.warnUser(targetSlot, reason, serverID, guid, targetName); break;
                 //Types 1 and 4 send the kick reason, as the GUI's kick does
                 case "kick": cmd.kickUser(targetSlot, reason, server, serverType == 1 || serverType == 4, targetName, guid); break;
