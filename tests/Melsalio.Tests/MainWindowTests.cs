@@ -81,6 +81,24 @@ namespace Melsalio.Tests
             }
             Assert.Contains("Starting Form Initilization", File.ReadAllText(Path.Combine(TestData.Folder, "logs", "Main.log")));
             Assert.True(File.Exists(Path.Combine(TestData.Folder, "data", "globals.pnc")));
+
+            // With the log held open by another program, start says so and Melsalio ends.
+            using (new FileStream(Path.Combine(TestData.Folder, "logs", "Main.log"), FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+                string shown = null;
+                new Thread(() =>
+                {
+                    Form box = null;
+                    for (int i = 0; i < 300 && box == null; i++) { Thread.Sleep(100); box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible); }
+                    box.Invoke((Action)(() =>
+                    {
+                        shown = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
+                        box.Controls.OfType<Button>().First().PerformClick();
+                    }));
+                }) { IsBackground = true }.Start();
+                MainWindow.Start().Close();
+                Assert.Contains("Ensure that Melsalio is not already running", shown);
+            }
         }
 
         [Fact]

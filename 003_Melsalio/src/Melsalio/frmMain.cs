@@ -105,9 +105,20 @@ namespace Melsalio
             // The log file is named after the current thread, so this writes to Main.log. Slashes
             // are replaced so a thread name can't point into a subfolder.
             string filename = Thread.CurrentThread.Name.Replace(@"\", @"-").Replace(@"/", @"-") + ".log";
-            // The writer appends, so earlier runs stay in the file. A second running instance
-            // fails when it writes the first entry below.
-            var sw = new StreamWriter(path + filename, true);
+            // The writer appends, so earlier runs stay in the file. A log file held open by a
+            // second running instance or another program makes it throw, and Melsalio exits.
+            StreamWriter sw;
+            try
+            {
+                sw = new StreamWriter(path + filename, true);
+            }
+            catch (Exception ex)
+            {
+                done = true;
+                MessageBox.Show("Error writing to log (" + path + "): " + ex.Message + ". Ensure that Melsalio is not already running, or that the file is not open in another application. Melsalio will now exit.");
+                Application.Exit();
+                return;
+            }
             log.sw = sw;
 
             // The global database must be open and checked before any getBoolValue or
@@ -156,8 +167,8 @@ namespace Melsalio
 
             commandCreator = new cmdCreator();
             commandCreator.cmd_log = log;
-            // This is the first write through the new StreamWriter, so a locked log file shows up
-            // here. The message then exits the application.
+            // This is the first write through the new StreamWriter. If it fails, the message then
+            // exits the application.
             try
             {
                 log.writeEntry(5, "Starting Form Initilization");
