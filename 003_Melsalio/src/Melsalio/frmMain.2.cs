@@ -472,12 +472,11 @@ namespace Melsalio
 
         public static string unixTimestamp()
         {
-            DateTime now = DateTime.Now;
+            DateTime now = DateTime.UtcNow;
             DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, 0);
             // TotalSeconds is a double, so ToString may give a fraction or exponent form. Keeping
             // the first 10 characters yields the whole seconds only while the count has ten
-            // digits. DateTime.Now is local time, so the result is offset from UTC by the
-            // machine's time zone.
+            // digits.
             string timestamp = (now - epoch).TotalSeconds.ToString().Substring(0, 10);
             return timestamp;
         }
