@@ -607,6 +607,7 @@ namespace Melsalio
             // The text is written back to value whatever the result, so a caller that ignores
             // Cancel still gets the edited text.
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
 

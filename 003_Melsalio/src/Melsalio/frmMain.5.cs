@@ -941,6 +941,7 @@ namespace Melsalio
 			{
 				StreamReader streamReader = new StreamReader(ofdLanguageFile.FileName);
 				string text = streamReader.ReadToEnd();
+				streamReader.Dispose();
 				// Splitting on '\r' leaves a leading '\n' on lines from CRLF files. The Trim
 				// removes it, and blank lines are skipped.
 				string[] array = text.Split('\r');
