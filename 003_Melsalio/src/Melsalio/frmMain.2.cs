@@ -271,8 +271,9 @@ namespace Melsalio
                 // Log the action
                 log.writeEntry(5, "Unban From GUI Triggered");
 
-                // Call the database to update
+                // Call the database to update, and record the reason
                 db.unbanUser(dgvBanHistory[0], 0);
+                db.insertPlayerActionHistory(dgvBanHistory[0], message, "unban", "0");
 
                 // Update the boxes
                 updateBanList();
