@@ -394,11 +394,16 @@ namespace Melsalio
                 // this method returns.
                 rowValues = new string[2];
                 string[] infoRow = new string[2];
-                // Any failure, such as a server with no cached .server_info file, ends the whole
-                // loop inside the empty catch. The table then holds only the rows added so far.
+                // A server with no cached .server_info file is left out. Any other failure ends
+                // the whole loop inside the empty catch. The table then holds only the rows added
+                // so far.
                 foreach (DataRow server in db.getServers(0).Rows)
                 {
                     int id = Convert.ToInt32(server.ItemArray[0]);
+                    if (!File.Exists(Application.StartupPath + "\\" + Convert.ToString(id) + ".server_info"))
+                    {
+                        continue;
+                    }
                     infoRow[0] = "Server Name";
                     infoRow[1] = server.ItemArray[1].ToString();
                     // The same infoRow array is reused for every row. DataRowCollection.Add copies
@@ -419,8 +424,12 @@ namespace Melsalio
                         {
                             // The line splits into at most two parts, so a value containing
                             // spaces, such as a hostname, stays whole. A line with no space has no
-                            // rowValues[1] and throws for any key the switch handles.
+                            // value and is skipped.
                             rowValues = line.Split(new char[] { ' ' }, 2, StringSplitOptions.None);
+                            if (rowValues.Length < 2)
+                            {
+                                continue;
+                            }
                             switch (rowValues[0])
                             {
                                 case "sv_maxclients":
