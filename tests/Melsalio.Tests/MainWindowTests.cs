@@ -159,6 +159,8 @@ namespace Melsalio.Tests
                 w.Click("tsmiAllServers");
                 Assert.True(WorkersAlive(w, 1, true) && WorkersAlive(w, 2, true));
                 Assert.True(one.WaitFor("RCON: ") && two.WaitFor("RCON: "));
+                // A server added while they run has no workers yet when all are stopped.
+                w.Do(() => w.Find<DatabaseAccess>("db").addServer("Server 3", "127.0.0.1", "29009", "", "secret", "", "1", "2", "Disc"));
                 w.Click("tsmiAllServers");
                 Assert.True(WorkersAlive(w, 1, false) && WorkersAlive(w, 2, false));
                 Assert.Equal("Start All Servers", w.Get(() => w.Find<ToolStripItem>("tsmiAllServers").Text));

@@ -839,8 +839,12 @@ namespace Melsalio
 			{
 				return;
 			}
-			// Every worker and thread slot is assumed to exist for this server. A server that was
-			// never started throws here.
+			// A server that was never started, such as one added while the others run, has no
+			// workers to stop.
+			if (commandManagers[server] == null)
+			{
+				return;
+			}
 			commandManagers[server].running = false;
 			serverThreads[server, 0].Join();
 			serverMonitors[server].running = false;
