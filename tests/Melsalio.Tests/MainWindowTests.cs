@@ -96,7 +96,10 @@ namespace Melsalio.Tests
                         box.Controls.OfType<Button>().First().PerformClick();
                     }));
                 }) { IsBackground = true }.Start();
-                MainWindow.Start().Close();
+                var ended = MainWindow.Start();
+                ended.Close();
+                // Application.Exit ends the program's loop but leaves the window to the process's end.
+                ended.Form.Dispose();
                 Assert.Contains("Ensure that Melsalio is not already running", shown);
             }
         }
