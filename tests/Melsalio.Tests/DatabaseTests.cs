@@ -161,6 +161,9 @@ namespace Melsalio.Tests
             using (var con = new MySql.Data.MySqlClient.MySqlConnection("SERVER=stats.example;DATABASE=stats_db;UID=stats_user;PASSWORD=YOUR_PASSWORD;Pooling=false"))
             {
                 con.Open();
+                // Sessions pooled by earlier tests are closed first, so only this one is counted.
+                MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
+                System.Threading.Thread.Sleep(500);
                 var sessions = new MySql.Data.MySqlClient.MySqlCommand("select count(*) from information_schema.processlist where user = 'stats_user';", con);
                 long before = System.Convert.ToInt64(sessions.ExecuteScalar());
                 db.executeExternalDBQueries(new System.Collections.Queue(new[] { "select 1;", "no such statement;" }));
