@@ -399,7 +399,14 @@ namespace Melsalio
                     listener.Start();
                 }
             }
-            listener.Close();
+            try
+            {
+                listener.Close();
+            }
+            catch (ObjectDisposedException)
+            {
+                // the thread that stopped the loop may be closing it at the same time
+            }
         }
 
         public void closeDatabases()
