@@ -36,7 +36,7 @@ namespace Melsalio.Tests
                 timer.Tick += (s, e) =>
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                        if (f.Visible && !this.windows.Contains(f)) Answer(f);
+                        if (f.Visible && f.Modal && !this.windows.Contains(f)) Answer(f);
                 };
                 timer.Start();
             }

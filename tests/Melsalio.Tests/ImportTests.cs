@@ -206,7 +206,7 @@ namespace Melsalio.Tests
                 var dialog = (FolderBrowserDialog)typeof(frmP1Import).GetField("fbdP1Location", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
                 dialog.SelectedPath = empty;
                 var closer = new System.Windows.Forms.Timer { Interval = 200 };
-                closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms) if (f != form) { f.Close(); break; } };
+                closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms) if (f != form && f.Modal) { f.Close(); break; } };
                 closer.Start();
                 Find<Button>(form, "cmdBrowse").PerformClick();
                 Assert.Equal("Valid Melsalio Installation Located. No Servers Located", Find<Label>(form, "lblPathStatus").Text);

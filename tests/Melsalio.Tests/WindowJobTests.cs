@@ -195,7 +195,7 @@ namespace Melsalio.Tests
                     // The folder dialog is given the old install and closed as soon as it shows.
                     var browser = (FolderBrowserDialog)typeof(frmP1Import).GetField("fbdP1Location", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
                     browser.SelectedPath = old;
-                    Every100ms(() => { Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o != d && o != w.Form && o.Visible); if (f != null) f.Close(); return f != null; });
+                    Every100ms(() => { Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o != d && o != w.Form && o.Visible && o.Modal); if (f != null) f.Close(); return f != null; });
                     ((Button)Find(d, "cmdBrowse")).PerformClick();
                     ((Button)Find(d, "cmdImportSelectedServers")).PerformClick();
                     int ticks = 0;
