@@ -57,6 +57,8 @@ namespace Melsalio.Tests
             api.listenerPort = Convert.ToInt32(db.getGlobalOption("api_port"));
             thread = new Thread(api.listen) { Name = "API Listener", IsBackground = true };
             thread.Start();
+            // Mono's listener can't take a connection while Start is still setting it up.
+            for (int i = 0; i < 100 && !api.listener.IsListening; i++) Thread.Sleep(50);
             return api;
         }
 
