@@ -405,7 +405,7 @@ namespace Melsalio
             }
             catch (ObjectDisposedException)
             {
-                // the thread that stopped the loop may be closing it at the same time
+                // The thread that stopped the loop may be closing it at the same time
             }
         }
 
