@@ -1,5 +1,5 @@
 -- Stand-in for the maker's stats database at stats.example (MySQL), which checkForUpdates and
--- phoneHome (frmMain.4.cs) reach: the schema they query, for Debian's MariaDB. Loading it again
+-- phoneHome (frmMain.UpdatesAndTimers.cs) reach: the schema they query, for Debian's MariaDB. Loading it again
 -- changes nothing.
 CREATE DATABASE IF NOT EXISTS stats_db;
 CREATE USER IF NOT EXISTS 'stats_user'@'%' IDENTIFIED BY 'YOUR_PASSWORD';
