@@ -24,16 +24,12 @@ namespace Recover
             // Check that the program has been invoked with the correct, internal arguments.
             // These are that there is one argument and that it is a file that exists.
             if (args.Length != 1 || File.Exists (args [0]) == false) {
-                // Any argument count other than one, or a path that does not exist, ends here
-                // without starting anything.
                 Console.WriteLine ("To be used internally by Melsalio only!");
                 return;
             }
 
             // Wait until the old instance has gone.
             while (File.Exists (args [0])) {
-                // The loop has no delay or limit, so it spins at full speed and never ends if the
-                // file cannot be deleted.
                 try {
                     File.Delete (args [0]);
                 } catch (Exception) {
@@ -51,11 +47,9 @@ namespace Recover
             psi.CreateNoWindow = false;
             psi.UseShellExecute = false;
             psi.FileName = Path.GetFullPath("Melsalio.exe");
-            // This style is set, but with UseShellExecute false it is not the setting that hides
-            // or shows the window.
             psi.WindowStyle = ProcessWindowStyle.Hidden;
             // The quotes make the new instance receive exactly one argument, -start.
-            psi.Arguments = ("\"" + "-start" + "\"");
+            psi.Arguments = "\"-start\"";
             // The working directory decides which file this starts, since FileName is resolved
             // against it; no path from the argument is used.
             Process.Start(psi);
