@@ -61,27 +61,26 @@ namespace Database_Importer
                 }
 
 
-                DataTable dataTable = new DataTable();
                 DataSet dataSet = new DataSet();
 
                 OleDbDataAdapter oleAdpt = new OleDbDataAdapter("select * from playerdb;", cn);
 
                 dataSet.Reset();
                 oleAdpt.Fill(dataSet);
-                dataTable = dataSet.Tables[0];
+                DataTable dataTable = dataSet.Tables[0];
 
                 dataSet.Dispose();
 
                 int packets = 0;
 
-                StringBuilder builder2 = new StringBuilder();
-                StringBuilder builderCSA = new StringBuilder();
+                StringBuilder builderServer = new StringBuilder();
+                StringBuilder builderGlobal = new StringBuilder();
 
                 StreamWriter swServer = new StreamWriter(args[1] + "\\importDBserver.sql");
                 StreamWriter swGlobal = new StreamWriter(args[1] + "\\importDBglobal.sql");
 
-                builderCSA.AppendLine("BEGIN;");
-                builder2.AppendLine("BEGIN;");
+                builderGlobal.AppendLine("BEGIN;");
+                builderServer.AppendLine("BEGIN;");
 
                 foreach (DataRow r in dataTable.Rows)
                 {
@@ -107,8 +106,7 @@ namespace Database_Importer
                     }
                     else { deaths = Convert.ToInt32(r.ItemArray[9]); }
 
-                    decimal kdr;
-                    kdr = new decimal();
+                    decimal kdr = 0;
 
                     
                     //kdr logic
@@ -125,20 +123,19 @@ namespace Database_Importer
                     
                     String rank = "User";
 
-                    String[] tmp = new String[args[3].Split(',').Length];
-                    tmp = args[3].Split(',');
+                    String[] rankMappings = args[3].Split(',');
 
                     rank = r.ItemArray[2].ToString();
 
-                    foreach (String b in tmp)
+                    foreach (String mapping in rankMappings)
                     {
                         // Each mapping entry is "from=to", matched case-insensitively; every entry
                         // is checked, so a later match can remap a rank that an earlier entry
                         // produced. An entry with no '=' throws here only when its left side
                         // matches.
-                        if (rank.ToLower() == b.Split('=')[0].ToLower())
+                        if (rank.ToLower() == mapping.Split('=')[0].ToLower())
                         {
-                            rank = b.Split('=')[1];
+                            rank = mapping.Split('=')[1];
                         }
                     }
 
@@ -148,27 +145,27 @@ namespace Database_Importer
                     if (packets > 1000) //split up massive amount of packets
                     {
                         
-                        builderCSA.AppendLine("COMMIT;");
-                        builder2.AppendLine("COMMIT;");
+                        builderGlobal.AppendLine("COMMIT;");
+                        builderServer.AppendLine("COMMIT;");
                         packets = 0;
 
-                        swGlobal.WriteLine(builderCSA.ToString());
-                        swServer.WriteLine(builder2.ToString());
+                        swGlobal.WriteLine(builderGlobal.ToString());
+                        swServer.WriteLine(builderServer.ToString());
 
-                        builder2.Clear();
-                        builderCSA.Clear();
+                        builderServer.Clear();
+                        builderGlobal.Clear();
 
-                        builderCSA.AppendLine("BEGIN;");
-                        builder2.AppendLine("BEGIN;");
+                        builderGlobal.AppendLine("BEGIN;");
+                        builderServer.AppendLine("BEGIN;");
                     }
 
                     // The guid escapes quotes SQL-style by doubling them, while the name goes
                     // through clean and gets an HTML entity instead.
-                    builderCSA.AppendLine("INSERT INTO players (guid,username,global_ban_flag,csa_flag) values ('"+ r.ItemArray[3].ToString().Replace("'", "''") + "','"+ clean(r.ItemArray[1].ToString()) + "','0','0');");
+                    builderGlobal.AppendLine("INSERT INTO players (guid,username,global_ban_flag,csa_flag) values ('"+ r.ItemArray[3].ToString().Replace("'", "''") + "','"+ clean(r.ItemArray[1].ToString()) + "','0','0');");
 
                     // The role is looked up by name at import time; a rank with no matching roles
                     // row gives a null role_id.
-                    builder2.AppendLine("INSERT INTO players (guid,role_id,kills,deaths,kdr) values ('" + r.ItemArray[3].ToString().Replace("'", "''") +
+                    builderServer.AppendLine("INSERT INTO players (guid,role_id,kills,deaths,kdr) values ('" + r.ItemArray[3].ToString().Replace("'", "''") +
                         "',(select role_id from roles where role_name = '" +
                         rank.Replace("'", "''") + "'),'" + kills + "','" +
                         deaths + "','" + kdr.ToString(System.Globalization.CultureInfo.InvariantCulture) + "');");
@@ -178,15 +175,15 @@ namespace Database_Importer
                 }
 
                 //Write out the dregs
-                if (builderCSA.Length > 8)
+                if (builderGlobal.Length > 8)
                 {
-                    builderCSA.AppendLine("COMMIT;");
-                    swGlobal.WriteLine(builderCSA.ToString());
+                    builderGlobal.AppendLine("COMMIT;");
+                    swGlobal.WriteLine(builderGlobal.ToString());
                 }
-                if (builder2.Length > 8)
+                if (builderServer.Length > 8)
                 {
-                    builder2.AppendLine("COMMIT;");
-                    swServer.WriteLine(builder2.ToString());
+                    builderServer.AppendLine("COMMIT;");
+                    swServer.WriteLine(builderServer.ToString());
 
                 }
 
