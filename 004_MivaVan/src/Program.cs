@@ -62,8 +62,7 @@ namespace MivaVan {
                     int ContentLength;
                     if (int.TryParse(resp.Headers.Get("Content-Length"), out ContentLength)) {
                         resp.Close();
-                        decimal size = (decimal)ContentLength;
-                        Console.WriteLine("FileSize: " + size);
+                        Console.WriteLine("FileSize: " + ContentLength);
                         WebClient web = new WebClient();
                         web.DownloadProgressChanged += ProgressChanged;
                         web.DownloadFile(new Uri("http://updates.example/updates/Melsalio2.upd"), args[0] + @"\Melsalio2.upd");
