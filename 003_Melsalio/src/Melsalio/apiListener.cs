@@ -743,7 +743,6 @@ namespace Melsalio
                         {
                             writeResponseSuccess(writer);
                             writer.WriteStartElement("topKills");
-                            dt = new DataTable();
                             dt = DataStore.getTopKills(serverCon[serverID]);
                             foreach (DataRow dr in dt.Rows)
                             {
@@ -788,7 +787,6 @@ namespace Melsalio
                         if (isNumeric(request.QueryString["serverID"]))
                         {
                             int serverID = Convert.ToInt32(request.QueryString["serverID"]);
-                            dt = new DataTable();
                             dt = DataStore.getServerOptions(serverCon[serverID]);
                             if (dt != null)
                             {
@@ -842,7 +840,6 @@ namespace Melsalio
                         {
                             writeResponseSuccess(writer);
                             writer.WriteStartElement("topKDR");
-                            dt = new DataTable();
                             dt = DataStore.getTopKDR(serverCon[serverID]);
                             foreach (DataRow dr in dt.Rows)
                             {
@@ -930,7 +927,6 @@ namespace Melsalio
             {
                 if (requestHasValidParams(needed, request.QueryString.AllKeys))
                 {
-                    dt = new DataTable();
                     dt = DataStore.getGlobalOptions();
                     if (dt != null)
                     {
@@ -968,7 +964,6 @@ namespace Melsalio
             {
                 if (requestHasValidParams(needed, request.QueryString.AllKeys))
                 {
-                    dt = new DataTable();
                     dt = DataStore.getPlayerResults(request.QueryString["searchTerm"], false);
                     if (dt != null)
                     {
@@ -1004,7 +999,6 @@ namespace Melsalio
             {
                 if (requestHasValidParams(needed, request.QueryString.AllKeys))
                 {
-                    dt = new DataTable();
                     dt = DataStore.getServers();
                     if (dt != null)
                     {
@@ -1048,7 +1042,6 @@ namespace Melsalio
                         int serverID = Convert.ToInt32(request.QueryString["serverID"]);
                         if (DataStore.isValidServer(serverID))
                         {
-                            dt = new DataTable();
                             dt = DataStore.getBannedUsers();
                             if (dt != null)
                             {
@@ -1100,7 +1093,6 @@ namespace Melsalio
                         int serverID = Convert.ToInt32(request.QueryString["serverID"]);
                         if (DataStore.isValidServer(serverID))
                         {
-                            dt = new DataTable();
                             dt = DataStore.getUsersInGroup(DataStore.getRoleNameByRoleID(Convert.ToInt32(request.QueryString["roleID"]), serverCon[serverID]));
                             if (dt != null)
                             {
@@ -1207,7 +1199,6 @@ namespace Melsalio
                         int serverID = Convert.ToInt32(request.QueryString["serverID"]);
                         if (DataStore.isValidServer(serverID))
                         {
-                            dt = new DataTable();
                             dt = DataStore.getGroups();
                             if (dt != null)
                             {
@@ -1262,7 +1253,6 @@ namespace Melsalio
                         int serverID = Convert.ToInt32(request.QueryString["serverID"]);
                         if (DataStore.isValidServer(serverID))
                         {
-                            dt = new DataTable();
                             dt = DataStore.getRules(serverCon[serverID]);
                             if (dt != null)
                             {
@@ -1313,7 +1303,6 @@ namespace Melsalio
                         int serverID = Convert.ToInt32(request.QueryString["serverID"]);
                         if (DataStore.isValidServer(serverID))
                         {
-                            dt = new DataTable();
                             dt = DataStore.getAllCommands();
                             if (dt != null)
                             {
@@ -1362,7 +1351,6 @@ namespace Melsalio
                         int serverID = Convert.ToInt32(request.QueryString["serverID"]);
                         if (DataStore.isValidServer(serverID))
                         {
-                            dt = new DataTable();
                             dt = DataStore.getMessages();
                             if (dt != null)
                             {
@@ -1406,7 +1394,6 @@ namespace Melsalio
             {
                 if (requestHasValidParams(needed, request.QueryString.AllKeys))
                 {
-                    dt = new DataTable();
                     dt = DataStore.getGlobalOptions();
                     if (dt != null)
                     {
@@ -1444,7 +1431,6 @@ namespace Melsalio
             {
                 if (requestHasValidParams(needed, request.QueryString.AllKeys))
                 {
-                    dt = new DataTable();
                     dt = DataStore.getGlobalOptions();
                     if (dt != null)
                     {
@@ -1482,7 +1468,6 @@ namespace Melsalio
             {
                 if (requestHasValidParams(needed, request.QueryString.AllKeys))
                 {
-                    dt = new DataTable();
                     dt = DataStore.getAllAPICommands();
                     if (dt != null)
                     {
