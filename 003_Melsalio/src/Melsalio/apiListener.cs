@@ -1595,7 +1595,7 @@ namespace Melsalio
                             string[] rows;
 
                             // Holds the parsed values of a player status row
-                            string[] data = new string[] { "", "", "", "", "", "" };
+                            string[] data;
 
                             string localFilePath = Application.StartupPath + "\\" + request.QueryString["serverID"] + ".players";
                             if (File.Exists(localFilePath))
@@ -1612,15 +1612,14 @@ namespace Melsalio
                                         && !row.Contains("????") && !row.Contains("print") && !row.Contains("--- ----- ----")
                                         && !row.Contains("map: ") && !row.Contains("democlient^7"))
                                     {
-                                        data = new string[] { "", "", "", "", "", "" };
                                         data = processTeamStatusRow(row);
                                         writer.WriteStartElement("player");
-                                        writer.WriteElementString("name", data[0].ToString());
-                                        writer.WriteElementString("GUID", data[1].ToString());
-                                        writer.WriteElementString("slot", data[5].ToString());
-                                        writer.WriteElementString("IP", data[3].ToString());
-                                        writer.WriteElementString("ping", data[4].ToString());
-                                        writer.WriteElementString("score", data[2].ToString());
+                                        writer.WriteElementString("name", data[0]);
+                                        writer.WriteElementString("GUID", data[1]);
+                                        writer.WriteElementString("slot", data[5]);
+                                        writer.WriteElementString("IP", data[3]);
+                                        writer.WriteElementString("ping", data[4]);
+                                        writer.WriteElementString("score", data[2]);
                                         writer.WriteEndElement();
                                     }
                                 }
