@@ -433,17 +433,16 @@ namespace Melsalio
 
         private static string unixTimestamp()
         {
-            DateTime phpEpoch = DateTime.Now;
+            DateTime now = DateTime.Now;
             DateTime unixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, 0);
-            string timestamp = (phpEpoch - unixEpoch).TotalSeconds.ToString().Substring(0, 10);
+            string timestamp = (now - unixEpoch).TotalSeconds.ToString().Substring(0, 10);
             return timestamp;
         }
 
         private bool isNumeric(string value)
         {
-            string valueToTry = value;
-            double dummyOut = new double();
-            bool success = double.TryParse(valueToTry, out dummyOut);
+            double dummyOut;
+            bool success = double.TryParse(value, out dummyOut);
 
             if (success)
             {
@@ -713,7 +712,6 @@ namespace Melsalio
             {
                 if (userHasAccessToCommand(token, request.QueryString["method"]))
                 {
-                    token = request.QueryString["token"];
                     invalidateUser(token);
                     writeResponseSuccess(writer);
                 }
