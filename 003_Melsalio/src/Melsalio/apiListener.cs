@@ -616,24 +616,24 @@ namespace Melsalio
             ValuesAl.Add(nodeValue);
         }
 
-        static void OutputNode(string childname, object alChild, StringBuilder sbJSON, bool showNodeName)
+        static void OutputNode(string childname, object childValue, StringBuilder sbJSON, bool showNodeName)
         {
-            if (alChild == null)
+            if (childValue == null)
             {
                 if (showNodeName)
                     sbJSON.Append("\"" + SafeJSON(childname) + "\": ");
                 sbJSON.Append("null");
             }
-            else if (alChild is string)
+            else if (childValue is string)
             {
                 if (showNodeName)
                     sbJSON.Append("\"" + SafeJSON(childname) + "\": ");
-                string sChild = (string)alChild;
+                string sChild = (string)childValue;
                 sChild = sChild.Trim();
                 sbJSON.Append("\"" + SafeJSON(sChild) + "\"");
             }
             else
-                XmlToJSONnode(sbJSON, (XmlElement)alChild, showNodeName);
+                XmlToJSONnode(sbJSON, (XmlElement)childValue, showNodeName);
             sbJSON.Append(", ");
         }
 
@@ -1823,7 +1823,7 @@ namespace Melsalio
 
                             else
                             {
-                                writeNoStatsResponse(writer);
+                                writeNotPossibleResponse(writer);
                             }
                         }
                         else
@@ -1946,9 +1946,9 @@ namespace Melsalio
                             if (isNumeric(request.QueryString["itemID"]))
                             {
                                 bool isfound = false;
-                                foreach (var bannedIDs in itemCSV.Split(','))
+                                foreach (var bannedID in itemCSV.Split(','))
                                 {
-                                    if (bannedIDs == request.QueryString["itemID"].Replace('\r', ' ').Trim())
+                                    if (bannedID == request.QueryString["itemID"].Replace('\r', ' ').Trim())
                                     {
                                         isfound = true;
                                         DataStore.RemoveItemFromBanList(request.QueryString["itemID"]);
@@ -1956,7 +1956,7 @@ namespace Melsalio
                                 }
                                 if (!isfound)
                                 {
-                                    writeNoStatsResponse(writer);
+                                    writeNotPossibleResponse(writer);
                                 }
                                 else
                                 {
@@ -3028,7 +3028,7 @@ namespace Melsalio
 
         }
 
-        private void writeNoStatsResponse(XmlWriter writer)
+        private void writeNotPossibleResponse(XmlWriter writer)
         {
             writer.WriteAttributeString("responseCode", "503");
             writer.WriteElementString("notPossible", "InvalidOptionSupplied");
