@@ -97,7 +97,7 @@ namespace Melsalio
 
         public SQLiteConnection getServerDBConnection(int serverID, bool returnCon = true)
         {
-            SQLiteConnection con = new SQLiteConnection();
+            SQLiteConnection con;
             if (!File.Exists(dataPath + "server" + serverID + ".pnc"))
             {
                 con = new SQLiteConnection("Data Source=" + dataPath + "server" + serverID + ".pnc;New=True;Compress=True;PRAGMA synchronous = 1;PRAGMA journal_mode=WAL");
@@ -191,7 +191,7 @@ namespace Melsalio
 
         public SQLiteConnection getAPIDBConnection(bool returnCon = false)
         {
-            SQLiteConnection con = new SQLiteConnection();
+            SQLiteConnection con;
             if (!File.Exists(dataPath + "api.pnc"))
             {
                 con = new SQLiteConnection("Data Source=" + dataPath + "api.pnc;New=True;Compress=True;PRAGMA synchronous = 1;PRAGMA journal_mode=WAL");
@@ -733,8 +733,7 @@ namespace Melsalio
         public DataTable getServer(int serverID)
         {
             dbLog(5, "Getting server info for serverID: " + serverID);
-            DataTable serverInfo = new DataTable();
-            serverInfo = getResults(globalCon, "select * from servers where server_id = '" + serverID + "'");
+            DataTable serverInfo = getResults(globalCon, "select * from servers where server_id = '" + serverID + "'");
             if (serverInfo.Rows.Count > 0)
             {
                 return serverInfo;
@@ -750,8 +749,7 @@ namespace Melsalio
             dbLog(5, "Getting player info from guid: " + GUID);
             try
             {
-                DataRow dic =  getResults(globalCon, "select * from players where GUID = '" + escapeText(Convert.ToString(GUID)) + "';").Rows[0];
-                return dic;
+                return getResults(globalCon, "select * from players where GUID = '" + escapeText(GUID) + "';").Rows[0];
             }
             catch (Exception)
             {
@@ -764,8 +762,7 @@ namespace Melsalio
             dbLog(5, "Getting player info from guid: " + commandName);
             try
             {
-                DataRow dic = getResults(serverCon, "select * from custom_commands where command_name = '" + escapeText(commandName) + "';").Rows[0];
-                return dic;
+                return getResults(serverCon, "select * from custom_commands where command_name = '" + escapeText(commandName) + "';").Rows[0];
             }
             catch (Exception)
             {
@@ -846,7 +843,7 @@ namespace Melsalio
 
         public int getKillsForWeapon(string weaponDisplayName, string serverID)
         {
-            DataTable dt = new DataTable();
+            DataTable dt;
             int serverNumber = Convert.ToInt32(serverID);
             dt = getResults(serverCon, "select kills from weapon_stats where weapon_name = '" + escapeText(weaponDisplayName) + "' and server_id = " + serverNumber + ";");
             if (dt == null)
@@ -952,8 +949,7 @@ namespace Melsalio
         }
         public void reOrderServers()
         {
-            DataTable servers = new DataTable();
-            servers = getServers();
+            DataTable servers = getServers();
             int newOrder = 1;
             foreach (DataRow dr in servers.Rows)
             {
