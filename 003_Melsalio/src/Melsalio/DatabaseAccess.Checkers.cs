@@ -349,8 +349,7 @@ public partial class DatabaseAccess
     public bool isValidServer(int serverID)
     {
         dbLog(5, "Checking Server to be valid.");
-        DataTable dt = new DataTable();
-        dt = getServer(serverID);
+        DataTable dt = getServer(serverID);
         // getServer is taken to return null for an unknown id.
         if (dt == null)
         {
@@ -363,8 +362,7 @@ public partial class DatabaseAccess
     public bool shortCodeExists(string shortCode)
     {
         dbLog(5, "Checking for shortcode to exist.");
-        DataTable dt = new DataTable();
-        dt = getResults(serverCon, "select * from reason_shortcodes where shortcode = '" + clean(shortCode) + "';");
+        DataTable dt = getResults(serverCon, "select * from reason_shortcodes where shortcode = '" + clean(shortCode) + "';");
         if (dt == null)
         {
             return false;
@@ -399,8 +397,7 @@ public partial class DatabaseAccess
     public bool aliasCommandExists(string aliasTerm)
     {
         dbLog(5, "Checking for shortcode to exist.");
-        DataTable dt = new DataTable();
-        dt = getResults(serverCon, "select * from alias_commands where command_name = '" + clean(aliasTerm) + "';");
+        DataTable dt = getResults(serverCon, "select * from alias_commands where command_name = '" + clean(aliasTerm) + "';");
         if (dt == null)
         {
             return false;
@@ -419,8 +416,7 @@ public partial class DatabaseAccess
     public bool customCommandExists(string aliasTerm)
     {
         dbLog(5, "Checking for custom command to exist.");
-        DataTable dt = new DataTable();
-        dt = getResults(serverCon, "select * from custom_commands where command_name = '" + clean(aliasTerm) + "';");
+        DataTable dt = getResults(serverCon, "select * from custom_commands where command_name = '" + clean(aliasTerm) + "';");
         if (dt == null)
         {
             return false;
@@ -466,7 +462,7 @@ public partial class DatabaseAccess
                 testTime = 0;
                 break;
         }
-        DataTable dt = new DataTable();
+        DataTable dt;
         // With a week window and currTime 1000000, only kicks with kick_time above 395200 are
         // counted.
         if (testTime > 0)
@@ -513,7 +509,7 @@ public partial class DatabaseAccess
                 testTime = 0;
                 break;
         }
-        DataTable dt = new DataTable();
+        DataTable dt;
         if (testTime > 0)
         {
             // itemID is taken but not used in this query; the count spans all items for the
@@ -724,8 +720,7 @@ public partial class DatabaseAccess
 
     public int getCommandOutput(string command)
     {
-        DataTable dt = new DataTable();
-        dt = getResults(serverCon, "select output_type from command_outputs where command = '" + sqlText(command) + "';");
+        DataTable dt = getResults(serverCon, "select output_type from command_outputs where command = '" + sqlText(command) + "';");
         if (dt.Rows.Count == 1)
         {
             try
@@ -1168,7 +1163,7 @@ public partial class DatabaseAccess
 
     public string[] getLanguageFilterWords( SQLiteConnection conToUse = null)
     {
-        DataTable dt = new DataTable();
+        DataTable dt;
         if (conToUse == null)
         {
             dt = getResults(serverCon, "select value from language_filter_words;");
@@ -1236,8 +1231,7 @@ public partial class DatabaseAccess
 
     public string getPlayTimeForServer(string guid)
     {
-        DataTable dt = new DataTable();
-        dt = getResults(serverCon, "select join_time as 'Joined', leave_time as 'Left' from player_log where guid = '" + sqlText(guid) + "'");
+        DataTable dt = getResults(serverCon, "select join_time as 'Joined', leave_time as 'Left' from player_log where guid = '" + sqlText(guid) + "'");
         DateTime joinTime = new DateTime();
         TimeSpan duration = new TimeSpan();
 
@@ -1260,8 +1254,7 @@ public partial class DatabaseAccess
 
     public string getPlayCountForServer(string guid)
     {
-        DataTable dt = new DataTable();
-        dt = getResults(serverCon, "select * from player_log where guid = '" + sqlText(guid) + "'");
+        DataTable dt = getResults(serverCon, "select * from player_log where guid = '" + sqlText(guid) + "'");
         // Returns the number of log rows, one per visit.
         if (dt != null)
         {
@@ -1275,8 +1268,7 @@ public partial class DatabaseAccess
 
     public string getMapTextFromID(string mapID)
     {
-        DataTable dt = new DataTable();
-        dt = getResults(globalCon, "select map_text from maps where map_id = '" + sqlText(mapID) + "'");
+        DataTable dt = getResults(globalCon, "select map_text from maps where map_id = '" + sqlText(mapID) + "'");
         if (dt.Rows.Count > 0)
         {
             return dt.Rows[0].ItemArray[0].ToString();
@@ -1287,8 +1279,7 @@ public partial class DatabaseAccess
 
     public string getMapNameFromID(string mapID)
     {
-        DataTable dt = new DataTable();
-        dt = getResults(globalCon, "select map_name from maps where map_id = '" + sqlText(mapID) + "'");
+        DataTable dt = getResults(globalCon, "select map_name from maps where map_id = '" + sqlText(mapID) + "'");
         if (dt.Rows.Count > 0)
         {
             return dt.Rows[0].ItemArray[0].ToString();
