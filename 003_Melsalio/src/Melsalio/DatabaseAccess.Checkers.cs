@@ -79,8 +79,8 @@ public partial class DatabaseAccess
         em.exception = ex;
         // Exceptions are handed to a background thread, so the caller goes on at once and does not
         // wait for them to be handled.
-        Thread emt = new Thread(em.processException);
-        emt.Start();
+        Thread handlerThread = new Thread(em.processException);
+        handlerThread.Start();
     }
 
     public void addItemPreset(string restrictedItems, string presetName)
@@ -336,10 +336,10 @@ public partial class DatabaseAccess
         {
             activeKicks = getActiveKickCount(guid, itemID);
         }
-        int kick_count = Convert.ToInt32(kickCount);
+        int kickLimit = Convert.ToInt32(kickCount);
         // Returns true only when this kick would reach the limit exactly, so with kick_count 5 it
         // is true when 4 kicks are active; a player already at 5 or more gets false.
-        if (activeKicks + 1 == kick_count)
+        if (activeKicks + 1 == kickLimit)
         {
             return true;
         }
@@ -434,40 +434,39 @@ public partial class DatabaseAccess
     public int getActiveKickCountForItem(string guid, string itemID)
     {
         string expireString = getServerOption("kick_expiration");
-        int iReturn = 0;
         // Seconds since 1970 in UTC, compared against kick_time, so kick_time must be stored in
         // the same unit and zone.
         int currTime = (int)(DateTime.UtcNow -
                       new DateTime(1970, 1, 1)).TotalSeconds;
-        int testTime = 0;
+        int windowSeconds = 0;
         switch (expireString)
         {
             case "Day":
                 // Minutes times 60 gives the window in seconds: a day is 86400, a week 604800 and
                 // a month is taken as 30 days, 2592000.
-                testTime = 1440 * 60;
+                windowSeconds = 1440 * 60;
                 break;
             case "Week":
-                testTime = 10080 * 60;
+                windowSeconds = 10080 * 60;
                 break;
             case "Month":
-                testTime = 43200 * 60;
+                windowSeconds = 43200 * 60;
                 break;
             // A zero window means kicks never expire; unknown expiration values are treated the
             // same way.
             case "Never":
-                testTime = 0;
+                windowSeconds = 0;
                 break;
             default:
-                testTime = 0;
+                windowSeconds = 0;
                 break;
         }
         DataTable dt;
         // With a week window and currTime 1000000, only kicks with kick_time above 395200 are
         // counted.
-        if (testTime > 0)
+        if (windowSeconds > 0)
         {
-            dt = getResults(serverCon, "SELECT count(*) FROM auto_kick_log WHERE kick_time > " + (currTime - testTime) + " and guid = '" + sqlText(guid) + "' and item_id = '" + sqlText(itemID) + "';");
+            dt = getResults(serverCon, "SELECT count(*) FROM auto_kick_log WHERE kick_time > " + (currTime - windowSeconds) + " and guid = '" + sqlText(guid) + "' and item_id = '" + sqlText(itemID) + "';");
         }
         else
         
@@ -476,8 +475,7 @@ public partial class DatabaseAccess
         }
         if (dt.Rows.Count > 0)
         {
-            iReturn = Convert.ToInt32(dt.Rows[0].ItemArray[0]);
-            return iReturn;
+            return Convert.ToInt32(dt.Rows[0].ItemArray[0]);
         }
         else
             return 0;
@@ -486,35 +484,34 @@ public partial class DatabaseAccess
     public int getActiveKickCount(string guid, string itemID)
     {
         string expireString = getServerOption("kick_expiration");
-        int iReturn = 0;
         int currTime = (int)(DateTime.UtcNow -
                       new DateTime(1970, 1, 1)).TotalSeconds;
-        int testTime = 0;
+        int windowSeconds = 0;
         switch (expireString)
         {
             // Same windows as the item-specific count; the two switches must be kept in step.
             case "Day":
-                testTime = 1440*60;
+                windowSeconds = 1440*60;
                 break;
             case "Week":
-                testTime = 10080 * 60;
+                windowSeconds = 10080 * 60;
                 break;
             case "Month":
-                testTime = 43200 * 60;
+                windowSeconds = 43200 * 60;
                 break;
             case "Never":
-                testTime = 0;
+                windowSeconds = 0;
                 break;
             default:
-                testTime = 0;
+                windowSeconds = 0;
                 break;
         }
         DataTable dt;
-        if (testTime > 0)
+        if (windowSeconds > 0)
         {
             // itemID is taken but not used in this query; the count spans all items for the
             // player.
-            dt = getResults(serverCon, "SELECT count(*) FROM auto_kick_log WHERE kick_time > " + (currTime - testTime) + " and guid = '" + sqlText(guid) + "';");
+            dt = getResults(serverCon, "SELECT count(*) FROM auto_kick_log WHERE kick_time > " + (currTime - windowSeconds) + " and guid = '" + sqlText(guid) + "';");
         }
         else
         {
@@ -522,8 +519,7 @@ public partial class DatabaseAccess
         }
             if (dt.Rows.Count > 0)
             {
-                iReturn = Convert.ToInt32(dt.Rows[0].ItemArray[0]);
-                return iReturn;
+                return Convert.ToInt32(dt.Rows[0].ItemArray[0]);
             }
         else
                 return 0;
@@ -879,14 +875,14 @@ public partial class DatabaseAccess
     public int getItemID(string itemName, int serverType, SQLiteConnection conToUse = null)
     {
         lastTable = new DataTable();
-        string tmp = clean(itemName).Trim();
+        string displayName = clean(itemName).Trim();
         if (conToUse == null)
         {
-            lastTable = getResults(globalCon, "SELECT item_id from banable_items where display_name = '" + tmp + "' and game_type = " + serverType + ";");
+            lastTable = getResults(globalCon, "SELECT item_id from banable_items where display_name = '" + displayName + "' and game_type = " + serverType + ";");
         }
         else
         {
-            lastTable = getResults(conToUse, "SELECT item_id from banable_items where display_name = '" + tmp + "' and game_type = " + serverType + ";");
+            lastTable = getResults(conToUse, "SELECT item_id from banable_items where display_name = '" + displayName + "' and game_type = " + serverType + ";");
         }
         if (lastTable.Rows.Count > 0)
         {
