@@ -194,9 +194,8 @@ public partial class DatabaseAccess
         executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('grip', 'Grip','8','2');", true);
         executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('acog', 'Acog Scope','8','2');", true);
         executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('bipod', 'Bipod','8','2');", true);
-        // 'silenced' and 'silencer' are separate rows with the same display name. Under substring
-        // matching, a name containing 'silencer' matches neither of the two by the other's text,
-        // because they differ in the last letter. Both are needed to cover both spellings.
+        // 'silenced' and 'silencer' are separate rows with the same display name. Neither string
+        // contains the other, so under substring matching both are needed to cover both spellings.
         executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('silenced', 'Silencer','8','2');", true);
         executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('gl', 'Grenade Launcher','8','2');", true);
         executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('silencer', 'Silencer','8','2');", true);
@@ -411,8 +410,6 @@ public partial class DatabaseAccess
         // joined by an underscore. A name that ends in 'smoke' does not match.
         executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('smoke_','Smoke','10','4');", true);
         executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('concussion','Stun','10','4');", true);
-        // This is the last statement. Nothing after the loop of statements checks results or
-        // counts rows. Success or failure of each statement depends only on executeUpdateInsert.
         executeUpdateInsert(globalCon, "REPLACE INTO banable_items (string_to_look_for, display_name, type, game_type) VALUES ('throwingknife','Throwing Knife','10','4');", true);
     }
 
