@@ -250,12 +250,12 @@ namespace Melsalio
         /// </summary>
         public void showPlayerList(int usertoShow, int userOnServer, int ServerToShow, string initiator = "0")
         {
-            StreamReader sr1 = new StreamReader(Application.StartupPath + "\\" + Convert.ToString(ServerToShow) + ".players");
-            string teststring1 = sr1.ReadToEnd();
+            StreamReader reader = new StreamReader(Application.StartupPath + "\\" + Convert.ToString(ServerToShow) + ".players");
+            string playersText = reader.ReadToEnd();
             string outString = "";
 
-            sr1.Dispose();
-            String[] split = teststring1.Split(new Char[] { '\n' });
+            reader.Dispose();
+            String[] split = playersText.Split(new Char[] { '\n' });
             int i = 1;
             foreach (string s in split)
             {
@@ -264,8 +264,7 @@ namespace Melsalio
                 // expects.
                 if(s.Trim() != "" && !s.Contains("qport") && !s.Contains("lastmsg") && !s.Contains("????") && !s.Contains("print") && !s.Contains("--- ----- ----") && !s.Contains("map: ") && !s.Contains("democlient^7"))  {  
                     //  Test parse multiple space removal to array
-                    String[] parsedString = new String[6];
-                    parsedString = processTeamStatusRow(s); 
+                    String[] parsedString = processTeamStatusRow(s); 
                     
                     // i starts at 1, so odd counts open a pair and even counts close it and send
                     // it. With five players this gives sends after the 2nd and 4th, and the 5th is
@@ -510,18 +509,17 @@ namespace Melsalio
         /// </summary>
         public void showPlayerGUID(int usertoShow, int userOnServer, int ServerToShow, int playerSlotToShow, string initiator = "0")
         {
-            StreamReader sr1 = new StreamReader(Application.StartupPath + "\\" + Convert.ToString(ServerToShow) + ".players");
-            string teststring1 = sr1.ReadToEnd();
+            StreamReader reader = new StreamReader(Application.StartupPath + "\\" + Convert.ToString(ServerToShow) + ".players");
+            string playersText = reader.ReadToEnd();
             string outString = "";
-            sr1.Dispose();
-            String[] split = teststring1.Split(new Char[] { '\n' });
+            reader.Dispose();
+            String[] split = playersText.Split(new Char[] { '\n' });
             foreach (string s in split)
             {
                 if (s.Trim() != "" && !s.Contains("qport") && !s.Contains("lastmsg") && !s.Contains("????") && !s.Contains("print") && !s.Contains("--- ----- ----") && !s.Contains("map: ") && !s.Contains("democlient^7"))
                 {
                     //  Test parse multiple space removal to array
-                    String[] parsedString = new String[6];
-                    parsedString = processTeamStatusRow(s);
+                    String[] parsedString = processTeamStatusRow(s);
                     // More than one line with the same slot sends one PM per line. No match sends
                     // nothing.
                     if (Convert.ToInt32(parsedString[5]) == playerSlotToShow)
