@@ -320,10 +320,8 @@ namespace Melsalio
         {
             string availableCommands = db.getPlayerCommands(guid);
 
-            // The array allocated here is replaced at once by the result of the next Split. An
-            // empty command string still yields one empty entry.
-            String[] splittedPlayerCommand = new String[availableCommands.Split(',').Length];
-            splittedPlayerCommand = availableCommands.Split(',');
+            // An empty command string still yields one empty entry.
+            String[] splittedPlayerCommand = availableCommands.Split(',');
 
             int i = 0;
             string commandLine = string.Empty;
@@ -457,7 +455,7 @@ namespace Melsalio
         /// Parses one line of the players status file into six fields, split at the first "^7 "
         /// that ends the player name. Index 0 is the name, 1 the value shown by showPlayerGUID, 5
         /// the slot number. Fields 2 to 4 are filled from the same line but are not read by any
-        /// caller shown here. A line without "^7 " makes the [1] index throw, and fewer than five
+        /// caller. A line without "^7 " makes the [1] index throw, and fewer than five
         /// tokens on the left makes leftSideArray[4] throw.
         /// </summary>
         private string[] processTeamStatusRow(string row)
@@ -479,8 +477,6 @@ namespace Melsalio
             string rightSide = modString.Split(new String[] { "^7 " }, 2, StringSplitOptions.None)[1];
             String[] rightSideArray = rightSide.Split(new Char[] { ' ' });
 
-            modString = leftSide + rightSide;
-            String[] playerStringArray = modString.Split(new Char[] { ' ' });
             
             values[0] = leftSideArray[4];
             values[1] = leftSideArray[3];
@@ -809,8 +805,7 @@ namespace Melsalio
         /// </summary>
         public void showTopKills(string initiator, string server, string slot)
         {
-            DataTable topKill = new DataTable();
-            topKill = db.getTopKills();
+            DataTable topKill = db.getTopKills();
             int i = 0;
             if (topKill.Rows.Count > 0)
             {
@@ -853,10 +848,9 @@ namespace Melsalio
 
         public void showTopKDR(string initiator, string server, string slot)
         {
-            DataTable topKill = new DataTable();
-            topKill = db.getTopKDR();
+            DataTable topKDR = db.getTopKDR();
             int i = 0;
-            if (topKill.Rows.Count > 0)
+            if (topKDR.Rows.Count > 0)
             {
                 switch (db.getCommandOutput("topkdr"))
                 {
@@ -871,7 +865,7 @@ namespace Melsalio
                     default:
                         break;
                 }
-                foreach (DataRow row in topKill.Rows)
+                foreach (DataRow row in topKDR.Rows)
                 {
                     i++;
                     // Rounded to two places for display, so 1.23456 shows as 1.23.
@@ -1072,7 +1066,7 @@ namespace Melsalio
         {
             db.insertCommandIntoQueue("setadmindvar g_logSync 1", "0");
             db.insertCommandIntoQueue("setadmindvar logfile 2", "0");
-            db.insertCommandIntoQueue("setadmindvar g_logTimeStampInSeconds " + Convert.ToString(1), "0");
+            db.insertCommandIntoQueue("setadmindvar g_logTimeStampInSeconds 1", "0");
 
         }
     }
