@@ -310,10 +310,10 @@ namespace Melsalio
             }
          
             //encode string
-            byte[] READ = System.Text.Encoding.ASCII.GetBytes(send_str);
+            byte[] commandBytes = System.Text.Encoding.ASCII.GetBytes(send_str);
 
             //create byte array
-            byte[] msg = new byte[(READ.Length + bytelength)];
+            byte[] msg = new byte[(commandBytes.Length + bytelength)];
 
            // create the out of band command
             if (engineType == 1)
@@ -357,8 +357,8 @@ namespace Melsalio
             }
 
            //insert rest of the values into packet
-            for (int index = 0; index < READ.Length; index = index + 1)
-                msg[index + bytelength] = READ[index];
+            for (int index = 0; index < commandBytes.Length; index = index + 1)
+                msg[index + bytelength] = commandBytes[index];
 
             // The loop resends the same packet every 200 ms until data is waiting. The 60th
             // attempt gives up without sending, so a silent server costs about 59 sends, or
@@ -588,10 +588,10 @@ namespace Melsalio
                     statusLog.writeEntry(6, "Trimmed row: " + rowTrimmed);
                     // At most two parts. Everything before the first "^7 " holds the numeric
                     // columns and the start of the name.
-                    string[] rowSplit1 = rowTrimmed.Split(new string[] { "^7 " }, 2, StringSplitOptions.RemoveEmptyEntries);
+                    string[] rowParts = rowTrimmed.Split(new string[] { "^7 " }, 2, StringSplitOptions.RemoveEmptyEntries);
                     // The limit of 5 keeps any spaces after the fourth column inside the fifth,
                     // name column.
-                    string[] columns = rowSplit1[0].Split(new char[] { ' ' }, 5, StringSplitOptions.RemoveEmptyEntries); //5 columns
+                    string[] columns = rowParts[0].Split(new char[] { ' ' }, 5, StringSplitOptions.RemoveEmptyEntries); //5 columns
 
                     // A row with no "^7 " gives only one part, so indexing [1] throws. The outer
                     // catch logs it and the row is skipped.
@@ -600,16 +600,14 @@ namespace Melsalio
                     
 
                   
-                    string[] remainder1 = remainder.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
                         //Re-set row
-                        rowTrimmed = rowSplit1[0] + " " + remainder;
+                        rowTrimmed = rowParts[0] + " " + remainder;
                   
 
                     statusLog.writeEntry(6, "Cleaned row: " + rowTrimmed);
 
 
-                    string[] cleanRow = rowTrimmed.Split(' ');
 
                     //Try to process for messy lines.
                     try
@@ -641,22 +639,22 @@ namespace Melsalio
                                 if (pingKickerEnabled == true)
                                 {
                                     statusLog.writeEntry(5, "Checking ping for player: " + name);
-                                    int test = 0;
+                                    int pingValue = 0;
                                     //Test to see if it is an integer to prevent overload somehow (like a /)
                                     try
                                     {
                                         // A non-numeric ping throws here and is logged by the
                                         // catch below, without a warning or kick.
-                                        test = Convert.ToInt32(ping);
+                                        pingValue = Convert.ToInt32(ping);
                                         //A status of 444 is given to an axis observer who is in limbo, or a 555 for allies, so we ignore it
                                         //zero is also when the engine first starts viewing the client, so we ignore it per
                                         //station tracker's recommendation
-                                        if (test != 0) //failed...
+                                        if (pingValue != 0)
                                         {
 
 
                                             //Conduct the action if the players ping is above max ping...
-                                            if (test > maxPing)
+                                            if (pingValue > maxPing)
                                             {
 
 
