@@ -20,12 +20,11 @@ namespace Melsalio
             UdpClient connection = null;
             try
             {
-                IPEndPoint server = new IPEndPoint(IPAddress.Parse(ipAddress), System.Convert.ToInt32(port));
+                IPEndPoint server = new IPEndPoint(IPAddress.Parse(ipAddress), port);
 
                 connection = new UdpClient();
 
-                string returnString = string.Empty,
-                       rslt = string.Empty;
+                string returnString = string.Empty;
 
 
                 bool responseReturned = false;
