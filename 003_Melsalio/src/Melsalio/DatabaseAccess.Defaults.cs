@@ -83,11 +83,11 @@ namespace Melsalio
         /// branches must list the same commands with the same values, or databases seeded through
         /// different paths will answer commands differently.
         /// </summary>
-        private void insertDefaultOutputOptions(SQLiteConnection conToUSe = null)
+        private void insertDefaultOutputOptions(SQLiteConnection conToUse = null)
         {
             // When no connection is passed, the table is assumed to exist already on serverCon,
             // since this branch issues no CREATE.
-            if (conToUSe == null)
+            if (conToUse == null)
             {
                 // These are plain INSERTs, not REPLACE. If command_outputs has no key on command,
                 // calling this twice against the same database leaves two rows for each command.
@@ -123,32 +123,32 @@ namespace Melsalio
                 // that already has the table. The CREATE declares no key, so later inserts cannot
                 // be rejected as duplicates. SQLite does not enforce the 15 in char(15), so longer
                 // command names are stored whole.
-                executeUpdateInsert(conToUSe, "CREATE TABLE IF NOT EXISTS command_outputs (command char(15), output_type int);", true);
+                executeUpdateInsert(conToUse, "CREATE TABLE IF NOT EXISTS command_outputs (command char(15), output_type int);", true);
                 // The values are written as quoted text, but the int column gives them integer
                 // affinity in SQLite, so '1' is stored as the integer 1 and compares equal to it.
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('chat','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('ts','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('vent','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('groupcheck','2');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('rules','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('self','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('nextmap','2');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('rank','2');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('stats','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('topkdr','2');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('topkills','2');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('kdrrank','2');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('players','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('currentadmin','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('cmdlist','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('website','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('items','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('playtime','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('playcount','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('welcome','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('closekills','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('aliaslist','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_outputs (command, output_type) VALUES ('warn','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('chat','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('ts','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('vent','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('groupcheck','2');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('rules','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('self','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('nextmap','2');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('rank','2');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('stats','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('topkdr','2');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('topkills','2');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('kdrrank','2');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('players','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('currentadmin','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('cmdlist','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('website','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('items','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('playtime','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('playcount','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('welcome','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('closekills','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('aliaslist','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_outputs (command, output_type) VALUES ('warn','1');", true);
             }
         }
 
@@ -158,9 +158,9 @@ namespace Melsalio
         /// Unlike the output options, neither branch creates the table, so command_reply_options
         /// must already exist on whichever connection is used. The two lists must stay the same.
         /// </summary>
-        private void insertDefaultReplyOptions(SQLiteConnection conToUSe = null)
+        private void insertDefaultReplyOptions(SQLiteConnection conToUse = null)
         {
-            if (conToUSe == null) { 
+            if (conToUse == null) { 
                 // Plain INSERTs again, so running this twice on one database can add a second row
                 // for each command unless the table has a key on command.
                 executeUpdateInsert(serverCon, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('ban','1');", true);
@@ -178,17 +178,17 @@ namespace Melsalio
             {
                 // Same eleven commands as the serverCon branch. Keep the two lists in step when
                 // adding or removing a command.
-                executeUpdateInsert(conToUSe, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('ban','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('kick','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('warn','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('tempban','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('gsban','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('additem','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('removeitem','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('promote','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('demote','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('update','1');", true);
-                executeUpdateInsert(conToUSe, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('clearwarns','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('ban','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('kick','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('warn','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('tempban','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('gsban','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('additem','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('removeitem','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('promote','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('demote','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('update','1');", true);
+                executeUpdateInsert(conToUse, "INSERT INTO command_reply_options (command, reply_needed) VALUES ('clearwarns','1');", true);
             }
         }
 

@@ -392,27 +392,27 @@ namespace Melsalio
             lastTable = getResults(globalCon, "SELECT distinct(game_type) from playlists;");
             return lastTable;
         }
-        public DataTable getTopKills(SQLiteConnection conToUSe = null)
+        public DataTable getTopKills(SQLiteConnection conToUse = null)
         {
             dbLog(5, "Getting Top 5 Kills");
             lastTable = new DataTable();
-            if (conToUSe == null)
+            if (conToUse == null)
             {
                 lastTable = getResults(serverCon, "select distinct(guid), kills from players where kills != '' and guid != 0 order by kills desc limit 5;");
             }
             else
             {
-                lastTable = getResults(conToUSe, "select distinct(guid), kills from players where kills != '' and guid != 0 order by kills desc limit 5;");
+                lastTable = getResults(conToUse, "select distinct(guid), kills from players where kills != '' and guid != 0 order by kills desc limit 5;");
             }
             return lastTable;
         }
-        public DataTable getTopKDR(SQLiteConnection conToUSe = null)
+        public DataTable getTopKDR(SQLiteConnection conToUse = null)
         {
             dbLog(5, "Getting Top 5 KDR's");
             lastTable = new DataTable();
             string minKills = getServerOption("min_kills_for_kdrrank");
             if (minKills == string.Empty) minKills = "None";
-            if (conToUSe == null)
+            if (conToUse == null)
             {
                 if (minKills == "None")
                 {
@@ -427,42 +427,42 @@ namespace Melsalio
             {
                 if (minKills == "None")
                 {
-                    lastTable = getResults(conToUSe, "select distinct(guid), kdr from players where kills > 100 and guid != 0 order by cast(kdr as real) desc limit 5;");
+                    lastTable = getResults(conToUse, "select distinct(guid), kdr from players where kills > 100 and guid != 0 order by cast(kdr as real) desc limit 5;");
                 }
                 else
                 {
-                    lastTable = getResults(conToUSe, "select distinct(guid), kdr from players where kills > " + minKills + " and guid != 0 order by cast(kdr as real) desc limit 5;");
+                    lastTable = getResults(conToUse, "select distinct(guid), kdr from players where kills > " + minKills + " and guid != 0 order by cast(kdr as real) desc limit 5;");
                 }
             }
             return lastTable;
         }
 
-        public DataTable getStatsAhead(int kills, SQLiteConnection conToUSe = null)
+        public DataTable getStatsAhead(int kills, SQLiteConnection conToUse = null)
         {
             dbLog(5, "Getting 2 closest stats ahead");
             lastTable = new DataTable();
-            if (conToUSe == null)
+            if (conToUse == null)
             {
                 lastTable = getResults(serverCon, "select * from players where kills >= " + kills + " and guid not in (0) order by kills asc limit 2;");
             }
             else
             {
-                lastTable = getResults(conToUSe, "select * from players where kills >= " + kills + " and guid not in (0) order by kills asc limit 2;");
+                lastTable = getResults(conToUse, "select * from players where kills >= " + kills + " and guid not in (0) order by kills asc limit 2;");
             }
             return lastTable;
         }
 
-        public DataTable getStatsBehind(int kills, SQLiteConnection conToUSe = null)
+        public DataTable getStatsBehind(int kills, SQLiteConnection conToUse = null)
         {
             dbLog(5, "Getting 2 closest stats behind");
             lastTable = new DataTable();
-            if (conToUSe == null)
+            if (conToUse == null)
             {
                 lastTable = getResults(serverCon, "select * from players where kills < " + kills + " and guid not in (0) order by kills desc limit 2;");
             }
             else
             {
-                lastTable = getResults(conToUSe, "select * from players where kills < " + kills + " and guid not in (0) order by kills desc limit 2;");                
+                lastTable = getResults(conToUse, "select * from players where kills < " + kills + " and guid not in (0) order by kills desc limit 2;");                
             }
             return lastTable;
         }
