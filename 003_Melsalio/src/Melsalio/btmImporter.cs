@@ -25,9 +25,8 @@ namespace Melsalio
             DbAccess.getDBConnection();
 
             int iStat = 1;
-            SQLiteConnection DBConnection = new SQLiteConnection(); ;
             // Server-specific lines run on this connection; global lines pass null instead.
-            DBConnection = DbAccess.getServerDBConnection(serverID, true);
+            SQLiteConnection DBConnection = DbAccess.getServerDBConnection(serverID, true);
 
 
             StreamReader sqlFileR = new StreamReader(Application.StartupPath + @"\importDBserver.sql");
