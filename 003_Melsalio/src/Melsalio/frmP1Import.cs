@@ -84,9 +84,7 @@ namespace Melsalio
 
         private DataTable getAllServers()
         {
-            DataTable tbl = new DataTable();
-
-            tbl = getResults(globalCon, "select * from servers;");
+            DataTable tbl = getResults(globalCon, "select * from servers;");
 
             return tbl;
         }
@@ -126,8 +124,7 @@ namespace Melsalio
         {
             try
             {
-                DateTime before = new DateTime();
-                before = DateTime.Now;
+                DateTime before = DateTime.Now;
                 TimeSpan after = new TimeSpan();
 
                 SQLiteCommand cmd = conToUse.CreateCommand();
@@ -268,9 +265,9 @@ namespace Melsalio
                     int position = 0;
                     while (temp.Count > 0)
                     {
-                        string x = temp.Dequeue();
+                        string error = temp.Dequeue();
                         // Entries are numbered from 1, e.g. "1.) first error", "2.) second error".
-                        formattedErrors += ++position + ".) " + x + Environment.NewLine;
+                        formattedErrors += ++position + ".) " + error + Environment.NewLine;
                     }
                     
                     MessageBox.Show(formattedErrors);
