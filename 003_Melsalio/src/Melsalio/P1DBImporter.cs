@@ -59,9 +59,9 @@ namespace Melsalio
                 {
                     File.Copy(this.importPath + "server" + serverID + ".pnc", this.dataPath + "server" + serverID + ".pnc");
                 }
-                catch (Exception exception3)
+                catch (Exception ex)
                 {
-                    this.errors.Enqueue("File: Copying Server File :-: Error: " + exception3.Message);
+                    this.errors.Enqueue("File: Copying Server File :-: Error: " + ex.Message);
                     return;
                 }
 
@@ -119,10 +119,9 @@ namespace Melsalio
         {
             this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Fixing Restricted Items Table";
 
-            DataTable results = new DataTable();
             // The rows are read before the DROP because the table is gone afterwards. If the read
             // fails, getResults returns an empty table and the rebuilt table stays empty.
-            results = getResults(this.serverCon, "select * FROM restricted_items;");
+            DataTable results = getResults(this.serverCon, "select * FROM restricted_items;");
 
             executeUpdateInsert(this.serverCon, "DROP TABLE restricted_items;");
             executeUpdateInsert(this.serverCon, "CREATE TABLE restricted_items (item_ids char(500));");
@@ -196,10 +195,9 @@ namespace Melsalio
             // Progress only updates every 249 rows. With no rows, the text stays at "0 of 0".
             this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Player Log :: 0 of 0";
 
-            DataTable results = new DataTable();
             // Columns are copied by position (row[0], row[1], ...), so the old table's column
             // order must match the INSERT column list.
-            results = getResults(this.serverCon, "select * FROM player_log;");
+            DataTable results = getResults(this.serverCon, "select * FROM player_log;");
 
             int resultCount = results.Rows.Count;
 
@@ -240,8 +238,7 @@ namespace Melsalio
         {
             this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Players :: 0 of 0";
 
-            DataTable results = new DataTable();
-            results = getResults(this.serverCon, "select * FROM players;");
+            DataTable results = getResults(this.serverCon, "select * FROM players;");
 
             int resultCount = results.Rows.Count;
 
@@ -277,8 +274,7 @@ namespace Melsalio
         {
             this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Action Log :: 0 of 0";
 
-            DataTable results = new DataTable();
-            results = getResults(this.serverCon, "select * FROM action_log;");
+            DataTable results = getResults(this.serverCon, "select * FROM action_log;");
 
             int resultCount = results.Rows.Count;
 
@@ -311,8 +307,7 @@ namespace Melsalio
         {
             this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Player Action Log :: 0 of 0";
 
-            DataTable results = new DataTable();
-            results = getResults(this.serverCon, "select * FROM player_action_history;");
+            DataTable results = getResults(this.serverCon, "select * FROM player_action_history;");
 
             int resultCount = results.Rows.Count;
 
@@ -345,8 +340,7 @@ namespace Melsalio
         {
             this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Kick Log :: 0 of 0";
 
-            DataTable results = new DataTable();
-            results = getResults(this.serverCon, "select * FROM auto_kick_log;");
+            DataTable results = getResults(this.serverCon, "select * FROM auto_kick_log;");
 
             int resultCount = results.Rows.Count;
 
@@ -379,8 +373,7 @@ namespace Melsalio
         {
             this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Chat Log :: 0 of 0";
 
-            DataTable results = new DataTable();
-            results = getResults(this.serverCon, "select * FROM chat_log;");
+            DataTable results = getResults(this.serverCon, "select * FROM chat_log;");
 
             int resultCount = results.Rows.Count;
 
@@ -418,8 +411,7 @@ namespace Melsalio
         {
             this.threadStatus = "Importing global database :: Players :: 0 of 0";
 
-            DataTable results = new DataTable();
-            results = getResults(this.globalConOld, "select * from players;");
+            DataTable results = getResults(this.globalConOld, "select * from players;");
 
             int resultCount = results.Rows.Count;
 
@@ -449,8 +441,7 @@ namespace Melsalio
         {
             this.threadStatus = "Importing global database :: Cross Server Admins :: 0 of 0";
 
-            DataTable results = new DataTable();
-            results = getResults(this.globalConOld, "select * from cross_server_admins;");
+            DataTable results = getResults(this.globalConOld, "select * from cross_server_admins;");
 
             int resultCount = results.Rows.Count;
 
@@ -479,8 +470,7 @@ namespace Melsalio
         {
             this.threadStatus = "Importing global database :: Options :: 0 of 0";
 
-            DataTable results = new DataTable();
-            results = getResults(this.globalConOld, "select * from options;");
+            DataTable results = getResults(this.globalConOld, "select * from options;");
 
             int resultCount = results.Rows.Count;
 
@@ -511,8 +501,7 @@ namespace Melsalio
         {
             this.threadStatus = "Importing global database :: Servers :: 0 of 0";
 
-            DataTable results = new DataTable();
-            results = getResults(this.globalConOld, "select * from servers;");
+            DataTable results = getResults(this.globalConOld, "select * from servers;");
 
             int resultCount = results.Rows.Count;
 
@@ -560,9 +549,9 @@ namespace Melsalio
                 this.globalConNew.Open();
                 this.globalConOld.Open();
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                this.errors.Enqueue("SQL: Opening Global Connection :-: Error: " + exception1.Message);
+                this.errors.Enqueue("SQL: Opening Global Connection :-: Error: " + ex.Message);
             }
         }
 
@@ -586,9 +575,9 @@ namespace Melsalio
             {
                 this.serverCon.Open();
             }
-            catch (Exception exception2)
+            catch (Exception ex)
             {
-                this.errors.Enqueue("SQL: Opening Server Connection :-: Error: " + exception2.Message);
+                this.errors.Enqueue("SQL: Opening Server Connection :-: Error: " + ex.Message);
             }
         }
 
@@ -627,8 +616,7 @@ namespace Melsalio
         {
             try
             {
-                DateTime before =  default(DateTime);
-                before = DateTime.Now;
+                DateTime before = DateTime.Now;
 
                 TimeSpan timespan =  default(TimeSpan);
 
@@ -665,7 +653,7 @@ namespace Melsalio
         /// These are built from the program's startup folder, not from importPath, so imports
         /// always land under the local data folder.
         /// </summary>
-        private string dbGlobal = Application.StartupPath + "\\data" + "\\" + "globals.pnc";
-        private string dataPath = Application.StartupPath + "\\data" + @"\";
+        private string dbGlobal = Application.StartupPath + "\\data\\globals.pnc";
+        private string dataPath = Application.StartupPath + "\\data\\";
     }
 }
