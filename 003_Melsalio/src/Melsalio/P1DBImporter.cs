@@ -207,7 +207,7 @@ namespace Melsalio
             executeUpdateInsert(this.serverCon, "DROP TABLE player_log;");
             executeUpdateInsert(this.serverCon, "CREATE TABLE player_log (guid char(45), join_time char(45), leave_time char(45));");
 
-            int outterLoopCount = 1;
+            int rowNumber = 1;
             int loopCount = 1;
 
             // The inserts are batched inside explicit transactions so each row does not become its
@@ -223,13 +223,13 @@ namespace Melsalio
                     executeUpdateInsert(this.serverCon, "COMMIT;");
                     executeUpdateInsert(this.serverCon, "BEGIN;");
                     loopCount = 1;
-                    this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Player Log :: " + outterLoopCount + "/" + resultCount;
+                    this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Player Log :: " + rowNumber + "/" + resultCount;
                 }
                 // Every value is passed as a string, so SQLite type affinity decides how it is
                 // stored. A DBNull becomes an empty string through ToString.
                 executeParameterizedInsert(this.serverCon, "INSERT INTO player_log(guid, join_time, leave_time) VALUES (@p0, @p1, @p2)", new string[] { row[0].ToString(), row[1].ToString(), row[2].ToString() });
                 loopCount++;
-                outterLoopCount++;
+                rowNumber++;
             }
             executeUpdateInsert(this.serverCon, "COMMIT;");
         }
@@ -247,7 +247,7 @@ namespace Melsalio
             executeUpdateInsert(this.serverCon, "DROP TABLE players;");
             executeUpdateInsert(this.serverCon, "CREATE TABLE players (guid char(45), role_id int, kills int, deaths int, kdr char(10));");
 
-            int outterLoopCount = 1;
+            int rowNumber = 1;
             int loopCount = 1;
 
             executeUpdateInsert(this.serverCon, "BEGIN;");
@@ -258,14 +258,14 @@ namespace Melsalio
                     executeUpdateInsert(this.serverCon, "COMMIT;");
                     executeUpdateInsert(this.serverCon, "BEGIN;");
                     loopCount = 1;
-                    this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Players :: " + outterLoopCount + "/" + resultCount;
+                    this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Players :: " + rowNumber + "/" + resultCount;
                 }
                 // The code assumes at least five columns in the old players table. Fewer columns
                 // make row[4] throw, which stops the whole import because this method does not
                 // catch it.
                 executeParameterizedInsert(this.serverCon, "INSERT INTO players(guid, role_id, kills, deaths, kdr) VALUES (@p0, @p1, @p2, @p3, @p4)", new string[] { row[0].ToString(), row[1].ToString(), row[2].ToString(), row[3].ToString(), row[4].ToString() });
                 loopCount++;
-                outterLoopCount++;
+                rowNumber++;
             }
             executeUpdateInsert(this.serverCon, "COMMIT;");
         }
@@ -283,7 +283,7 @@ namespace Melsalio
             executeUpdateInsert(this.serverCon, "DROP TABLE action_log;");
             executeUpdateInsert(this.serverCon, "CREATE TABLE action_log (action_id INTEGER PRIMARY KEY AUTOINCREMENT, command_values char(255), guid char(45), timestamp char(50));");
 
-            int outterLoopCount = 1;
+            int rowNumber = 1;
             int loopCount = 1;
 
             executeUpdateInsert(this.serverCon, "BEGIN;");
@@ -294,11 +294,11 @@ namespace Melsalio
                     executeUpdateInsert(this.serverCon, "COMMIT;");
                     executeUpdateInsert(this.serverCon, "BEGIN;");
                     loopCount = 1;
-                    this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Action Log :: " + outterLoopCount + "/" + resultCount;
+                    this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Action Log :: " + rowNumber + "/" + resultCount;
                 }
                 executeParameterizedInsert(this.serverCon, "INSERT INTO action_log(action_id, command_values, guid, timestamp) VALUES (@p0, @p1, @p2, @p3)", new string[] { row[0].ToString(), row[1].ToString(), row[2].ToString(), row[3].ToString() });
                 loopCount++;
-                outterLoopCount++;
+                rowNumber++;
             }
             executeUpdateInsert(this.serverCon, "COMMIT;");
         }
@@ -316,7 +316,7 @@ namespace Melsalio
             // according to the column's affinity.
             executeUpdateInsert(this.serverCon, "CREATE TABLE player_action_history (guid_to char(45), action char(10), reason char(50), timestamp int, guid_by char(45));");
 
-            int outterLoopCount = 1;
+            int rowNumber = 1;
             int loopCount = 1;
 
             executeUpdateInsert(this.serverCon, "BEGIN;");
@@ -327,11 +327,11 @@ namespace Melsalio
                     executeUpdateInsert(this.serverCon, "COMMIT;");
                     executeUpdateInsert(this.serverCon, "BEGIN;");
                     loopCount = 1;
-                    this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Player Action Log :: " + outterLoopCount + "/" + resultCount;
+                    this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Player Action Log :: " + rowNumber + "/" + resultCount;
                 }
                 executeParameterizedInsert(this.serverCon, "INSERT INTO player_action_history(guid_to, action, reason, timestamp, guid_by) VALUES (@p0, @p1, @p2, @p3, @p4)", new string[] { row[0].ToString(), row[1].ToString(), row[2].ToString(), row[3].ToString(), row[4].ToString() });
                 loopCount++;
-                outterLoopCount++;
+                rowNumber++;
             }
             executeUpdateInsert(this.serverCon, "COMMIT;");
         }
@@ -349,7 +349,7 @@ namespace Melsalio
             // other value here.
             executeUpdateInsert(this.serverCon, "CREATE TABLE auto_kick_log (guid char(45), item_id int, kick_time int);");
 
-            int outterLoopCount = 1;
+            int rowNumber = 1;
             int loopCount = 1;
 
             executeUpdateInsert(this.serverCon, "BEGIN;");
@@ -360,11 +360,11 @@ namespace Melsalio
                     executeUpdateInsert(this.serverCon, "COMMIT;");
                     executeUpdateInsert(this.serverCon, "BEGIN;");
                     loopCount = 1;
-                    this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Kick Log :: " + outterLoopCount + "/" + resultCount;
+                    this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Kick Log :: " + rowNumber + "/" + resultCount;
                 }
                 executeParameterizedInsert(this.serverCon, "INSERT INTO auto_kick_log(guid, item_id, kick_time) VALUES (@p0, @p1, @p2)", new string[] { row[0].ToString(), row[1].ToString(), row[2].ToString() });
                 loopCount++;
-                outterLoopCount++;
+                rowNumber++;
             }
             executeUpdateInsert(this.serverCon, "COMMIT;");
         }
@@ -381,7 +381,7 @@ namespace Melsalio
             // The rebuilt chat_log has no id column, so rows are kept in reinsert order only.
             executeUpdateInsert(this.serverCon, "CREATE TABLE chat_log (chat_text char(255), guid char(45), timestamp char(25), username char(35));");
 
-            int outterLoopCount = 1;
+            int rowNumber = 1;
             int loopCount = 1;
 
             executeUpdateInsert(this.serverCon, "BEGIN;");
@@ -393,11 +393,11 @@ namespace Melsalio
                     executeUpdateInsert(this.serverCon, "COMMIT;");
                     executeUpdateInsert(this.serverCon, "BEGIN;");
                     loopCount = 1;
-                    this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Chat Log :: " + outterLoopCount + "/" + resultCount;
+                    this.threadStatus = "Importing server databases :: Server: " + serverID + " :: Chat Log :: " + rowNumber + "/" + resultCount;
                 }
                 executeParameterizedInsert(this.serverCon, "INSERT INTO chat_log(chat_text, guid, timestamp, username) VALUES (@p0, @p1, @p2, @p3)", new string[] { row[0].ToString(), row[1].ToString(), row[2].ToString(), row[3].ToString() });
                 loopCount++;
-                outterLoopCount++;
+                rowNumber++;
             }
             executeUpdateInsert(this.serverCon, "COMMIT;");
         }
@@ -415,7 +415,7 @@ namespace Melsalio
 
             int resultCount = results.Rows.Count;
 
-            int outterLoopCount = 1;
+            int rowNumber = 1;
             int loopCount = 1;
 
             executeUpdateInsert(this.globalConNew, "BEGIN;");
@@ -426,13 +426,13 @@ namespace Melsalio
                     executeUpdateInsert(this.globalConNew, "COMMIT;");
                     executeUpdateInsert(this.globalConNew, "BEGIN;");
                     loopCount = 1;
-                    this.threadStatus = "Importing global database :: Players :: " + outterLoopCount + "/" + resultCount;
+                    this.threadStatus = "Importing global database :: Players :: " + rowNumber + "/" + resultCount;
                 }
                 // The old column order is assumed to be player_id, guid, username,
                 // global_ban_flag, csa_flag.
                 executeParameterizedInsert(this.globalConNew, "INSERT INTO players(player_id, guid, username, global_ban_flag, csa_flag) VALUES (@p0, @p1, @p2, @p3, @p4)", new string[] { row[0].ToString(), row[1].ToString(), row[2].ToString(), row[3].ToString(), row[4].ToString() });
                 loopCount++;
-                outterLoopCount++;
+                rowNumber++;
             }
             executeUpdateInsert(this.globalConNew, "COMMIT;");
         }
@@ -445,7 +445,7 @@ namespace Melsalio
 
             int resultCount = results.Rows.Count;
 
-            int outterLoopCount = 1;
+            int rowNumber = 1;
             int loopCount = 1;
 
             executeUpdateInsert(this.globalConNew, "BEGIN;");
@@ -456,12 +456,12 @@ namespace Melsalio
                     executeUpdateInsert(this.globalConNew, "COMMIT;");
                     executeUpdateInsert(this.globalConNew, "BEGIN;");
                     loopCount = 1;
-                    this.threadStatus = "Importing global database :: Cross Server Admins :: " + outterLoopCount + "/" + resultCount;
+                    this.threadStatus = "Importing global database :: Cross Server Admins :: " + rowNumber + "/" + resultCount;
                 }
                 // Six columns are expected. An old table with fewer columns throws on row[5].
                 executeParameterizedInsert(this.globalConNew, "INSERT INTO cross_server_admins(csa_id, guid, command_ids, email, notify, server_ids) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)", new string[] { row[0].ToString(), row[1].ToString(), row[2].ToString(), row[3].ToString(), row[4].ToString(), row[5].ToString() });
                 loopCount++;
-                outterLoopCount++;
+                rowNumber++;
             }
             executeUpdateInsert(this.globalConNew, "COMMIT;");
         }
@@ -474,7 +474,7 @@ namespace Melsalio
 
             int resultCount = results.Rows.Count;
 
-            int outterLoopCount = 1;
+            int rowNumber = 1;
             int loopCount = 1;
 
             executeUpdateInsert(this.globalConNew, "BEGIN;");
@@ -485,14 +485,14 @@ namespace Melsalio
                     executeUpdateInsert(this.globalConNew, "COMMIT;");
                     executeUpdateInsert(this.globalConNew, "BEGIN;");
                     loopCount = 1;
-                    this.threadStatus = "Importing global database :: Options :: " + outterLoopCount + "/" + resultCount;
+                    this.threadStatus = "Importing global database :: Options :: " + rowNumber + "/" + resultCount;
                 }
                 // The options table has no unique key, so the new file's row of the same name is
                 // deleted first and the old value takes its place.
                 executeParameterizedInsert(this.globalConNew, "DELETE FROM options WHERE option_name = @p0", new string[] { row[0].ToString() });
                 executeParameterizedInsert(this.globalConNew, "INSERT INTO options(option_name, option_description, option_value) VALUES (@p0, @p1, @p2)", new string[] { row[0].ToString(), row[1].ToString(), row[2].ToString() });
                 loopCount++;
-                outterLoopCount++;
+                rowNumber++;
             }
             executeUpdateInsert(this.globalConNew, "COMMIT;");
         }
@@ -505,7 +505,7 @@ namespace Melsalio
 
             int resultCount = results.Rows.Count;
 
-            int outterLoopCount = 1;
+            int rowNumber = 1;
             int loopCount = 1;
 
             executeUpdateInsert(this.globalConNew, "BEGIN;");
@@ -516,13 +516,13 @@ namespace Melsalio
                     executeUpdateInsert(this.globalConNew, "COMMIT;");
                     executeUpdateInsert(this.globalConNew, "BEGIN;");
                     loopCount = 1;
-                    this.threadStatus = "Importing global database :: Servers :: " + outterLoopCount + "/" + resultCount;
+                    this.threadStatus = "Importing global database :: Servers :: " + rowNumber + "/" + resultCount;
                 }
                 // The old data has no server type or log method, so every imported server gets the
                 // literals '1' and 'LogURL'.
                 executeParameterizedInsert(this.globalConNew, "INSERT INTO servers(server_id, server_name, server_ip, server_port, log_url, server_desc, rcon_pass, ranked, server_type_id, log_method) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, '1', 'LogURL')", new string[] { row[0].ToString(), row[1].ToString(), row[2].ToString(), row[3].ToString(), row[4].ToString(), row[5].ToString(), row[6].ToString(), row[7].ToString() });
                 loopCount++;
-                outterLoopCount++;
+                rowNumber++;
             }
             executeUpdateInsert(this.globalConNew, "COMMIT;");
         }
