@@ -212,8 +212,7 @@ namespace Melsalio
             }
             else
             {
-                SQLiteConnection tempCon = new SQLiteConnection();
-                tempCon = getServerDBConnection(serverID);
+                SQLiteConnection tempCon = getServerDBConnection(serverID);
 
                 executeUpdateInsert(tempCon, "INSERT INTO banned_users VALUES ('" + guid + "','" + initiator.ToString() + "','" + clean(reason) + "')");
                 tempCon.Close();
@@ -260,9 +259,7 @@ namespace Melsalio
         }
         public void addMapToCustomPlayList(string playlistID, string mapID)
         {
-            int nextPosition = getCustomPlaylistCount();
-            int count = nextPosition;
-            nextPosition = count + 1;
+            int nextPosition = getCustomPlaylistCount() + 1;
             executeUpdateInsert(serverCon, "INSERT INTO custom_playlist_rotation (rotation_position, playlist_id, map_id) VALUES ('" + nextPosition + "','" + playlistID + "','" + mapID + "')");
 
         }
@@ -311,8 +308,7 @@ namespace Melsalio
         }
         public bool aliasExistsForPlayer(string guid, string userName)
         {
-            DataTable dtUsers = new DataTable();
-            dtUsers = getResults(globalCon, "select * from alias_history where guid = '" + guid + "' and alias = '" + clean(userName) + "';");
+            DataTable dtUsers = getResults(globalCon, "select * from alias_history where guid = '" + guid + "' and alias = '" + clean(userName) + "';");
             if (dtUsers != null)
             {
                 if (dtUsers.Rows.Count > 0)
@@ -340,8 +336,7 @@ namespace Melsalio
         }
         public bool isTokenActive(string token)
         {
-            DataTable dtUsers = new DataTable();
-            dtUsers = getResults(apiCon, "select * from active_users where token = '" + clean(token) + "' and last_activity_timestamp > '" + (Convert.ToInt32(unixTimestamp()) - 3600) + "';");
+            DataTable dtUsers = getResults(apiCon, "select * from active_users where token = '" + clean(token) + "' and last_activity_timestamp > '" + (Convert.ToInt32(unixTimestamp()) - 3600) + "';");
             if (dtUsers == null)
             {
                 return false;
@@ -360,8 +355,7 @@ namespace Melsalio
         }
         public string getActiveAlias(string guid)
         {
-            DataTable dtUsers = new DataTable();
-            dtUsers = getResults(globalCon, "select username from players where guid = '" + guid + "';");
+            DataTable dtUsers = getResults(globalCon, "select username from players where guid = '" + guid + "';");
             if (dtUsers.Rows.Count > 0)
             {
                 return dtUsers.Rows[0].ItemArray[0].ToString();
@@ -373,8 +367,7 @@ namespace Melsalio
         {
             if (getGroupIDFromGroupName(groupName) == 0)
             {
-                DataTable roleList = new DataTable();
-                roleList = getRoles();
+                DataTable roleList = getRoles();
                 int nextRank = 1;
                 executeUpdateInsert(serverCon, "INSERT INTO roles (role_name, role_description, commands_allowed, vip_flag, rank) VALUES ('" + clean(groupName) + "','None','" + commands + "','" + isSafeFromVIP + "','1') ;");
                 foreach (DataRow row in roleList.Rows)
@@ -387,8 +380,7 @@ namespace Melsalio
         }
         public void reOrderGroups(string groupName, string isSafeFromVIP)
         {
-            DataTable roleList = new DataTable();
-            roleList = getRoles();
+            DataTable roleList = getRoles();
             int newOrder = 1;
             foreach (DataRow row in roleList.Rows)
             {
@@ -424,8 +416,7 @@ namespace Melsalio
         }
         public bool usernameIsAvailable(string username)
         {
-            DataTable dtUsers = new DataTable();
-            dtUsers = getResults(apiCon, "select * from users where username = '" + clean(username) + "'");
+            DataTable dtUsers = getResults(apiCon, "select * from users where username = '" + clean(username) + "'");
             if (dtUsers != null)
             {
                 if (dtUsers.Rows.Count == 0) { return true; }
@@ -435,14 +426,12 @@ namespace Melsalio
 
         public DataTable getAPIUsers()
         {
-            DataTable dtUsers = new DataTable();
-            dtUsers = getResults(apiCon, "select user_id, username, global_player_id from users");
+            DataTable dtUsers = getResults(apiCon, "select user_id, username, global_player_id from users");
             return dtUsers;
         }
         public DataTable getAllShortCodes()
         {
-            DataTable dtShortCodes = new DataTable();
-            dtShortCodes = getResults(serverCon, "select * from reason_shortcodes;");
+            DataTable dtShortCodes = getResults(serverCon, "select * from reason_shortcodes;");
             return dtShortCodes;
         }
         public void expireAPITokens()
@@ -450,8 +439,7 @@ namespace Melsalio
         }
         public bool passwordIsCorrect(string username, string password)
         {
-            DataTable dtUsers = new DataTable();
-            dtUsers = getResults(apiCon, "select password from users where username = '" + clean(username) + "'");
+            DataTable dtUsers = getResults(apiCon, "select password from users where username = '" + clean(username) + "'");
             if (dtUsers != null)
             {
                 if (dtUsers.Rows.Count == 1)
@@ -472,8 +460,7 @@ namespace Melsalio
         }
         public string addServer(string serverName, string serverIP, string server_port, string logURL, string rconPW, string serverDesc, string ranked, string serverTypeID, string logMethod)
         {
-            DataTable dtServers = new DataTable();
-            dtServers = getServers();
+            DataTable dtServers = getServers();
             string query = "INSERT INTO servers (server_id,server_name, server_ip, server_port, log_url, server_desc, rcon_pass,ranked,server_type_id, log_method)" +
                 "VALUES('" + (dtServers.Rows.Count + 1) + "','" + clean(serverName) + "','" + clean(serverIP) + "','" + server_port + "','" + clean(logURL) + "','" + clean(serverDesc) + "','" +
                 clean(rconPW) + "','" + ranked + "','" + serverTypeID + "','" + logMethod + "')";
@@ -499,11 +486,9 @@ namespace Melsalio
         {
             if (serverCon == null)
             {
-                SQLiteConnection tempCon = new SQLiteConnection();
-                tempCon = getServerDBConnection(serverID);
+                SQLiteConnection tempCon = getServerDBConnection(serverID);
 
-                DataTable dt = new DataTable();
-                dt = getResults(tempCon, "select reason_text from reason_shortcodes where shortcode = '" + clean(shortCode) + "'");
+                DataTable dt = getResults(tempCon, "select reason_text from reason_shortcodes where shortcode = '" + clean(shortCode) + "'");
                 if (dt != null)
                 {
                     if (dt.Rows.Count == 1)
@@ -516,8 +501,7 @@ namespace Melsalio
             }
             else
             {
-                DataTable dt = new DataTable();
-                dt = getResults(serverCon, "select reason_text from reason_shortcodes where shortcode = '" + clean(shortCode) + "'");
+                DataTable dt = getResults(serverCon, "select reason_text from reason_shortcodes where shortcode = '" + clean(shortCode) + "'");
                 if (dt != null)
                 {
                     if (dt.Rows.Count == 1)
@@ -535,8 +519,7 @@ namespace Melsalio
 
         public string getAliasForCommand(string aliasCommand)
         {
-            DataTable dt = new DataTable();
-            dt = getResults(serverCon, "select alias_of_id from alias_commands where command_name = '" + clean(aliasCommand) + "'");
+            DataTable dt = getResults(serverCon, "select alias_of_id from alias_commands where command_name = '" + clean(aliasCommand) + "'");
             if (dt != null)
             {
                 if (dt.Rows.Count == 1)
@@ -570,8 +553,7 @@ namespace Melsalio
         }
         public void reOrderAutoPlaylist()
         {
-            DataTable apList = new DataTable();
-            apList = getCustomPlaylist(true);
+            DataTable apList = getCustomPlaylist(true);
             int newOrder = 1;
             beginTran(false);
             foreach (DataRow row in apList.Rows)
@@ -585,8 +567,7 @@ namespace Melsalio
         }
         public void reOrderRules(SQLiteConnection conToUse = null)
         {
-            DataTable ruleList = new DataTable();
-            ruleList = getRules(conToUse);
+            DataTable ruleList = getRules(conToUse);
             int newOrder = 1;
             foreach (DataRow row in ruleList.Rows)
             {
@@ -606,8 +587,7 @@ namespace Melsalio
         }
         public void reOrderMessages(SQLiteConnection conToUse = null)
         {
-            DataTable messageList = new DataTable();
-            messageList = getMessages(conToUse);
+            DataTable messageList = getMessages(conToUse);
             int newOrder = 1;
             foreach (DataRow row in messageList.Rows)
             {
@@ -659,8 +639,7 @@ namespace Melsalio
             }
             else
             {
-                SQLiteConnection tempCon = new SQLiteConnection();
-                tempCon = getServerDBConnection(serverID);
+                SQLiteConnection tempCon = getServerDBConnection(serverID);
 
                 executeUpdateInsert(tempCon, "DELETE FROM banned_users where guid = '" + clean(user.Trim()) + "';");
                 tempCon.Close();
@@ -772,16 +751,12 @@ namespace Melsalio
         }
         public void updateKills(string guid)
         {
-            int killNumber = getKills(guid);
-            int count = killNumber;
-            killNumber = count + 1;
+            int killNumber = getKills(guid) + 1;
             commitQueries.AppendLine("UPDATE players set kills = '" + killNumber + "' where guid = '" + guid + "';");
         }
         public void updateDeaths(string guid)
         {
-            int deathNumber = getDeaths(guid);
-            int count = deathNumber;
-            deathNumber = count + 1;
+            int deathNumber = getDeaths(guid) + 1;
             commitQueries.AppendLine("UPDATE players set deaths = '" + deathNumber + "' where guid = '" + guid + "';");
         }
         public void updateCSA(string guid, string commandIDs, string email, string notify, string serverIDs)
