@@ -92,12 +92,12 @@ namespace Melsalio
         /// <returns>First ten characters of the seconds elapsed since 1970-01-01</returns>
         public static string unixTimestamp()
         {
-            DateTime jan1 = DateTime.UtcNow;
+            DateTime now = DateTime.UtcNow;
             DateTime sinceTime = new DateTime(1970, 1, 1, 0, 0, 0, 0);
             // The first ten characters are the whole seconds while the count has ten digits.
             // Example: 1700000000.123 becomes "1700000000". The seconds value must be at least ten
             // characters long, or Substring throws.
-            string unixTimestamp = (jan1 - sinceTime).TotalSeconds.ToString(System.Globalization.CultureInfo.InvariantCulture).Substring(0, 10);
+            string unixTimestamp = (now - sinceTime).TotalSeconds.ToString(System.Globalization.CultureInfo.InvariantCulture).Substring(0, 10);
 
             return unixTimestamp;
         }
@@ -594,7 +594,7 @@ namespace Melsalio
         {
             lastTable = new DataTable();
             // csa_command is stored as the text '1' in a char(1) column.
-            lastTable = getResults(globalCon, "select command_id from commands where csa_command = '" + 1 + "';");
+            lastTable = getResults(globalCon, "select command_id from commands where csa_command = '1';");
 
             if (lastTable.Rows.Count > 0)
             {
@@ -907,8 +907,7 @@ namespace Melsalio
             // the result.
             try
             {
-                DateTime start = new DateTime();
-                start = DateTime.Now;
+                DateTime start = DateTime.Now;
 
                 TimeSpan ts = new TimeSpan();
 
