@@ -202,7 +202,7 @@ namespace Melsalio
             }
             checkForUpdates();
             checkForSQLErrors();
-            Text = "Melsalio 2 Beta (" + Application.ProductVersion.ToString() + ")";
+            Text = "Melsalio 2 Beta (" + Application.ProductVersion + ")";
 
             #endregion
 
@@ -214,7 +214,7 @@ namespace Melsalio
             string refreshTime = db.getGlobalOption("update_freq");
             if (refreshTime != string.Empty)
             {
-                tmrUpdateCheck.Interval = Convert.ToInt32(refreshTime) * 60000; ;
+                tmrUpdateCheck.Interval = Convert.ToInt32(refreshTime) * 60000;
             }
             else
             {
@@ -428,7 +428,7 @@ namespace Melsalio
             chkAutoScroll.Left = cmdRefreshChatLog.Left;
             cmdShowFull.Left = cmdRefreshChatLog.Left;
             cmdChatReports.Left = cmdShowFull.Left - 4 - cmdChatReports.Width;
-            rtbChatLog.Height = tabOverview.Height - 67; ;
+            rtbChatLog.Height = tabOverview.Height - 67;
 
             txtSay.Top = tabOverview.Top + rtbChatLog.Height + 18;
             cmdShowFull.Top = tabOverview.Top + rtbChatLog.Height + 18;
@@ -569,7 +569,7 @@ namespace Melsalio
                 statsForm.Location = this.Location;
                 statsForm.serverID = serverID;
                 // The player screen is keyed by the value at index 2 of the selected row.
-                statsForm.guid = Results[2].ToString();
+                statsForm.guid = Results[2];
 
                 statsForm.Show();
             }
