@@ -1191,9 +1191,9 @@ namespace Melsalio
         private void aPIManagementToolStripMenuItem_Click(object sender, EventArgs e)
         {
             log.writeEntry(5, "Showing API Screen");
-            frmAPIManagement API = new frmAPIManagement();
-            API.Location = this.Location;
-            API.Show();
+            frmAPIManagement apiForm = new frmAPIManagement();
+            apiForm.Location = this.Location;
+            apiForm.Show();
         }
 
         private void cmdRandomizePlaylist_Click(object sender, EventArgs e)
@@ -1206,23 +1206,23 @@ namespace Melsalio
                     // This is a Fisher-Yates shuffle done in place on the list items. With 3
                     // items, n runs through 2 and 1, and each step swaps position n with a random
                     // position from 0 to n.
-                    System.Windows.Forms.ListBox.ObjectCollection lstItems = lstCustomPlaylist.Items;
+                    System.Windows.Forms.ListBox.ObjectCollection playlistItems = lstCustomPlaylist.Items;
                     Random rng = new Random();
-                    int n = lstItems.Count;
-                    mapArray = new string[lstItems.Count];
+                    int n = playlistItems.Count;
+                    mapArray = new string[playlistItems.Count];
                     int i = 0;
                     while (n > 1)
                     {
                         n--;
                         int k = rng.Next(n + 1);
-                        var value = (string)lstItems[k];
-                        lstItems[k] = lstItems[n];
-                        lstItems[n] = value;
+                        var value = (string)playlistItems[k];
+                        playlistItems[k] = playlistItems[n];
+                        playlistItems[n] = value;
                     }
                     // The shuffled items are copied out before the list is cleared, and then
                     // re-added in the new order.
-                    object[] list = new object[lstItems.Count];
-                    lstItems.CopyTo(list, 0);
+                    object[] list = new object[playlistItems.Count];
+                    playlistItems.CopyTo(list, 0);
                     lstCustomPlaylist.Items.Clear();
                     db.beginTran(false, null);
                     foreach (object map in list)
