@@ -29,9 +29,8 @@ namespace Melsalio
             {
                 // The source server's id indexes serverCon to reach that server's own database
                 // connection.
-                int serverID = db.getServerID(cboMessageImport.SelectedItem.ToString());
-                DataTable dt = new DataTable();
-                dt=db.getMessages(serverCon[serverID]);
+                int sourceServerID = db.getServerID(cboMessageImport.SelectedItem.ToString());
+                DataTable dt = db.getMessages(serverCon[sourceServerID]);
                 foreach (DataRow row in dt.Rows)
                     db.addMessage(row.ItemArray[1].ToString(), null);
                 updateMessageRotation();
