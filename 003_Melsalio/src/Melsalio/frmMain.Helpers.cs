@@ -60,14 +60,14 @@ namespace Melsalio
             log.writeEntry(5, "Stats From GUI Triggered");
             // Column 0 of the ban grid row is used as the player guid and column 1 as the display
             // name.
-            string[] dgvBanHistory = getStringFromSelectedDataGridViewRow(dgvBannedUsers.SelectedRows[0]);
+            string[] bannedPlayer = getStringFromSelectedDataGridViewRow(dgvBannedUsers.SelectedRows[0]);
             log.writeEntry(5, "Showing Player Screen");
             frmPlayerManager playerWindow = new frmPlayerManager();
             playerWindow.DataAccess = db;
             playerWindow.serverCon = serverCon;
             playerWindow.Location = this.Location;
             playerWindow.serverID = serverID;
-            playerWindow.guid = dgvBanHistory[0].ToString();
+            playerWindow.guid = bannedPlayer[0];
             playerWindow.Show();
         }
         #endregion
@@ -89,7 +89,7 @@ namespace Melsalio
                 if (dgvPlayerLog.SelectedRows.Count > 0)
                 {
                     string[] selectedDataRow = getStringFromSelectedDataGridViewRow(dgvPlayerLog.SelectedRows[0]);
-                    playerWindow.guid = selectedDataRow[1].ToString();
+                    playerWindow.guid = selectedDataRow[1];
                 }
             }
             else if (tcMain.SelectedTab == tabLogs && tcLogs.SelectedTab == tabReports)
@@ -97,7 +97,7 @@ namespace Melsalio
                 if (dgvReports.SelectedRows.Count > 0)
                 {
                     string[] selectedDataRow = getStringFromSelectedDataGridViewRow(dgvReports.SelectedRows[0]);
-                    playerWindow.guid = selectedDataRow[1].ToString();
+                    playerWindow.guid = selectedDataRow[1];
                 }
             }
             else
@@ -105,7 +105,7 @@ namespace Melsalio
                 if (dgvGroupUsers.SelectedRows.Count > 0)
                 {
                     string[] selectedDataRow = getStringFromSelectedDataGridViewRow(dgvGroupUsers.SelectedRows[0]);
-                    playerWindow.guid = selectedDataRow[0].ToString();
+                    playerWindow.guid = selectedDataRow[0];
                 }
             }
             log.writeEntry(6, "Showing Player Screen");
@@ -262,17 +262,17 @@ namespace Melsalio
         private void unbToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Get the player information
-            string[] dgvBanHistory = getStringFromSelectedDataGridViewRow(dgvBannedUsers.SelectedRows[0]);
+            string[] bannedPlayer = getStringFromSelectedDataGridViewRow(dgvBannedUsers.SelectedRows[0]);
             // Ask the admin why they are unbanning
             string message = "Unreported ban!";
-            if (InputBox("Kick User", "Why are you unbanning this player? (" + dgvBanHistory[1] + ")", ref message) == DialogResult.OK)
+            if (InputBox("Kick User", "Why are you unbanning this player? (" + bannedPlayer[1] + ")", ref message) == DialogResult.OK)
             {
                 // Log the action
                 log.writeEntry(5, "Unban From GUI Triggered");
 
                 // Call the database to update, and record the reason
-                db.unbanUser(dgvBanHistory[0], 0);
-                db.insertPlayerActionHistory(dgvBanHistory[0], message, "unban", "0");
+                db.unbanUser(bannedPlayer[0], 0);
+                db.insertPlayerActionHistory(bannedPlayer[0], message, "unban", "0");
 
                 // Update the boxes
                 updateBanList();
@@ -288,12 +288,11 @@ namespace Melsalio
                 if (txtConsoleCommand.Text.Trim() != String.Empty)
                 {
                     consoleCommand cC = new consoleCommand();
-                    DataTable dtbConNumber = new DataTable();
-                    dtbConNumber = db.getServer(serverID);
+                    DataTable dtbServer = db.getServer(serverID);
                     // The server row's columns are read by position: 2 is the IP, 3 the port, 6
                     // the rcon password and 8 the engine type. Changing the query's column order
                     // breaks these reads.
-                    DataRow dr = dtbConNumber.Rows[0];
+                    DataRow dr = dtbServer.Rows[0];
                     cC.ipAddress = Convert.ToString(dr.ItemArray[2]);
                     cC.port = Convert.ToInt32(dr.ItemArray[3]);
                     cC.rconPassword = Convert.ToString(dr.ItemArray[6]);
