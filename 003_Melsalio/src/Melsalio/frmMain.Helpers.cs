@@ -485,8 +485,7 @@ namespace Melsalio
             // TotalSeconds is a double, so ToString may give a fraction or exponent form. Keeping
             // the first 10 characters yields the whole seconds only while the count has ten
             // digits.
-            string timestamp = (now - epoch).TotalSeconds.ToString().Substring(0, 10);
-            return timestamp;
+            return (now - epoch).TotalSeconds.ToString().Substring(0, 10);
         }
 
         private string[] processTeamStatusRow(string row)
@@ -1086,10 +1085,8 @@ namespace Melsalio
 
         private void updateCustomCommands()
         {
-            // Create a datatable to hold the aliases
-            DataTable dtbAliasCommands = new DataTable();
-            // Populate it using the database function
-            dtbAliasCommands = db.getAliasCommands();
+            // Fill a datatable with the aliases using the database function
+            DataTable dtbCommands = db.getAliasCommands();
             // Now set the format of the boxbar
             dgvCommandAliases.ColumnCount = 2;
             // The column count is set before the columns are named. Setting it to 2 creates
@@ -1101,7 +1098,7 @@ namespace Melsalio
 
             string[] row = new string[2];
             // Loop through all the rows in the datatable and process it
-            foreach(DataRow aliasCommand in dtbAliasCommands.Rows)
+            foreach(DataRow aliasCommand in dtbCommands.Rows)
             {
                 row[0] = aliasCommand.ItemArray[0].ToString();
                 // The alias table's second column is a command id and is shown here as the
@@ -1111,9 +1108,9 @@ namespace Melsalio
             }
 
             // Update the comboBox for shortcode alias command so the admin can edit a shortcode
-            dtbAliasCommands = db.getAllCommands();
+            dtbCommands = db.getAllCommands();
             cboCommands.Items.Clear();
-            foreach (DataRow cmd in dtbAliasCommands.Rows)
+            foreach (DataRow cmd in dtbCommands.Rows)
             {
                 cboCommands.Items.Add(cmd.ItemArray[1].ToString());
             }
@@ -1121,9 +1118,9 @@ namespace Melsalio
             // Update the list of shortcodes
             dgvShortcodes.DataSource = db.getAllShortCodes();
 
-            dtbAliasCommands = db.getCustomCommands();
+            dtbCommands = db.getCustomCommands();
             lstCustomCommands.Items.Clear();
-            foreach (DataRow customCommand in dtbAliasCommands.Rows)
+            foreach (DataRow customCommand in dtbCommands.Rows)
             {
                 lstCustomCommands.Items.Add(customCommand[1].ToString());
             }
