@@ -63,19 +63,19 @@ namespace Melsalio
 			}
 			frmServer.ShowDialog();
 			buildServerDropdown();
-			int num = db.getServers(0).Rows.Count;
+			int serverCount = db.getServers(0).Rows.Count;
 			// Sized count + 1 so that server slots run from 1 to count and slot 0 stays null.
 			// Loops over serverCon elsewhere skip null entries for this reason.
-			serverCon = new SQLiteConnection[num + 1];
+			serverCon = new SQLiteConnection[serverCount + 1];
 			for (int j = 1; j < serverCon.Length; j++)
 			{
 				// The array index j is passed directly as the server id.
 				serverCon[j] = db.getServerDBConnection(j, true);
 			}
-			int num2 = db.getServers(0).Rows.Count;
+			int serversNow = db.getServers(0).Rows.Count;
 			// With no servers, only the getting-started tab is shown and the live timer is left as
 			// it was.
-			if (num2 == 0)
+			if (serversNow == 0)
 			{
 				hideAllTabsExcept(tabStarted);
 			}
