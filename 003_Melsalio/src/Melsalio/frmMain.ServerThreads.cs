@@ -142,9 +142,8 @@ namespace Melsalio
 				// trailing or doubled % signs and are skipped.
 				if (InputBox("BTM Language String", "Please insert the % delimited string that is located in BTM's settings.txt which is located in the data folder.", ref text) == DialogResult.OK && text != string.Empty)
 				{
-					string[] array = text.Split('%');
-					string[] array2 = array;
-					foreach (string s in array2)
+					string[] words = text.Split('%');
+					foreach (string s in words)
 					{
 						if (s.Trim() != string.Empty)
 						{
@@ -416,12 +415,11 @@ namespace Melsalio
 		/// </summary>
 		private void checkForSQLErrors()
 		{
-			SQLiteConnection[] array = serverCon;
-			foreach (SQLiteConnection sQLiteConnection in array)
+			foreach (SQLiteConnection connection in serverCon)
 			{
-				if (sQLiteConnection != null && db.getResults(sQLiteConnection, "select * from roles where custom_commands_allowed", true) == null)
+				if (connection != null && db.getResults(connection, "select * from roles where custom_commands_allowed", true) == null)
 				{
-					db.executeUpdateInsert(sQLiteConnection, "ALTER TABLE ROLES ADD COLUMN custom_commands_allowed char(150);", true);
+					db.executeUpdateInsert(connection, "ALTER TABLE ROLES ADD COLUMN custom_commands_allowed char(150);", true);
 				}
 			}
 		}
@@ -944,17 +942,16 @@ namespace Melsalio
 			if (ofdLanguageFile.ShowDialog() == DialogResult.OK && File.Exists(ofdLanguageFile.FileName))
 			{
 				StreamReader streamReader = new StreamReader(ofdLanguageFile.FileName);
-				string text = streamReader.ReadToEnd();
+				string fileText = streamReader.ReadToEnd();
 				streamReader.Dispose();
 				// Splitting on '\r' leaves a leading '\n' on lines from CRLF files. The Trim
 				// removes it, and blank lines are skipped.
-				string[] array = text.Split('\r');
-				string[] array2 = array;
-				foreach (string text2 in array2)
+				string[] lines = fileText.Split('\r');
+				foreach (string line in lines)
 				{
-					if (text2.Trim() != string.Empty)
+					if (line.Trim() != string.Empty)
 					{
-						db.addLanguageFilterWord(text2.Trim(), null);
+						db.addLanguageFilterWord(line.Trim(), null);
 					}
 				}
 				updateLanguageFilterTab();
@@ -979,8 +976,7 @@ namespace Melsalio
 			{
 				// Adds the word to every open server database. Null slots such as slot 0 are
 				// skipped.
-				SQLiteConnection[] array = serverCon;
-				foreach (SQLiteConnection con in array)
+				foreach (SQLiteConnection con in serverCon)
 				{
 					if (con != null)
 					{
