@@ -375,11 +375,11 @@ namespace Melsalio
 					cmdEditRanks.Text = "Edit Ranks";
 					// Ranks are 1-based and follow the on-screen list order, for example three
 					// roles in order A, B, C get ranks 1, 2, 3.
-					int num = 1;
+					int rank = 1;
 					foreach (string item in lstRoleRanks.Items)
 					{
-						db.updateRoleRank(item, num.ToString());
-						num++;
+						db.updateRoleRank(item, rank.ToString());
+						rank++;
 					}
 					MessageBox.Show("Ranks Saved");
 				}
@@ -400,11 +400,11 @@ namespace Melsalio
 				// gap left by the removed role, so four roles losing rank 2 become 1, 2, 3.
 				db.deleteRole(lstRoleRanks.SelectedItem.ToString());
 				updatePermissionsTab();
-				int num = 1;
+				int rank = 1;
 				foreach (string item in lstRoleRanks.Items)
 				{
-					db.updateRoleRank(item, num.ToString());
-					num++;
+					db.updateRoleRank(item, rank.ToString());
+					rank++;
 				}
 			}
 		}
@@ -500,49 +500,49 @@ namespace Melsalio
 		/// </summary>
 		private void updateThreadStatus()
 		{
-			int num = 0;
+			int aliveThreads = 0;
 			for (int i = 0; i < serverThreads.GetLength(1); i++)
 			{
 				try
 				{
 					if (serverThreads[serverID, i].ThreadState != System.Threading.ThreadState.Aborted && serverThreads[serverID, i].ThreadState != System.Threading.ThreadState.Stopped)
 					{
-						num++;
+						aliveThreads++;
 					}
 				}
 				catch (Exception)
 				{
 				}
 			}
-			int num2 = 0;
+			int staleParsers = 0;
 			try
 			{
-				int num3 = serverID;
+				int server = serverID;
 				// If a running log parser has not run for over 60 seconds the server is shown as
 				// having errors, even when all threads are alive. For example, a last run 61 s ago
 				// gives "Monitoring (w/ Errors)".
-				if (logMonitors[num3].running && (DateTime.Now - logMonitors[num3].lastRunTime).TotalSeconds > 60.0)
+				if (logMonitors[server].running && (DateTime.Now - logMonitors[server].lastRunTime).TotalSeconds > 60.0)
 				{
-					num2++;
+					staleParsers++;
 				}
 			}
 			catch (Exception)
 			{
 			}
-			if (num2 > 0)
+			if (staleParsers > 0)
 			{
 				lblServices.Text = "Monitoring (w/ Errors)";
 				lblServices.ForeColor = Color.Olive;
 				cmdServices.Text = "More Info";
 			}
-			else if (num == serverThreads.GetLength(1))
+			else if (aliveThreads == serverThreads.GetLength(1))
 			{
 				lblServices.Text = "Monitoring";
 				lblServices.ForeColor = Color.Green;
 				cmdServices.Enabled = true;
 				cmdServices.Text = "Stop Monitoring";
 			}
-			else if (num > 0 && num != serverThreads.GetLength(1))
+			else if (aliveThreads > 0 && aliveThreads != serverThreads.GetLength(1))
 			{
 				lblServices.Text = "Monitoring (w/ Errors)";
 				lblServices.ForeColor = Color.Olive;
