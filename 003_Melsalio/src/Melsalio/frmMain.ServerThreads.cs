@@ -436,22 +436,22 @@ namespace Melsalio
 				{
 					if (db.getGroupIDFromGroupName(txtAddGroupName.Text) == 0)
 					{
-						string @default;
+						string commands;
 						if (cboAddGroupGroups.SelectedIndex != -1)
 						{
-							@default = db.getCommandForRole(cboAddGroupGroups.SelectedItem.ToString(), null);
+							commands = db.getCommandForRole(cboAddGroupGroups.SelectedItem.ToString(), null);
 						}
 						else
 						{
-							@default = "";
+							commands = "";
 						}
 						if (chkSafeFromVIP.Checked)
 						{
-							db.addGroup(txtAddGroupName.Text, "1", @default);
+							db.addGroup(txtAddGroupName.Text, "1", commands);
 						}
 						else
 						{
-							db.addGroup(txtAddGroupName.Text, "0", @default);
+							db.addGroup(txtAddGroupName.Text, "0", commands);
 						}
 						updateGroupTab();
 					}
@@ -890,13 +890,12 @@ namespace Melsalio
 		{
 			if (cboBanImport.SelectedIndex != -1)
 			{
-				DataTable dataTable = new DataTable();
-				int num = db.getServerID(cboBanImport.SelectedItem.ToString());
+				int sourceServer = db.getServerID(cboBanImport.SelectedItem.ToString());
 				// Bans come from the source server's own database connection and are written to
 				// the selected server. Users already banned there are skipped, so repeated imports
 				// add no duplicates.
-				dataTable = db.getBannedUsers(serverCon[num]);
-				foreach (DataRow row in dataTable.Rows)
+				DataTable bannedUsers = db.getBannedUsers(serverCon[sourceServer]);
+				foreach (DataRow row in bannedUsers.Rows)
 				{
 					if (!db.userIsBanned(row[0].ToString()))
 					{
@@ -991,10 +990,10 @@ namespace Melsalio
 		{
 			if (cboWordsImport.SelectedIndex != -1)
 			{
-				int num = db.getServerID(cboWordsImport.SelectedItem.ToString());
+				int sourceServer = db.getServerID(cboWordsImport.SelectedItem.ToString());
 				// Words from the chosen server are added to the current one without a duplicate
 				// check here.
-				string[] languageFilterWords = db.getLanguageFilterWords(serverCon[num]);
+				string[] languageFilterWords = db.getLanguageFilterWords(serverCon[sourceServer]);
 				foreach (string word in languageFilterWords)
 				{
 					db.addLanguageFilterWord(word.ToString(), null);
@@ -1027,18 +1026,18 @@ namespace Melsalio
 
 		private void cmdTestURL_Click(object sender, EventArgs e)
 		{
-			string text = checkURL(txtURLReply.Text);
+			string reply = checkURL(txtURLReply.Text);
 			// An empty result shows nothing. Content over 100 characters is reported by length
 			// only and not displayed.
-			if (text != string.Empty)
+			if (reply != string.Empty)
 			{
-				if (text.Length > 100)
+				if (reply.Length > 100)
 				{
 					MessageBox.Show("URL Returned content great than 100 characters. Only 100 characters can be displayed at a time.");
 				}
 				else
 				{
-					MessageBox.Show("Success! Returned: " + text);
+					MessageBox.Show("Success! Returned: " + reply);
 				}
 			}
 		}
