@@ -40,12 +40,12 @@ namespace Melsalio
                         // The URL is fetched once here only to check that it answers and to
                         // measure its reply. The stored command keeps the URL itself, not this
                         // content.
-                        string checkythis = checkURL(txtURLReply.Text);
-                        if (checkythis != String.Empty)
+                        string reply = checkURL(txtURLReply.Text);
+                        if (reply != String.Empty)
                         {
                             // The limit is counted in characters of the decoded body. A
                             // 101-character reply is refused, while exactly 100 is saved.
-                            if (checkythis.Length > 100)
+                            if (reply.Length > 100)
                             {
                                 MessageBox.Show("URL Returned content great than 100 characters. Only 100 characters can be displayed at a time.");
                             }
@@ -93,10 +93,9 @@ namespace Melsalio
             {
 
                 client.HeadOnly = false;
-                string saveurl = url;
                 try
                 {
-                    var body = client.DownloadData(saveurl);
+                    var body = client.DownloadData(url);
                     var contentType = client.ResponseHeaders["content-type"];
                     // The body is decoded with the machine's ANSI code page and not with the
                     // charset from the response headers, so non-ASCII replies may not come out as
@@ -218,8 +217,7 @@ namespace Melsalio
         private void sendMessageToServer()
         {
             consoleCommand cc = new consoleCommand();
-            DataTable serverDetails = new DataTable();
-            serverDetails = db.getServer(serverID);
+            DataTable serverDetails = db.getServer(serverID);
             // This assumes the current serverID has a row. Rows[0] throws when getServer returns
             // an empty table.
             DataRow dr = serverDetails.Rows[0];
@@ -502,7 +500,7 @@ namespace Melsalio
         private void lblAPIStatus_DoubleClick(object sender, EventArgs e)
         {
             // The API state is read from the label text, so this substring must match the text set
-            // at line 457 and wherever the thread is started.
+            // below, in the designer and wherever the thread is started.
             if (lblAPIStatus.Text.Contains("API Thread is not running!"))
             {
                 // Both starting and stopping require the global api_enabled option. When it is
