@@ -23,11 +23,9 @@ namespace Melsalio
             int totalChat = 0;
 
             StringBuilder chatToWriteToDisk = new StringBuilder();
-            DateTime startDate = new DateTime();
-            DateTime endDate = new DateTime();
 
-            startDate = dtpSelectedDate.Value.Date;
-            endDate = startDate.AddHours(23);
+            DateTime startDate = dtpSelectedDate.Value.Date;
+            DateTime endDate = startDate.AddHours(23);
             endDate = endDate.AddMinutes(59);
             endDate = endDate.AddSeconds(59);
 
@@ -94,10 +92,10 @@ namespace Melsalio
 
         private void writeFile(string pathToWrite, string contentToWrite)
         {
-            StreamWriter writeFile = new StreamWriter(pathToWrite);
-            writeFile.Write(contentToWrite);
-            writeFile.Flush();
-            writeFile.Close();
+            StreamWriter writer = new StreamWriter(pathToWrite);
+            writer.Write(contentToWrite);
+            writer.Flush();
+            writer.Close();
         }
 
         #region "IDE Designer Code"
