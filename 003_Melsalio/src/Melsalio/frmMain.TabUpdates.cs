@@ -24,8 +24,6 @@ namespace Melsalio
          */
         private void updateCommandReplies()
         {
-            DataTable dt = new DataTable();
-
             // Both change handlers are detached while the grid is refilled, so adding rows does
             // not fire them and write the values straight back to the database; they are attached
             // again at the end.
@@ -35,7 +33,7 @@ namespace Melsalio
 
             // Column 0 holds the command text and column 1 holds its reply mode; Convert.ToInt32
             // throws if column 1 is DBNull or not numeric.
-            dt = db.getCommandReplyOptions();
+            DataTable dt = db.getCommandReplyOptions();
 
             foreach (DataRow dr in dt.Rows)
             {
@@ -43,8 +41,7 @@ namespace Melsalio
                 bool loudCheck = false;
                 bool quietCheck = false;
 
-                int val = 0;
-                val = Convert.ToInt32(dr.ItemArray[1]);
+                int val = Convert.ToInt32(dr.ItemArray[1]);
 
                 // A stored value of 1 ticks the loud column and 0 ticks the quiet column. Any
                 // other value leaves both unticked.
@@ -79,9 +76,7 @@ namespace Melsalio
             {
                 dgvCommandOutputs.Rows.Clear();
 
-                DataTable dt = new DataTable();
-
-                dt = db.getCommandOutputs();
+                DataTable dt = db.getCommandOutputs();
 
                 foreach (DataRow dr in dt.Rows)
                 {
@@ -90,8 +85,7 @@ namespace Melsalio
                     bool pri = false;
                     bool pub = false;
 
-                    int val = 0;
-                    val = Convert.ToInt32(dr.ItemArray[1]);
+                    int val = Convert.ToInt32(dr.ItemArray[1]);
 
                     // Output modes map 1 to personal, 2 to private and 3 to public. Any other
                     // value falls back to the personal column, so every row gets exactly one tick.
@@ -178,14 +172,13 @@ namespace Melsalio
                     // parsing, so only plain "key value" lines reach the switch.
                     if (line.Trim() != "" && !line.Contains("qport") && !line.Contains("lastmsg") && !line.Contains("????") && !line.Contains("print") && !line.Contains("--- ----- ----") && !line.Contains("map: ") && !line.Contains("democlient^7") && !line.Contains("Server info") && !line.Contains("xblive"))
                     {
-                        rowValues = new string[2];
                         // The line is split at the first space only, so a value may itself contain
                         // spaces, as in "sv_hostname My Server". A line without a space gives a
                         // one-element array, and that fails at rowValues[1] only for the keys
                         // listed below.
                         rowValues = line.Split(new char[] { ' ' }, 2);
 
-                        string[] row = new string[2];
+                        string[] row;
                         switch (rowValues[0])
                         {
                             case "sv_maxclients":
@@ -311,9 +304,7 @@ namespace Melsalio
         
         private void updatePermissionsTab()
         {
-            DataTable dt = new DataTable();
-
-            dt = db.getRoles();
+            DataTable dt = db.getRoles();
 
             clbCurrentGroups.Items.Clear();
             lstRoleRanks.Items.Clear();
@@ -517,16 +508,14 @@ namespace Melsalio
         private void updateCommandList(string role)
         {
             activeRole = role;
-            DataTable commands = new DataTable();
-            commands = db.getAllCommands();
+            DataTable commands = db.getAllCommands();
             bool checkedItem = false;
 
             // Roles store their allowed command IDs as a comma-separated string, for example
             // "3,7,12". A command is ticked only when its ID matches one entry exactly, so "1"
             // does not match "12".
             string rowItems = db.getCommandForRole(role, serverCon[serverID]);
-            string[] rowValues = new string[rowItems.Split(new char[] { ',' }).Length];
-            rowValues = rowItems.Split(new char[] { ',' });
+            string[] rowValues = rowItems.Split(new char[] { ',' });
 
             clbCommands.Items.Clear();
 
@@ -555,7 +544,6 @@ namespace Melsalio
 
             commands = db.getCustomCommands();
             rowItems = db.getCustomCommandForRole(role, serverCon[serverID]);
-            rowValues = new string[rowItems.Split(new char[] { ',' }).Length];
             rowValues = rowItems.Split(new char[] { ',' });
 
             clbCustomCommands.Items.Clear();
@@ -631,8 +619,7 @@ namespace Melsalio
                     sb.Append(",'" + dr.ItemArray[0].ToString().Replace("'", "''") + "'");
                 }
             }
-            DataTable newPlayers = new DataTable();
-            newPlayers = db.getServerPlayersFromGlobal(sb.ToString());
+            DataTable newPlayers = db.getServerPlayersFromGlobal(sb.ToString());
             dgvPlayerLog.DataSource = newPlayers;
 
             if ((direction == ListSortDirection.Ascending || direction == ListSortDirection.Descending) && columnIndex != -1)
@@ -690,8 +677,7 @@ namespace Melsalio
             string character;
 
             // Step 1: Remember the non selected text length
-            int selStart = 0;
-            selStart = rtbChatLog.TextLength;
+            int selStart = rtbChatLog.TextLength;
 
             // The first character is the colour digit that follows a '^'. Substring throws on an
             // empty message, but String.Split with RemoveEmptyEntries never passes one in.
@@ -1082,8 +1068,7 @@ namespace Melsalio
             //Add the list box items
             if (serverID != 0)
             {
-                DataTable dt = new DataTable();
-                dt = db.getCustomPlaylist(true);
+                DataTable dt = db.getCustomPlaylist(true);
                 lstCustomPlaylist.Items.Clear();
                 // mapArray parallels the list box items so that the owner-draw handler can paint
                 // them by index; both must be rebuilt together.
