@@ -37,7 +37,6 @@ namespace Melsalio
 
             foreach (DataRow dr in dt.Rows)
             {
-                DataGridViewRow dgvr = new DataGridViewRow();
                 bool loudCheck = false;
                 bool quietCheck = false;
 
@@ -80,7 +79,6 @@ namespace Melsalio
 
                 foreach (DataRow dr in dt.Rows)
                 {
-                    DataGridViewRow dgvr = new DataGridViewRow();
                     bool per = false;
                     bool pri = false;
                     bool pub = false;
@@ -272,7 +270,7 @@ namespace Melsalio
             txtServerKillCount.Text = kills.ToString();
             txtServerDeathCount.Text = deaths.ToString();
 
-            decimal kdr = default(decimal);
+            decimal kdr = 0;
 
             // Ratio rules: 30 kills and 20 deaths give 1.50; 0 kills and 5 deaths give -5.00,
             // shown as a negative count; 12 kills and 0 deaths give 12.00; 0 and 0 give 0.00.
@@ -285,11 +283,11 @@ namespace Melsalio
                 // When both counts are 0, both branches run and the result is 0 either way.
                 if (kills == 0)
                 {
-                    kdr = (decimal)(0 - deaths);
+                    kdr = 0 - deaths;
                 }
                 if (deaths == 0)
                 {
-                    kdr = (decimal)kills;
+                    kdr = kills;
                 }
             }
 
@@ -1109,11 +1107,11 @@ namespace Melsalio
                 if (e.Index % 2 == 0)
                 {
                     // A new Font and Brush are created for every draw and are not disposed here.
-                    e.Graphics.DrawString(mapArray[e.Index], new Font(FontFamily.GenericSansSerif, 8, FontStyle.Regular), (Brush)new SolidBrush(Color.RoyalBlue), e.Bounds);
+                    e.Graphics.DrawString(mapArray[e.Index], new Font(FontFamily.GenericSansSerif, 8, FontStyle.Regular), new SolidBrush(Color.RoyalBlue), e.Bounds);
                 }
                 else
                 {
-                    e.Graphics.DrawString(mapArray[e.Index], new Font(FontFamily.GenericSansSerif, 8, FontStyle.Regular), (Brush)new SolidBrush(Color.MediumBlue), e.Bounds);
+                    e.Graphics.DrawString(mapArray[e.Index], new Font(FontFamily.GenericSansSerif, 8, FontStyle.Regular), new SolidBrush(Color.MediumBlue), e.Bounds);
                 }
             }
             catch (Exception)
