@@ -221,7 +221,7 @@ namespace Melsalio
             }
 
             //Top KDRs
-            string[] row1 = new string[3];
+            string[] playerRow = new string[3];
             dgvTopKDR.DataSource = null;
             dgvTopKDR.ColumnCount = 3;
             dgvTopKDR.Columns[0].Name = "Name";
@@ -235,13 +235,13 @@ namespace Melsalio
             DataTable topKDR = db.getTopKDR(null);
             foreach (DataRow dr in topKDR.Rows)
             {
-                row1[0] = db.getPlayerNameFromGUID(dr[0].ToString());
+                playerRow[0] = db.getPlayerNameFromGUID(dr[0].ToString());
                 decimal val = Convert.ToDecimal(dr[1]);
                 // The KDR is rounded to two decimals for display, for example 1.4567 becomes 1.46.
                 val = Math.Round(val, 2);
-                row1[1] = val.ToString();
-                row1[2] = dr[0].ToString();
-                dgvTopKDR.Rows.Add(row1);
+                playerRow[1] = val.ToString();
+                playerRow[2] = dr[0].ToString();
+                dgvTopKDR.Rows.Add(playerRow);
             }
 
             //Top Kills
@@ -258,10 +258,10 @@ namespace Melsalio
             DataTable topKills = db.getTopKills(null);
             foreach (DataRow dr in topKills.Rows)
             {
-                row1[0] = db.getPlayerNameFromGUID(dr[0].ToString());
-                row1[1] = dr[1].ToString();
-                row1[2] = dr[0].ToString();
-                dgvTopKills.Rows.Add(row1);
+                playerRow[0] = db.getPlayerNameFromGUID(dr[0].ToString());
+                playerRow[1] = dr[1].ToString();
+                playerRow[2] = dr[0].ToString();
+                dgvTopKills.Rows.Add(playerRow);
             }
 
             int kills = db.getServerKillCount(serverID.ToString());
@@ -471,13 +471,13 @@ namespace Melsalio
         
         private void preventMultiple(object sender, ItemCheckEventArgs e)
         {
-            CheckedListBox obj = (CheckedListBox)sender;
+            CheckedListBox listBox = (CheckedListBox)sender;
 
             //Set the current checked item as the only one
-            CheckedListBox.CheckedIndexCollection ci = obj.CheckedIndices;
+            CheckedListBox.CheckedIndexCollection ci = listBox.CheckedIndices;
             // CheckedIndices is a live view of the list, not a copy. ItemCheck fires before the
             // new state is applied, so ci[0] is the item that was checked before this click.
-            obj.ClearSelected();
+            listBox.ClearSelected();
 
             if (ci.Count > 0)
             {
@@ -485,16 +485,16 @@ namespace Melsalio
                 // so the handler is detached around the call. This keeps at most one item checked.
                 if (ci[0] != e.Index)
                 {
-                    obj.ItemCheck -= new ItemCheckEventHandler(preventMultiple);
-                    obj.SetItemChecked(ci[0], false);
-                    obj.ItemCheck += new ItemCheckEventHandler(preventMultiple);
+                    listBox.ItemCheck -= new ItemCheckEventHandler(preventMultiple);
+                    listBox.SetItemChecked(ci[0], false);
+                    listBox.ItemCheck += new ItemCheckEventHandler(preventMultiple);
                 }
             }
 
             //Check to see what listbox we got
-            if (obj == clbCurrentGroups)
+            if (listBox == clbCurrentGroups)
             {
-                updateCommandList(obj.Items[e.Index].ToString());
+                updateCommandList(listBox.Items[e.Index].ToString());
             }
         }
         
@@ -747,13 +747,13 @@ namespace Melsalio
                 lblPlaylistID.Text = "None/Many Selected!";
             }
 
-            CheckedListBox obj = (CheckedListBox)sender;
+            CheckedListBox listBox = (CheckedListBox)sender;
 
-            if (obj == clbGameTypes && obj.CheckedIndices.Count > 0)
+            if (listBox == clbGameTypes && listBox.CheckedIndices.Count > 0)
             {
                 // Only the game types list decides: Team Tactical checked there enables the
                 // sub-list, whichever other types are checked with it.
-                foreach (string s in obj.CheckedItems)
+                foreach (string s in listBox.CheckedItems)
                 {
                     if (s == "Team Tactical")
                     {
@@ -1039,7 +1039,7 @@ namespace Melsalio
         /// </summary>
         private int[] buildPlayListIDs()
         {
-            Queue<int> array = new Queue<int>();
+            Queue<int> playlistIDs = new Queue<int>();
 
             if (clbManCounts.CheckedIndices.Count > 0 &&
                 clbGameModes.CheckedIndices.Count > 0 &&
@@ -1052,13 +1052,13 @@ namespace Melsalio
                     {
                         foreach (int type in clbGameTypes.CheckedIndices)
                         {
-                            array.Enqueue(db.getPlayListID(clbManCounts.Items[man].ToString(), clbGameModes.Items[gm].ToString(), clbGameTypes.Items[type].ToString()));
+                            playlistIDs.Enqueue(db.getPlayListID(clbManCounts.Items[man].ToString(), clbGameModes.Items[gm].ToString(), clbGameTypes.Items[type].ToString()));
                         }
                     }
                 }
             }
 
-            return array.ToArray();
+            return playlistIDs.ToArray();
         }
         
         private void refreshAutoPlaylist()
