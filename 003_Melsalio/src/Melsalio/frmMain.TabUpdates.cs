@@ -674,7 +674,7 @@ namespace Melsalio
         {
             string character;
 
-            // Step 1: Remember the non selected text length
+            // Remember the non selected text length
             int selStart = rtbChatLog.TextLength;
 
             // The first character is the colour digit that follows a '^'. Substring throws on an
