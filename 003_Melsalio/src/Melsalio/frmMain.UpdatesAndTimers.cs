@@ -253,8 +253,7 @@ namespace Melsalio
 
         private void createGUIDFile()
         {
-            DataTable pdt = new DataTable();
-            pdt = db.getAllPlayers(0);
+            DataTable pdt = db.getAllPlayers(0);
             string guids = string.Empty;
             foreach (DataRow row in pdt.Rows)
             {
@@ -325,8 +324,7 @@ namespace Melsalio
 
         private void updateGroupTab()
         {
-            DataTable sdt = new DataTable();
-            sdt = db.getRoles();
+            DataTable sdt = db.getRoles();
             cboGroupsUsersGroups.Items.Clear();
             cboAddGroupGroups.Items.Clear();
             lstRoleRanks.Items.Clear();
@@ -388,10 +386,9 @@ namespace Melsalio
         public bool isNumeric(string value)
         {
             Double result;
-            string tVal = value;
             // Anything double.TryParse accepts counts as numeric, including decimals and signs
             // under the current culture.
-            bool success = Double.TryParse(tVal, out result);
+            bool success = Double.TryParse(value, out result);
             if (success) { return true; }
             else { return false; }
         }
@@ -502,7 +499,6 @@ namespace Melsalio
                             if (dataRow.Trim() != "" && !dataRow.Contains(" ZMBI ") && !dataRow.Contains("qport") && !dataRow.Contains("lastmsg") && !dataRow.Contains("????")
                                 && !dataRow.Contains("print") && !dataRow.Contains("--- ----- ----") && !dataRow.Contains("map: ") && !dataRow.Contains("democlient^7") && dataRow.Length > 5)
                             {
-                                rowValues = new string[6];
                                 rowValues = processTeamStatusRow(dataRow);
                                 // processTeamStatusRow returns the slot last. It is moved to the
                                 // front here to match the column order Slot, Name, GUID, Score,
@@ -752,11 +748,11 @@ namespace Melsalio
                     {
                         // The file is split on '\n' only, so a trailing '\r' is turned into a
                         // space and trimmed off.
-                        tmpgametype = item.Split(' ')[1].ToString().Replace('\r', ' ').Trim();
+                        tmpgametype = item.Split(' ')[1].Replace('\r', ' ').Trim();
                     }
                     else if (item.Split(' ')[0] == "mapname")
                     {
-                        lblMap.Text = db.getMapDisplayName(item.Split(' ')[1].ToString());
+                        lblMap.Text = db.getMapDisplayName(item.Split(' ')[1]);
                     }
                     else if (item.Split(' ')[0] == "fs_game")
                     {
@@ -764,7 +760,7 @@ namespace Melsalio
                     else if (item.Split(' ')[0] == "sv_maxclients")
                     {
                         //max server slots
-                        lblPlayers.Text = serverCurrentPlayerCount() + "/" + item.Split(' ')[1].ToString();
+                        lblPlayers.Text = serverCurrentPlayerCount() + "/" + item.Split(' ')[1];
                     }                
                 }
 
@@ -954,7 +950,7 @@ namespace Melsalio
                     }
                     else
                     {
-                        addItemToRTB(tmpitem.Substring(0), firstColon, true);
+                        addItemToRTB(tmpitem, firstColon, true);
                     }
                 }
             }
