@@ -112,13 +112,13 @@ namespace Melsalio
                 DataSet ds = new DataSet();
                 cmysql.Open();
                 // The install key is passed as a parameter rather than concatenated into the SQL.
-                MySql.Data.MySqlClient.MySqlDataAdapter myCommand = new MySql.Data.MySqlClient.MySqlDataAdapter("SELECT * from melsalio_users_2 where install_guid = @hid;", cmysql);
-                myCommand.SelectCommand.Parameters.AddWithValue("@hid", hid);
+                MySql.Data.MySqlClient.MySqlDataAdapter adapter = new MySql.Data.MySqlClient.MySqlDataAdapter("SELECT * from melsalio_users_2 where install_guid = @hid;", cmysql);
+                adapter.SelectCommand.Parameters.AddWithValue("@hid", hid);
                 ds.Reset();
-                myCommand.Fill(ds);
+                adapter.Fill(ds);
                 dt = ds.Tables[0];
                 ds.Dispose();
-                myCommand.Dispose();
+                adapter.Dispose();
                 cmysql.Close();
                 cmysql.Dispose();
                 // Any match counts as registered, duplicate rows included. Zero rows or any error
@@ -155,17 +155,17 @@ namespace Melsalio
                 cmysql.Open();
                 // The INSERT runs through the adapter's Fill, so the statement runs as the
                 // adapter's SelectCommand and its parameters go on that command.
-                MySql.Data.MySqlClient.MySqlDataAdapter myCommand = new MySql.Data.MySqlClient.MySqlDataAdapter("INSERT INTO melsalio_users_2 (install_guid,server_count,running_version,first_checkin,last_checkin) VALUES (@hid,@serverCount,@version,NOW(),NOW());", cmysql);
-                myCommand.SelectCommand.Parameters.AddWithValue("@hid", hid);
+                MySql.Data.MySqlClient.MySqlDataAdapter adapter = new MySql.Data.MySqlClient.MySqlDataAdapter("INSERT INTO melsalio_users_2 (install_guid,server_count,running_version,first_checkin,last_checkin) VALUES (@hid,@serverCount,@version,NOW(),NOW());", cmysql);
+                adapter.SelectCommand.Parameters.AddWithValue("@hid", hid);
                 // The server count and version are sent as strings and left to MySQL to convert
                 // into the column types.
-                myCommand.SelectCommand.Parameters.AddWithValue("@serverCount", serverCount.ToString());
-                myCommand.SelectCommand.Parameters.AddWithValue("@version", Application.ProductVersion.ToString());
+                adapter.SelectCommand.Parameters.AddWithValue("@serverCount", serverCount.ToString());
+                adapter.SelectCommand.Parameters.AddWithValue("@version", Application.ProductVersion.ToString());
                 ds.Reset();
-                myCommand.Fill(ds);
+                adapter.Fill(ds);
                 dt = ds.Tables[0];
                 ds.Dispose();
-                myCommand.Dispose();
+                adapter.Dispose();
                 cmd = cmysql.CreateCommand();
                 cmd.CommandText = "";
                 cmd.ExecuteNonQuery();   
@@ -193,15 +193,15 @@ namespace Melsalio
                 cmysql.Open();
                 // Updates the last check-in time, server count and version for this install. The
                 // row is matched on install_guid.
-                MySql.Data.MySqlClient.MySqlDataAdapter myCommand = new MySql.Data.MySqlClient.MySqlDataAdapter("UPDATE melsalio_users_2 SET server_count = @serverCount, last_checkin = NOW(), running_version = @version where install_guid = @hid;", cmysql);
-                myCommand.SelectCommand.Parameters.AddWithValue("@serverCount", serverCount.ToString());
-                myCommand.SelectCommand.Parameters.AddWithValue("@version", Application.ProductVersion.ToString());
-                myCommand.SelectCommand.Parameters.AddWithValue("@hid", HID);
+                MySql.Data.MySqlClient.MySqlDataAdapter adapter = new MySql.Data.MySqlClient.MySqlDataAdapter("UPDATE melsalio_users_2 SET server_count = @serverCount, last_checkin = NOW(), running_version = @version where install_guid = @hid;", cmysql);
+                adapter.SelectCommand.Parameters.AddWithValue("@serverCount", serverCount.ToString());
+                adapter.SelectCommand.Parameters.AddWithValue("@version", Application.ProductVersion.ToString());
+                adapter.SelectCommand.Parameters.AddWithValue("@hid", HID);
                 ds.Reset();
-                myCommand.Fill(ds);
+                adapter.Fill(ds);
                 dt = ds.Tables[0];
                 ds.Dispose();
-                myCommand.Dispose();
+                adapter.Dispose();
                 cmd = cmysql.CreateCommand();
                 cmd.CommandText = "";
                 cmd.ExecuteNonQuery();   
