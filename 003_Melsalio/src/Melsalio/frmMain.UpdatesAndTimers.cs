@@ -324,24 +324,24 @@ namespace Melsalio
 
         private void updateGroupTab()
         {
-            DataTable sdt = db.getRoles();
+            DataTable roles = db.getRoles();
             cboGroupsUsersGroups.Items.Clear();
             cboAddGroupGroups.Items.Clear();
             lstRoleRanks.Items.Clear();
 
-            if (sdt != null)
+            if (roles != null)
             {
                 // The combo boxes take group names from getRoles, while the rank list takes column
                 // 1 of getRolesByRank in rank order.
-                if (sdt.Rows.Count > 0)
+                if (roles.Rows.Count > 0)
                 {
-                    foreach (DataRow item in sdt.Rows)
+                    foreach (DataRow item in roles.Rows)
                     {
                         cboGroupsUsersGroups.Items.Add(item.ItemArray[0].ToString());
                         cboAddGroupGroups.Items.Add(item.ItemArray[0].ToString());
                     }
-                    sdt = db.getRolesByRank();
-                    foreach (DataRow item in sdt.Rows)
+                    roles = db.getRolesByRank();
+                    foreach (DataRow item in roles.Rows)
                     {
                         lstRoleRanks.Items.Add(item.ItemArray[1].ToString());
                     }
@@ -503,8 +503,8 @@ namespace Melsalio
                                 // processTeamStatusRow returns the slot last. It is moved to the
                                 // front here to match the column order Slot, Name, GUID, Score,
                                 // IP, Ping.
-                                string[] temp = { rowValues[5], rowValues[0], rowValues[1], rowValues[2], rowValues[3], rowValues[4] };
-                                pdt.Rows.Add(temp);
+                                string[] gridRow = { rowValues[5], rowValues[0], rowValues[1], rowValues[2], rowValues[3], rowValues[4] };
+                                pdt.Rows.Add(gridRow);
                             }
                         }
                         dgvActivePlayers1.DataSource = pdt;
@@ -921,12 +921,12 @@ namespace Melsalio
             {
                 //Convert text into output in preview.
                 rtbPreview.Clear();
-                bool firstColon = false;
+                bool colorFirst = false;
                 string tmpitem = lstMessages.SelectedItem.ToString();
-                //check for a colon to see if this is on top
+                //check for a caret to see if a colour code comes first
                 if (tmpitem.Substring(0, 1) == "^")
                 {
-                    firstColon = true;
+                    colorFirst = true;
                 }
 
                 // The text is split on '^' with empty parts dropped, so "^1Hi^2There" gives "1Hi"
@@ -937,20 +937,20 @@ namespace Melsalio
                     bool firstone = true;
                     foreach (string s in split)
                     {
-                        addItemToRTB(s, firstColon, firstone);
+                        addItemToRTB(s, colorFirst, firstone);
                         firstone = false;
                     }
                 }
                 else
                 {
-                    if (firstColon)
+                    if (colorFirst)
                     {
                         // With a single segment, the leading '^' is dropped before the preview.
-                        addItemToRTB(tmpitem.Substring(1), firstColon, true);
+                        addItemToRTB(tmpitem.Substring(1), colorFirst, true);
                     }
                     else
                     {
-                        addItemToRTB(tmpitem, firstColon, true);
+                        addItemToRTB(tmpitem, colorFirst, true);
                     }
                 }
             }
@@ -981,12 +981,12 @@ namespace Melsalio
             {
                 //Convert text into output in preview.
                 rtbPreview.Clear();
-                bool firstColon = false;
+                bool colorFirst = false;
                 string tmpitem = lstMessages.SelectedItem.ToString();
-                //check for a colon to see if this is on top
+                //check for a caret to see if a colour code comes first
                 if (tmpitem.Substring(0, 1) == "^")
                 {
-                    firstColon = true;
+                    colorFirst = true;
                 }
 
                 string[] split = tmpitem.Split(new Char[] { '^' }, StringSplitOptions.RemoveEmptyEntries);
@@ -994,12 +994,12 @@ namespace Melsalio
                 {
                     foreach (string s in split)
                     {
-                        addItemToRTB(s, firstColon, ReferenceEquals(s, split[0]));
+                        addItemToRTB(s, colorFirst, ReferenceEquals(s, split[0]));
                     }
                 }
                 else
                 {
-                    addItemToRTB(firstColon ? tmpitem.Substring(1) : tmpitem, firstColon, true);
+                    addItemToRTB(colorFirst ? tmpitem.Substring(1) : tmpitem, colorFirst, true);
                 }
             }
         }
