@@ -126,7 +126,7 @@ namespace Melsalio
                     cC.db = db;
                     cC.enablePlaylist(serverID.ToString());
                     cC.setPlayList(serverID.ToString(), lblPlaylistID.Text);
-                    updateMapsExlusions();
+                    updateMapExclusions();
 
                     // Only the first checked game type is examined. Team Tactical has its own
                     // update path; any other type sends an empty game type list.

@@ -938,7 +938,7 @@ namespace Melsalio
             cmd.updateGameTypeList(serverID.ToString(), gameTypes);
         }
 
-        private void updateMapsExlusions()
+        private void updateMapExclusions()
         {
             cmdCreator cmd = new cmdCreator();
             cmd.db = db;

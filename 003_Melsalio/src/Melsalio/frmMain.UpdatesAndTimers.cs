@@ -32,13 +32,13 @@ namespace Melsalio
                         pnlBackFlow.BringToFront();
                         pboBanner.BringToFront();
                         lnkUpdate.BringToFront();
-                        updateVailable = true;
+                        updateAvailable = true;
                         pboBanner.Image = Melsalio.Properties.Resources.melsalio2_app_header_nobutton;
                     }
                     else
                     {
                         //No Update is available!
-                        updateVailable = false;
+                        updateAvailable = false;
                         lnkUpdate.SendToBack();
                         pboBanner.SendToBack();
                         lnkWebsite.BringToFront();

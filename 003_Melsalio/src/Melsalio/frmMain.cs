@@ -44,7 +44,7 @@ namespace Melsalio
         string activeRole;
         string[] rowValues;
         string[] serverInfo;
-        bool updateVailable;
+        bool updateAvailable;
         TabPage[] pages;
         int tabCount;
 
@@ -452,7 +452,7 @@ namespace Melsalio
 
             // The update link and the website link share the same area. Only the one brought to
             // the front is visible.
-            if (updateVailable)
+            if (updateAvailable)
             {
                 lnkUpdate.BringToFront();
             }
