@@ -386,10 +386,6 @@ namespace Melsalio
                     // Nothing is written to the database unless the live RCON probe succeeded.
                     if (server.success)
                     {
-                        // This connection object is replaced by the one returned below before it
-                        // is used.
-                        SQLiteConnection serverCon = new SQLiteConnection();
-
                         // The name is added to the list before the insert, so the list shows it
                         // even if the database call throws.
                         lstServers.Items.Add(txtAddName.Text);
@@ -399,7 +395,7 @@ namespace Melsalio
                         // The server's own database is opened right after the insert and filled
                         // with an empty schema, then closed. The Database object is still left
                         // pointing at this closed connection.
-                        serverCon = Database.getServerDBConnection(Convert.ToInt32(serverID), true);
+                        SQLiteConnection serverCon = Database.getServerDBConnection(Convert.ToInt32(serverID), true);
                         Database.serverCon = serverCon;
                         Database.makeEmptyServerDB(serverCon, false);
                         serverCon.Close();
@@ -496,8 +492,6 @@ namespace Melsalio
                     }
                     if (server.success)
                     {
-                        SQLiteConnection serverCon = new SQLiteConnection();
-
                         lstServers.Items.Add(txtAddName.Text);
                         // The log URL box is saved even for FTP servers. The FTP details go into
                         // their own table keyed by the new ID.
@@ -506,7 +500,7 @@ namespace Melsalio
                         // ID it returns.
                         Database.insertServerFTPInfo(serverID, txtFTPHost.Text, txtFTPLogPath.Text, txtFTPUsername.Text, txtFTPPassword.Text);
 
-                        serverCon = Database.getServerDBConnection(Convert.ToInt32(serverID), true);
+                        SQLiteConnection serverCon = Database.getServerDBConnection(Convert.ToInt32(serverID), true);
                         Database.serverCon = serverCon;
                         Database.makeEmptyServerDB(serverCon, false);
                         serverCon.Close();
@@ -601,15 +595,13 @@ namespace Melsalio
                     }
                     if (server.success)
                     {
-                        SQLiteConnection serverCon = new SQLiteConnection();
-
                         lstServers.Items.Add(txtAddName.Text);
                         string serverID = Database.addServer(txtAddName.Text, txtAddIP.Text, txtAddPort.Text, txtAddLogURL.Text, txtAddRCON.Text, txtAddDescription.Text, ranked, cboServerTypes.SelectedIndex.ToString(), "Disc");
                         // Stored against the ID returned by addServer, so it must follow that
                         // call.
                         Database.insertServerDiscInfo(serverID, txtDiscPath.Text);
 
-                        serverCon = Database.getServerDBConnection(Convert.ToInt32(serverID), true);
+                        SQLiteConnection serverCon = Database.getServerDBConnection(Convert.ToInt32(serverID), true);
                         Database.serverCon = serverCon;
                         Database.makeEmptyServerDB(serverCon, false);
                         serverCon.Close();
@@ -1080,8 +1072,8 @@ namespace Melsalio
                 txtEditPort.Text = Convert.ToString(theServer.ItemArray[3]);
                 txtEditRCON.Text = Convert.ToString(theServer.ItemArray[6]);
 
-                // Return the Server Type Name Based off the ID we hold here
-                txtTypeEdit.Text = Convert.ToString(Database.getServerTypeNameFromName(Convert.ToString(theServer.ItemArray[1])));
+                // Look up the Server Type Name from the server's name
+                txtTypeEdit.Text = Database.getServerTypeNameFromName(Convert.ToString(theServer.ItemArray[1]));
                 // Setting the item fires cboEditLogMethod_SelectedIndexChanged, which brings the
                 // matching panel to the front. The switch below does the same.
                 cboEditLogMethod.SelectedItem = Convert.ToString(theServer.ItemArray[9]);
