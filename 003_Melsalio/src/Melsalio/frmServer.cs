@@ -196,10 +196,10 @@ namespace Melsalio
                 // Make sure the server has a unique name.
                 if (currentServer != txtEditName.Text)
                 {
-                    int x = Database.getServerID(txtEditName.Text);
+                    int existingID = Database.getServerID(txtEditName.Text);
                     // getServerID returning 0 is treated as "no server with this name". Any other
                     // value means the name is taken.
-                    if (x == 0)
+                    if (existingID == 0)
                     {
                         // All good, so far. Let's try to connect to the server using RCON before saving it to the database.
                         serverinfo server = new serverinfo();
@@ -359,8 +359,8 @@ namespace Melsalio
             // If they passed, go ahead and add the server.
             if (passed)
             {
-                int x = Database.getServerID(txtAddName.Text);
-                if (x == 0)
+                int existingID = Database.getServerID(txtAddName.Text);
+                if (existingID == 0)
                 {
                     // All good, so far. Let's try to connect to the server using RCON before saving it to the database.
                     serverinfo server = new serverinfo();
@@ -470,8 +470,8 @@ namespace Melsalio
             // If they passed, go ahead and add the server.
             if (passed)
             {
-                int x = Database.getServerID(txtAddName.Text);
-                if (x == 0)
+                int existingID = Database.getServerID(txtAddName.Text);
+                if (existingID == 0)
                 {
                     // All good, so far. Let's try to connect to the server using RCON before saving it to the database.
                     serverinfo server = new serverinfo();
@@ -573,8 +573,8 @@ namespace Melsalio
             // If they passed, go ahead and add the server.
             if (passed)
             {
-                int x = Database.getServerID(txtAddName.Text);
-                if (x == 0)
+                int existingID = Database.getServerID(txtAddName.Text);
+                if (existingID == 0)
                 {
                     // All good, so far. Let's try to connect to the server using RCON before saving it to the database.
                     serverinfo server = new serverinfo();
@@ -677,8 +677,8 @@ namespace Melsalio
                 // Make sure the server has a unique name.
                 if (currentServer != txtEditName.Text)
                 {
-                    int x = Database.getServerID(txtEditName.Text);
-                    if (x == 0)
+                    int existingID = Database.getServerID(txtEditName.Text);
+                    if (existingID == 0)
                     {
                         // All good, so far. Let's try to connect to the server using RCON before saving it to the database.
                         serverinfo server = new serverinfo();
@@ -798,8 +798,8 @@ namespace Melsalio
                 // Make sure the server has a unique name.
                 if (currentServer != txtEditName.Text)
                 {
-                    int x = Database.getServerID(txtEditName.Text);
-                    if (x == 0)
+                    int existingID = Database.getServerID(txtEditName.Text);
+                    if (existingID == 0)
                     {
                         // All good, so far. Let's try to connect to the server using RCON before saving it to the database.
                         serverinfo server = new serverinfo();
@@ -845,10 +845,10 @@ namespace Melsalio
                 else
                 {
                     // We're updating an existing FTP Server
-                    int x = Database.getServerID(currentServer);
+                    int currentServerID = Database.getServerID(currentServer);
                     // The FTP details are keyed by the ID looked up from the name loaded with the
                     // selection. They are written before the main row, whose name may change.
-                    Database.updateServerFTPInfo(x.ToString(), txtFTPHostEdit.Text, txtFTPLogPathEdit.Text, txtFTPUsernameEdit.Text, txtFTPPasswordEdit.Text);
+                    Database.updateServerFTPInfo(currentServerID.ToString(), txtFTPHostEdit.Text, txtFTPLogPathEdit.Text, txtFTPUsernameEdit.Text, txtFTPPasswordEdit.Text);
 
                     Database.updateServer(txtEditName.Text, txtEditIP.Text, txtEditPort.Text, txtEditLogURL.Text, txtEditRCON.Text, txtEditDescription.Text, txtEditID.Text);
                     cmdUpdate.Text = "Edit Server";
