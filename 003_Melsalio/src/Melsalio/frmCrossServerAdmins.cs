@@ -48,11 +48,10 @@ namespace Melsalio
             txtUserGUID.Clear();
             txtUsername.Clear();
 
-            DataTable result = new DataTable();
-            result = Access.getCrossServerAdmins();
+            DataTable admins = Access.getCrossServerAdmins();
             lstCSAs.Items.Clear();
 
-            foreach (DataRow row in result.Rows)
+            foreach (DataRow row in admins.Rows)
             {
                 lstCSAs.Items.Add(row.ItemArray[0].ToString() + " - " + 
                     Access.getPlayerNameFromGUID(row.ItemArray[0].ToString()));
@@ -63,9 +62,7 @@ namespace Melsalio
         {
             if (lstCSAs.SelectedIndex != -1)
             {
-                DataTable csaInfo = new DataTable();
-
-                csaInfo = Access.getCSAInfo(lstCSAs.SelectedItem.ToString().Split('-')[0].Trim());
+                DataTable csaInfo = Access.getCSAInfo(lstCSAs.SelectedItem.ToString().Split('-')[0].Trim());
 
                 txtUserGUID.Text = csaInfo.Rows[0].ItemArray[1].ToString();
                 txtUsername.Text = lstCSAs.SelectedItem.ToString().Split('-')[1].Trim();
