@@ -123,8 +123,7 @@ namespace Melsalio
                 string selectedUserCommands = db.getAPICommandsForUser(selectedUsername);
                 DataTable dbCommandTable = db.getAllAPICommands();
 
-                string[] commands = new string[(selectedUserCommands.Split(',')).Length];
-                commands = selectedUserCommands.Split(',');
+                string[] commands = selectedUserCommands.Split(',');
                 
                 clbCommands.Items.Clear();
                 bool found = false;
