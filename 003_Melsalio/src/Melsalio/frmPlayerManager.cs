@@ -120,18 +120,16 @@ namespace Melsalio
         {
             try
             {
-                DataTable serverTable = new DataTable();
-                serverTable = DataAccess.getServers(0);
+                DataTable serverTable = DataAccess.getServers(0);
 
                 cboServers.Items.Clear();
                 foreach (DataRow row in serverTable.Rows)
                 {
-                    DataTable tmpTable = new DataTable();
                     // A server is listed only if its players table has a row for this GUID. This
                     // keeps the menu to servers where the player was seen.
-                    tmpTable = DataAccess.getResults(serverCon[Convert.ToInt32(row.ItemArray[0])], "select * from players where guid = '" + escapeSql(guid) + "'", true);
+                    DataTable playerRows = DataAccess.getResults(serverCon[Convert.ToInt32(row.ItemArray[0])], "select * from players where guid = '" + escapeSql(guid) + "'", true);
 
-                    if (tmpTable.Rows.Count < 1)
+                    if (playerRows.Rows.Count < 1)
                     {
                         continue;
                     }
@@ -169,8 +167,7 @@ namespace Melsalio
                 orderBy = " ORDER BY join_time ASC ";
             }
 
-            DataTable playHist = new DataTable();
-            playHist = DataAccess.getResults(serverCon[serverID], "select join_time as 'Joined', leave_time as 'Left' from player_log where guid = '" + escapeSql(guid) + "' " + orderBy + ";", true);
+            DataTable playHist = DataAccess.getResults(serverCon[serverID], "select join_time as 'Joined', leave_time as 'Left' from player_log where guid = '" + escapeSql(guid) + "' " + orderBy + ";", true);
             dgvPlayerHistory.DataSource = playHist;
         }
 
@@ -268,11 +265,10 @@ namespace Melsalio
         public void buildRoles()
         {
 
-            DataTable rolls = new DataTable();
-            rolls = DataAccess.getResults(this.serverCon[serverID], "SELECT role_name FROM roles order by rank asc;", true);
+            DataTable roles = DataAccess.getResults(this.serverCon[serverID], "SELECT role_name FROM roles order by rank asc;", true);
 
             cboRoles.Items.Clear();
-            foreach (DataRow row in rolls.Rows)
+            foreach (DataRow row in roles.Rows)
             {
                 cboRoles.Items.Add(row.ItemArray[0].ToString());
             }
@@ -284,7 +280,7 @@ namespace Melsalio
         /// </summary>
         public void calculatePlayTime()
         {
-            DateTime bob;
+            DateTime joinTime;
             TimeSpan time = new TimeSpan();
             // This reads the grid, not the database. buildPlayHistory must run first, and only the
             // rows currently bound are counted.
@@ -294,11 +290,11 @@ namespace Melsalio
                 // skipped, so it adds nothing to the total.
                 try
                 {
-                    bob = Convert.ToDateTime(row.Cells[0].Value);
+                    joinTime = Convert.ToDateTime(row.Cells[0].Value);
                     // time - (join - leave) equals time + (leave - join). For example, joined
                     // 10:00 and left 11:30 gives join - leave = -1:30, and subtracting that adds
                     // 1:30 to the total.
-                    time = time.Subtract(bob.Subtract(Convert.ToDateTime(row.Cells[1].Value)));
+                    time = time.Subtract(joinTime.Subtract(Convert.ToDateTime(row.Cells[1].Value)));
                 }
                 catch (Exception)
                 {
