@@ -246,7 +246,6 @@ namespace Melsalio
 
         public void checkOptions()
         {
-            dt = new DataTable();
             dt = DataAccess.getResults(this.serverCon[serverID], "select count(*) from banned_users where guid = '" + escapeSql(guid) + "';", true);
             // count(*) always returns exactly one row, so Rows[0] exists even when the player is
             // not banned.
@@ -334,7 +333,6 @@ namespace Melsalio
         private void updateAliasHistory()
         {
             lstAliasList.Items.Clear();
-            dt = new DataTable();
 
             // A null table means no alias data, shown as a single "None Listed" entry. An empty
             // table leaves the list empty.
@@ -355,7 +353,6 @@ namespace Melsalio
 
         private void updateActionHistory()
         {
-            dt = new DataTable();
             dt = DataAccess.getResults(this.serverCon[this.serverID],
                 "SELECT action, guid_by, reason, timestamp from player_action_history where guid_to = '" + escapeSql(this.guid) + "';", true);
 
@@ -388,7 +385,6 @@ namespace Melsalio
         private void updateKickLog()
         {
 
-            dt = new DataTable();
             dt = DataAccess.getResults(this.serverCon[this.serverID],
                 "SELECT item_id, kick_time from auto_kick_log where guid = '" + escapeSql(this.guid) + "';", true);
 
@@ -422,7 +418,6 @@ namespace Melsalio
         private void updateWarnLog()
         {
 
-            dt = new DataTable();
             dt = DataAccess.getResults(this.serverCon[this.serverID],
                 "SELECT item_name from active_warns where guid = '" + escapeSql(this.guid) + "';", true);
 
@@ -552,7 +547,6 @@ namespace Melsalio
 
         public int getPlayerRank()
         {
-            dt = new DataTable();
             // Rank is the 1-based position of this GUID in the sorted list. Players with empty
             // kills and the GUID '0' are left out. 0 means the player was not found.
             dt = DataAccess.getResults(serverCon[serverID], "select guid from players where kills != '' and guid != '0' order by kills desc;", true);
@@ -575,7 +569,6 @@ namespace Melsalio
 
         public int getPlayerKDRRank()
         {
-            dt = new DataTable();
             // Same ranking as getPlayerRank, ordered by kdr. Rows missing kills or deaths are
             // excluded.
             dt = DataAccess.getResults(serverCon[serverID], "select guid from players where kills != '' and deaths != '' and guid != '0' order by cast(kdr as real) desc;", true);
@@ -666,7 +659,6 @@ namespace Melsalio
         {
             try
             {
-                dt = new DataTable();
                 dt = DataAccess.getResults(serverCon[serverID], "select role_id from players where guid = '" + escapeSql(guid) + "';", true);
                 // If there is no players row, Rows[0] throws and the catch returns 0.
                 // getRoleNameByRoleID then shows "Unknown" unless a role with ID 0 exists.
@@ -683,7 +675,6 @@ namespace Melsalio
 
         public string getRoleNameByRoleID(int roleID)
         {
-            dt = new DataTable();
             dt = DataAccess.getResults(serverCon[serverID], "select role_name from roles where role_id = '" + roleID + "'", true);
 
             // Exactly one match is required. Zero or duplicate role IDs both display "Unknown".
