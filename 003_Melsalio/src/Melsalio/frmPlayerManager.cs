@@ -371,14 +371,14 @@ namespace Melsalio
 
             foreach (DataRow row in dt.Rows)
             {
-                string[] tmp = new string[4];
-                tmp[0] = row.ItemArray[0].ToString();
+                string[] cells = new string[4];
+                cells[0] = row.ItemArray[0].ToString();
                 // The acting staff member is stored as a GUID and resolved to a name for display.
-                tmp[1] = DataAccess.getPlayerNameFromGUID(row.ItemArray[1].ToString());
-                tmp[2] = row.ItemArray[2].ToString();
-                tmp[3] = epochToDateTime(Convert.ToDouble(row.ItemArray[3]));
+                cells[1] = DataAccess.getPlayerNameFromGUID(row.ItemArray[1].ToString());
+                cells[2] = row.ItemArray[2].ToString();
+                cells[3] = epochToDateTime(Convert.ToDouble(row.ItemArray[3]));
 
-                dgvActionHistory.Rows.Add(tmp);
+                dgvActionHistory.Rows.Add(cells);
             }
         }
 
@@ -397,21 +397,21 @@ namespace Melsalio
 
             foreach (DataRow row in dt.Rows)
             {
-                string[] tmp = new string[2];
+                string[] cells = new string[2];
 
                 // Item ID 99 is shown as "Language". Any other ID is looked up as an item name.
                 if (row.ItemArray[0].ToString() == "99")
                 {
-                    tmp[0] = "Language";
+                    cells[0] = "Language";
                 }
                 else
                 {
-                    tmp[0] = DataAccess.getItemName(Convert.ToInt32(row.ItemArray[0]));
+                    cells[0] = DataAccess.getItemName(Convert.ToInt32(row.ItemArray[0]));
                 }
 
-                tmp[1] = epochToDateTime(Convert.ToDouble(row.ItemArray[1]));
+                cells[1] = epochToDateTime(Convert.ToDouble(row.ItemArray[1]));
 
-                dgvAutoKickLog.Rows.Add(tmp);
+                dgvAutoKickLog.Rows.Add(cells);
             }
         }
 
@@ -427,19 +427,19 @@ namespace Melsalio
 
             foreach (DataRow row in dt.Rows)
             {
-                string[] tmp = new string[1];
+                string[] cells = new string[1];
 
                 // Same 99 rule as the kick log, applied to the stored item_name value.
                 if (row.ItemArray[0].ToString() == "99")
                 {
-                    tmp[0] = "Language";
+                    cells[0] = "Language";
                 }
                 else
                 {
-                    tmp[0] = DataAccess.getItemName(Convert.ToInt32(row.ItemArray[0]));
+                    cells[0] = DataAccess.getItemName(Convert.ToInt32(row.ItemArray[0]));
                 }
 
-                dgvActiveWarns.Rows.Add(tmp);
+                dgvActiveWarns.Rows.Add(cells);
             }
         }
 
