@@ -883,15 +883,12 @@ namespace Melsalio
                         // We aren't going to downloading anything so let's just not do that.
                         client.HeadOnly = true;
 
-                        // It's easier to work with a string
-                        string uri = URL;
-
                         try
                         {
 
                             // The data is not used. A request that fails surfaces as an exception,
                             // which the catch below turns into false.
-                            byte[] fileArray = client.DownloadData(uri);
+                            byte[] fileArray = client.DownloadData(URL);
                             string contentType = client.ResponseHeaders["content-type"];
 
                             // If we get this far, then everything worked. Let's return true
@@ -918,15 +915,12 @@ namespace Melsalio
                     // We aren't going to downloading anything so let's just not do that.
                     client.HeadOnly = true;
 
-                    // It's easier to work with a string
-                    string uri = URL;
-
                     try
                     {
 
                         // Only whether the request throws matters here. The returned bytes and
                         // content type are not used.
-                        byte[] fileArray = client.DownloadData(uri);
+                        byte[] fileArray = client.DownloadData(URL);
                         string contentType = client.ResponseHeaders["content-type"];
 
                         // If we get this far, then everything worked. Let's return true
