@@ -855,7 +855,7 @@ namespace Melsalio
             this.MinimumSize = new System.Drawing.Size(680, 530);
             this.Name = "frmServer";
             this.Text = "Server Manager";
-            this.Load += new System.EventHandler(this.Form2_Load);
+            this.Load += new System.EventHandler(this.frmServer_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox3.ResumeLayout(false);
             this.groupBox3.PerformLayout();

@@ -27,7 +27,7 @@ namespace Melsalio
         }
 
         // Form Loads
-        private void Form2_Load(object sender, EventArgs e)
+        private void frmServer_Load(object sender, EventArgs e)
         {
             // Database must be assigned before the form loads, because fillForm reads from it
             // immediately.
