@@ -89,7 +89,8 @@ namespace Melsalio.Tests
                 new Thread(() =>
                 {
                     Form box = null;
-                    for (int i = 0; i < 300 && box == null; i++) { Thread.Sleep(100); box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible); }
+                    // OpenForms changes while the window thread opens and closes forms: a look that meets a change is tried again.
+                    for (int i = 0; i < 300 && box == null; i++) { Thread.Sleep(100); try { box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible); } catch (InvalidOperationException) { } }
                     box.Invoke((Action)(() =>
                     {
                         shown = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box);
@@ -99,7 +100,12 @@ namespace Melsalio.Tests
                 var ended = MainWindow.Start();
                 ended.Close();
                 // Application.Exit ends the program's loop but leaves the window to the process's end.
-                ended.Form.Dispose();
+                // It is disposed on a thread of its own: destroying a loop's main form posts a quit
+                // to the disposing thread, which would end the next dialog shown on this one.
+                var disposer = new Thread(() => ended.Form.Dispose());
+                disposer.SetApartmentState(ApartmentState.STA);
+                disposer.Start();
+                disposer.Join();
                 Assert.Contains("Ensure that Melsalio is not already running", shown);
             }
         }
