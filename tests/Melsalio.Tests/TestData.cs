@@ -8,6 +8,19 @@ namespace Melsalio.Tests
     // Tests share the runner's folder (Application.StartupPath): each starts from an empty one.
     static class TestData
     {
+        // With no handler here, Mono prints an exception thrown in any window's message handler and
+        // closes every open form (Application.Exit). The tests run many windows in one process, and a
+        // paint that reaches a window of an ended test after its X window is gone fails in libgdiplus:
+        // that one failure is passed over, so it can't close the window of the test running then.
+        static TestData()
+        {
+            Application.ThreadException += (sender, e) =>
+            {
+                System.Console.WriteLine(e.Exception);
+                if (!(e.Exception.Message.Contains("GDI+ status") && e.Exception.StackTrace.Contains("Control.WmPaint"))) Application.Exit();
+            };
+        }
+
         public static string Folder { get { return Application.StartupPath; } }
 
         public static void Clean()
