@@ -28,6 +28,9 @@ namespace Melsalio.Tests
                     main.startServices = args.Contains("-start");
                     main.Load += (s, e) => Form = main;
                     Application.Run(main);
+                    // A window that Application.Exit left open goes with the process in Program.Main;
+                    // here the thread ends, so it disposes what is left on the thread that made it.
+                    if (!main.IsDisposed) main.Dispose();
                 }
                 catch (Exception ex) { failure = ex; }
             });

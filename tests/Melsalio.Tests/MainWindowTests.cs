@@ -98,14 +98,9 @@ namespace Melsalio.Tests
                     }));
                 }) { IsBackground = true }.Start();
                 var ended = MainWindow.Start();
+                // Application.Exit ends the program's loop, and the window's thread then disposes it.
+                for (int i = 0; i < 300 && !ended.Form.IsDisposed; i++) Thread.Sleep(100);
                 ended.Close();
-                // Application.Exit ends the program's loop but leaves the window to the process's end.
-                // It is disposed on a thread of its own: destroying a loop's main form posts a quit
-                // to the disposing thread, which would end the next dialog shown on this one.
-                var disposer = new Thread(() => ended.Form.Dispose());
-                disposer.SetApartmentState(ApartmentState.STA);
-                disposer.Start();
-                disposer.Join();
                 Assert.Contains("Ensure that Melsalio is not already running", shown);
             }
         }
